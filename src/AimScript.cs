@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class AimScript : MonoBehaviour {
+    public float moveSpeed;
+    bool isMouseDown;
+    Vector3 curPos, prevPos, differenceVect;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (Input.GetMouseButtonDown(0))
+        {
+            isMouseDown = true;
+        }
+
+        if (Input.GetMouseButtonUp(0))
+        {
+            isMouseDown = false;
+        }
+
+        if (isMouseDown)
+        {
+            // On the press frame, curPos still holds where the last drag ended, so the first delta
+            // spans that gap.
+            prevPos = curPos;
+
+            curPos = Input.mousePosition;
+
+            differenceVect = prevPos - curPos;
+
+            Vector3 tmpRotationAngle = transform.eulerAngles;
+            // Horizontal pixels turn x and vertical pixels turn y, one degree per pixel. Roll is
+            // forced to 0.
+            transform.eulerAngles = new Vector3(tmpRotationAngle.x+ differenceVect.x, tmpRotationAngle.y+ differenceVect.y, 0);
+        }
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class RotorRotation : MonoBehaviour
+{
+
+    public float RotorRotationSpeed = 1000;
+    public Vector3 axis=new Vector3(0,0,-1);
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        this.transform.Rotate(axis, RotorRotationSpeed * Time.deltaTime);
+    }
+}
