@@ -1,0 +1,8 @@
+// The game server stand-in (see README).
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		return 0;
+	}
+}
