@@ -60,6 +60,7 @@ public class iTween : MonoBehaviour
 
 	void Halt()
 	{
+		if (stopped) return;
 		stopped = true;
 		Destroy(this);
 	}
