@@ -1,0 +1,88 @@
+// Stand-in for UnityEngine.Renderer and its kinds (mesh, skinned mesh, sprite, line): whether shown and which materials; nothing is drawn.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		bool m_Enabled = true;
+		Material[] m_Materials = new Material[0];
+		// Set once this renderer holds its own copies of its materials (Unity copies them on the first read of material(s)).
+		bool m_Instanced;
+
+		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+
+		public Material sharedMaterial
+		{
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
+		}
+
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); m_Instanced = false; }
+		}
+
+		public Material material
+		{
+			get { Instance(); return m_Materials[0]; }
+			set { sharedMaterial = value; m_Instanced = true; }
+		}
+
+		public Material[] materials
+		{
+			get { if (m_Materials.Length > 0) Instance(); return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); m_Instanced = true; }
+		}
+
+		// This renderer's own copies of its materials, so a change to them touches no other renderer.
+		void Instance()
+		{
+			if (m_Materials.Length == 0)
+			{
+				m_Materials = new Material[1];
+				m_Instanced = false;
+			}
+			if (m_Instanced)
+				return;
+			for (int i = 0; i < m_Materials.Length; i++)
+				m_Materials[i] = m_Materials[i] != null ? new Material(m_Materials[i]) : new Material();
+			m_Instanced = true;
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		Mesh m_SharedMesh;
+
+		public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; } }
+
+		// Copies the current pose into the mesh; with no bone animation the pose is the shared mesh.
+		public void BakeMesh(Mesh mesh)
+		{
+			mesh.CopyFrom(m_SharedMesh);
+		}
+	}
+
+	public class SpriteRenderer : Renderer
+	{
+		Color m_Color = Color.white;
+		Sprite m_Sprite;
+
+		public Color color { get { return m_Color; } set { m_Color = value; } }
+		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+	}
+
+	public class LineRenderer : Renderer
+	{
+		Vector3[] m_Positions = new Vector3[0];
+
+		public int positionCount { get { return m_Positions.Length; } set { System.Array.Resize(ref m_Positions, value); } }
+		public void SetVertexCount(int count) { positionCount = count; }
+		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
+		public Vector3 GetPosition(int index) { return m_Positions[index]; }
+	}
+}
