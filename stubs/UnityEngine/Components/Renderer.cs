@@ -13,7 +13,7 @@ namespace UnityEngine
 		public Material sharedMaterial
 		{
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
+			set { Material[] m = m_Materials.Length > 0 ? (Material[])m_Materials.Clone() : new Material[1]; m[0] = value; m_Materials = m; }
 		}
 
 		public Material[] sharedMaterials
@@ -44,8 +44,10 @@ namespace UnityEngine
 			}
 			if (m_Instanced)
 				return;
-			for (int i = 0; i < m_Materials.Length; i++)
-				m_Materials[i] = m_Materials[i] != null ? new Material(m_Materials[i]) : new Material();
+			Material[] own = new Material[m_Materials.Length];
+			for (int i = 0; i < own.Length; i++)
+				own[i] = m_Materials[i] != null ? new Material(m_Materials[i]) : new Material();
+			m_Materials = own;
 			m_Instanced = true;
 		}
 	}
