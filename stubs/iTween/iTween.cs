@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
 	public enum EaseType { linear }
 	public enum LoopType { pingPong }
 
-	bool scaling, local, pingPong, started, stopped;
+	bool scaling, local, pingPong, begun, stopped;
 	Vector3 from, to;
 	float time, delay, passed;
 	string onStart, onComplete;
@@ -75,12 +75,12 @@ public class iTween : MonoBehaviour
 	{
 		if (stopped) return;
 		float dt = Time.deltaTime;
-		if (!started)
+		if (!begun)
 		{
 			delay -= dt;
 			if (delay > 0f) return;
 			dt = -delay;
-			started = true;
+			begun = true;
 			from = Value;
 			if (!string.IsNullOrEmpty(onStart)) onStartTarget.SendMessage(onStart, SendMessageOptions.DontRequireReceiver);
 		}
