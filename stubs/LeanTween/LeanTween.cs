@@ -11,7 +11,7 @@ public enum LeanTweenType
 public class LTDescr
 {
 	internal GameObject target;
-	internal Action<LTDescr, float> apply;   // sets the eased fraction (0..1) on the target
+	internal Action<float> apply;   // sets the eased fraction (0..1) on the target
 	internal Action begin;                    // captures the start value when the tween starts
 	internal float duration, delay, passed;
 	internal bool started, pingPong, forward = true;
@@ -39,7 +39,7 @@ public class LTDescr
 		}
 		passed += dt;
 		float t = duration > 0f ? Mathf.Clamp01(passed / duration) : 1f;
-		apply(this, Eased(forward ? t : 1f - t));
+		apply(Eased(forward ? t : 1f - t));
 		if (t < 1f) return false;
 		if (pingPong)
 		{
@@ -80,7 +80,7 @@ public static class LeanTween
 		Vector3 from = Vector3.zero, to = Vector3.zero;
 		LTDescr d = new LTDescr { target = go, duration = time };
 		d.begin = () => { from = get(); to = end(from); };
-		d.apply = (x, t) => set(from + (to - from) * t);
+		d.apply = t => set(from + (to - from) * t);
 		if (driver == null)
 		{
 			GameObject host = new GameObject("~LeanTween");
