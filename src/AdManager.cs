@@ -1,8 +1,6 @@
 using UnityEngine;
-using GoogleMobileAds;
 using GoogleMobileAds.Api;
 using System;
-using Common.Managers;
 
 public class AdManager
 {

@@ -24,13 +24,13 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour {
 		MoveToPostion (i, false, 0);
 	}
 
-	public void MoveToPostion(int i , bool shouldDisableAfterFinish , float delay){
+	public void MoveToPostion(int i , bool shouldDisableAfterFinish = false , float delay = 0, float timeTravel = -1){
 		// An index at or past the array length does nothing.
 		if (i < positionTarget.Length) {
 			if (delay == 0) {
-				startWithoutDelay (i, shouldDisableAfterFinish);
+				startWithoutDelay (i, shouldDisableAfterFinish, timeTravel < 0 ? time : timeTravel);
 			} else {
-				StartCoroutine (startAfterDelay (i,shouldDisableAfterFinish,delay,()=>{}));
+				StartCoroutine (startAfterDelay (i,shouldDisableAfterFinish,delay,()=>{}, timeTravel < 0 ? time : timeTravel));
 			}
 		} 
 	}
@@ -41,11 +41,11 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour {
 	/// </summary>
 	public void MoveToPostion(int i , bool shouldDisableAfterFinish , float delay ,System.Action onComplete){
 		if (i < positionTarget.Length) {
-			StartCoroutine (startAfterDelay (i,shouldDisableAfterFinish,delay,onComplete));
+			StartCoroutine (startAfterDelay (i,shouldDisableAfterFinish,delay,onComplete,time));
 		} 
 	}
 
-	IEnumerator startAfterDelay(int i , bool shouldDisable , float delay , System.Action onComplete){
+	IEnumerator startAfterDelay(int i , bool shouldDisable , float delay , System.Action onComplete, float time){
 		yield return new WaitForSeconds (delay);
 		// Stops any running iTween on this object and waits one physics step before the new move
 		// starts.
@@ -59,7 +59,7 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour {
 		}
 	}
 
-	void startWithoutDelay(int i,bool shouldDisable){
+	void startWithoutDelay(int i,bool shouldDisable, float time){
 		if (shouldDisable) {
 			// iTween calls disable by name when the move ends.
 			iTween.MoveTo (gameObject, iTween.Hash ("position", positionTarget [i], "time", time, "islocal", true, "easetype", easetype, "oncomplete", "disable"));

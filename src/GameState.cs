@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using admob;
 using GooglePlayGames;
 
 public class GameState : MonoBehaviour

@@ -1,4 +1,3 @@
-using CEvents;
 using Newtonsoft.Json;
 using ServerConstants;
 using System;

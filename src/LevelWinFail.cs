@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using UnityEngine.UI;
-using Prime31;
 
 using Newtonsoft.Json;
 

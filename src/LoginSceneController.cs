@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ServerConstants;
-using Com.P31.RestKit;
 using GooglePlayGames;
 using System;
 

@@ -1,4 +1,3 @@
-using Common.Managers;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Com.P31.RestKit;
-using CustomExtentions;
 using ServerConstants;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using CEvents;
 using UnityEngine;
 
 public class RewardPopupHandler : MonoBehaviour
