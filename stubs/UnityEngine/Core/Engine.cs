@@ -57,8 +57,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Every live object of the loaded scenes, inactive ones too.
-		public static List<GameObject> Objects() { return LiveObjects(); }
+		// Every live object of the loaded scenes, inactive ones too; with assets, the prefabs too.
+		public static List<GameObject> Objects(bool assets = false) { return assets ? new List<GameObject>(objects) : LiveObjects(); }
 
 		public static void LoadScene(string name)
 		{

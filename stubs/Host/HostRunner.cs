@@ -1,0 +1,184 @@
+// The host's loop: boots the first scene, runs frames and carries out the typed commands (see README).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class HostRunner
+{
+	public const string BootScene = "ServerLogin";
+	static readonly Dictionary<FieldInfo, object> statics = new Dictionary<FieldInfo, object>();
+
+	// Resets the engine and the game's static state, points PlayerPrefs at the file, and loads the boot scene.
+	public static void Boot(string prefsFile = null)
+	{
+		RestoreStatics();
+		Engine.Reset();
+		if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
+		PlayerPrefs.Reload();
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.LoadScene(BootScene);
+	}
+
+	// The first boot records every static field of the game and the stand-ins; later boots put them back.
+	static void RestoreStatics()
+	{
+		bool first = statics.Count == 0;
+		foreach (Assembly a in new[] { System.Reflection.Assembly.Load("Game"), typeof(Engine).Assembly })
+			foreach (Type t in a.GetTypes())
+			{
+				if (t.IsGenericTypeDefinition || t == typeof(Engine) || t == typeof(PlayerPrefs)) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsLiteral || f.IsInitOnly) continue;
+					try
+					{
+						if (first) statics[f] = f.GetValue(null);
+						else if (statics.TryGetValue(f, out object v)) f.SetValue(null, v);
+					}
+					catch (Exception) { }
+				}
+			}
+	}
+
+	// Runs one typed command and returns what it printed.
+	public static string Command(string line)
+	{
+		TextWriter old = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { Run(line.Trim()); }
+		catch (Exception e) { Console.WriteLine("[host] " + e.GetType().Name + ": " + e.Message); }
+		finally { Console.SetOut(old); }
+		return output.ToString();
+	}
+
+	static void Run(string line)
+	{
+		if (line.Length == 0 || line.StartsWith("#")) return;
+		string[] w = line.Split(new[] { ' ' }, 2);
+		string rest = w.Length > 1 ? w[1].Trim() : "";
+		switch (w[0])
+		{
+			case "frames":
+				int n = rest.Length > 0 ? int.Parse(rest) : 1;
+				for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame();
+				break;
+			case "click": Click(rest); break;
+			case "send": Send(rest); break;
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+				Engine.Frame();
+				break;
+			case "drag":
+				string[] d = rest.Split(' ');
+				Plugin("FingerGestures", "Drag", new Vector2(Num(d[0]), Num(d[1])));
+				break;
+			case "tap":
+				string[] p = rest.Split(' ');
+				Plugin("FingerGestures", "Tap", new Vector2(Num(p[0]), Num(p[1])));
+				break;
+			case "type":
+				if (!TouchScreenKeyboard.Type(rest))
+				{
+					GUI.TypedText = rest;
+					try { Engine.GuiPass(); }
+					finally { GUI.TypedText = null; }
+				}
+				break;
+			case "screen": Screen(); break;
+			case "prefs":
+				Console.WriteLine(File.Exists(PlayerPrefs.FilePath) ? File.ReadAllText(PlayerPrefs.FilePath) : "{}");
+				break;
+			case "quit": Quit(); break;
+			default: Console.WriteLine("[host] unknown command: " + w[0]); break;
+		}
+	}
+
+	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static void Plugin(string type, string method, params object[] args)
+	{
+		Type t = typeof(Engine).Assembly.GetType(type);
+		MethodInfo m = t?.GetMethod(method, BindingFlags.Public | BindingFlags.Static);
+		if (m == null) Console.WriteLine("[host] no " + type + "." + method);
+		else m.Invoke(null, args);
+	}
+
+	static GameObject Named(string name)
+	{
+		GameObject found = null;
+		foreach (GameObject go in Engine.Objects())
+			if (go.name == name)
+			{
+				if (go.activeInHierarchy) return go;
+				if (found == null) found = go;
+			}
+		return found;
+	}
+
+	static void Click(string name)
+	{
+		GameObject go = Named(name);
+		if (go == null || !go.activeInHierarchy) { Console.WriteLine("[host] nothing to click named " + name); return; }
+		bool any = false;
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is UnityEngine.UI.Button b) { b.onClick.Invoke(); any = true; continue; }
+			MethodInfo m = c.GetType().GetMethod("SimulateClick", Type.EmptyTypes);
+			if (m != null) { m.Invoke(c, null); any = true; }
+		}
+		if (!any) Console.WriteLine("[host] " + name + " is not a button");
+	}
+
+	static void Send(string rest)
+	{
+		string[] w = rest.Split(new[] { ' ' }, 3);
+		GameObject go = Named(w[0]);
+		if (go == null) { Console.WriteLine("[host] no object named " + w[0]); return; }
+		object arg = null;
+		if (w.Length > 2)
+		{
+			if (int.TryParse(w[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) arg = i;
+			else if (float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) arg = f;
+			else arg = w[2];
+		}
+		go.SendMessage(w[1], arg, SendMessageOptions.RequireReceiver);
+	}
+
+	// The stand-in for the renderer: the scene, the panels shown and every visible text.
+	static void Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.AppendLine("scene: " + Application.loadedLevelName);
+		List<string> panels = new List<string>();
+		foreach (GameObject go in Engine.Objects())
+			if (go.transform.parent == null && go.activeInHierarchy)
+				foreach (Transform child in go.transform)
+					if (child.gameObject.activeSelf && child.childCount > 0) panels.Add(child.name);
+		sb.AppendLine("panels: " + string.Join(", ", panels));
+		foreach (GameObject go in Engine.Objects())
+		{
+			if (!go.activeInHierarchy) continue;
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
+				if (p == null || (c is Behaviour b && !b.enabled)) continue;
+				string text = p.GetValue(c) as string;
+				if (!string.IsNullOrEmpty(text)) sb.AppendLine(go.name + ": " + text.Replace("\n", " "));
+			}
+		}
+		Console.Write(sb.ToString());
+	}
+
+	static void Quit()
+	{
+		foreach (GameObject go in Engine.Objects())
+			if (go.activeInHierarchy) go.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+		PlayerPrefs.Save();
+		Engine.QuitRequested = true;
+	}
+}
