@@ -26,13 +26,13 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public class UserProfile : IUserProfile
+	internal class UserProfile : IUserProfile
 	{
 		public string id { get; set; }
 		public string userName { get; set; }
 	}
 
-	public class LocalUser : UserProfile, ILocalUser
+	internal class LocalUser : UserProfile, ILocalUser
 	{
 		public bool authenticated { get; set; }
 		public bool underage { get; set; }
@@ -47,7 +47,7 @@ namespace UnityEngine.SocialPlatforms
 		}
 	}
 
-	public class Score : IScore
+	internal class Score : IScore
 	{
 		public string leaderboardID { get; set; }
 		public long value { get; set; }
@@ -56,7 +56,7 @@ namespace UnityEngine.SocialPlatforms
 	}
 
 	/// <summary>The platform used until another is activated: the scores live in memory, ranked by value.</summary>
-	public class LocalSocialPlatform : ISocialPlatform
+	internal class LocalSocialPlatform : ISocialPlatform
 	{
 		readonly LocalUser user = new LocalUser();
 		readonly List<Score> scores = new List<Score>();
