@@ -48,6 +48,8 @@ namespace UnityEngine
 			frame = 0; levelLoadTime = 0f; QuitRequested = false;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Time.Reset();
+			Input.NextFrame();
+			Input.NextFrame();
 		}
 
 		public static GameObject Prefab(string name)
