@@ -1,12 +1,14 @@
 // Stand-in for UnityEngine.Renderer and its kinds (mesh, skinned mesh, sprite, line): whether shown and which materials; nothing is drawn.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
 		bool m_Enabled = true;
 		Material[] m_Materials = new Material[0];
-		// Set once this renderer holds its own copies of its materials (Unity copies them on the first read of material(s)).
-		bool m_Instanced;
+		// The materials this renderer copied for itself (Unity copies them on the first read of material(s)); a clone starts with none.
+		HashSet<Material> m_Own = new HashSet<Material>();
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
@@ -19,36 +21,33 @@ namespace UnityEngine
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])m_Materials.Clone(); }
-			set { m_Materials = (Material[])value.Clone(); m_Instanced = false; }
+			set { m_Materials = (Material[])value.Clone(); }
 		}
 
 		public Material material
 		{
 			get { Instance(); return m_Materials[0]; }
-			set { sharedMaterial = value; m_Instanced = true; }
+			set { sharedMaterial = value; }
 		}
 
 		public Material[] materials
 		{
 			get { if (m_Materials.Length > 0) Instance(); return (Material[])m_Materials.Clone(); }
-			set { m_Materials = (Material[])value.Clone(); m_Instanced = true; }
+			set { m_Materials = (Material[])value.Clone(); }
 		}
 
 		// This renderer's own copies of its materials, so a change to them touches no other renderer.
 		void Instance()
 		{
-			if (m_Materials.Length == 0)
-			{
-				m_Materials = new Material[1];
-				m_Instanced = false;
-			}
-			if (m_Instanced)
-				return;
-			Material[] own = new Material[m_Materials.Length];
+			Material[] own = m_Materials.Length > 0 ? (Material[])m_Materials.Clone() : new Material[1];
 			for (int i = 0; i < own.Length; i++)
-				own[i] = m_Materials[i] != null ? new Material(m_Materials[i]) : new Material();
+			{
+				if (own[i] != null && m_Own.Contains(own[i]))
+					continue;
+				own[i] = own[i] != null ? new Material(own[i]) : new Material();
+				m_Own.Add(own[i]);
+			}
 			m_Materials = own;
-			m_Instanced = true;
 		}
 	}
 
