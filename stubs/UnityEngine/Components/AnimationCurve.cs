@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AnimationCurve and Keyframe: a curve through keys, evaluated by cubic Hermite interpolation.
 namespace UnityEngine
 {
+	[System.Serializable]
 	public struct Keyframe
 	{
 		public float time;
@@ -21,9 +22,15 @@ namespace UnityEngine
 		}
 	}
 
+	[System.Serializable]
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
+
+		public AnimationCurve()
+		{
+			keys = new Keyframe[0];
+		}
 
 		public AnimationCurve(params Keyframe[] keys)
 		{
