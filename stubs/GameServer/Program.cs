@@ -1,8 +1,374 @@
-// The game server stand-in (see README).
+// The game server stand-in: serves the gw3d_*.aspx pages of the game's server client over HTTP on 127.0.0.1 (see README).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+// One player account ("gang"), as the server keeps it.
+public class Gang
+{
+	public int GangId;
+	public string name;
+	public string eid;
+	public string imei;
+	public int gold;
+	public int CashInHand;
+	public int experiencePoints;
+	public int killPoints;
+	public int TP;
+	public int energy;
+	public int health;
+	public int missionID;
+	public List<int> weapons = new List<int>();
+}
+
+// What the server stores: its settings, the gangs and the in-app orders it has verified.
+public class ServerState
+{
+	public int latestBuildNumber = 2;
+	public string marketURL = "market://details?id=com.minolin.frontline.alienshooter";
+	public string gameKey = "com.minolin.frontline.alienshooter";
+	public int startGold = 20;
+	public int startCash = 500;
+	public int startTP = 2;
+	public int refillPriceGold = 10;
+	public int energyPerMission = 10;
+	public int nextGangId = 1;
+	public List<Gang> gangs = new List<Gang>();
+	public List<string> orders = new List<string>();
+}
+
+// One entry of the weapons list (weapons.json beside the program).
+public class Weapon
+{
+	public int id;
+	public string name;
+	public int type;
+	public int currency;
+	public int price;
+	public int discount;
+}
+
+public static class GameServer
+{
+	// "host:port" of the server; the game reads the same setting.
+	public const string AddressSetting = "GAME_SERVER";
+	public const string StateFileSetting = "GAME_SERVER_STATE";
+	public const string DefaultAddress = "127.0.0.1:8642";
+
+	public static ServerState State;
+	static List<Weapon> weapons;
+	static string stateFile;
+	static HttpListener listener;
+	static readonly object sync = new object();
+
+	public static int Port
+	{
+		get
+		{
+			string address = Environment.GetEnvironmentVariable(AddressSetting);
+			if (string.IsNullOrEmpty(address))
+				address = DefaultAddress;
+			return int.Parse(address.Substring(address.LastIndexOf(':') + 1));
+		}
+	}
+
+	public static void Start(int port, string stateFilePath)
+	{
+		stateFile = stateFilePath;
+		State = File.Exists(stateFile) ? JsonConvert.DeserializeObject<ServerState>(File.ReadAllText(stateFile)) : new ServerState();
+		weapons = JsonConvert.DeserializeObject<List<Weapon>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "weapons.json")));
+		listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		HttpListener own = listener;
+		new Thread(() => Serve(own)) { IsBackground = true }.Start();
+		Console.WriteLine("Game server on 127.0.0.1:" + port + ", state in " + stateFile);
+	}
+
+	public static void Stop()
+	{
+		if (listener == null)
+			return;
+		listener.Close();
+		listener = null;
+	}
+
+	static void Serve(HttpListener own)
+	{
+		while (own.IsListening)
+		{
+			HttpListenerContext context;
+			try { context = own.GetContext(); }
+			catch (Exception) { return; }
+			string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+			string page = context.Request.Url.AbsolutePath.TrimStart('/');
+			string reply;
+			try
+			{
+				JObject call = (JObject)JObject.Parse(body)["call_params"];
+				lock (sync)
+					reply = Answer(page, call).ToString(Formatting.None);
+			}
+			catch (Exception e)
+			{
+				reply = Reply("Failure", "Bad request: " + e.Message, null).ToString(Formatting.None);
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(reply);
+			context.Response.ContentType = "application/json";
+			context.Response.ContentLength64 = bytes.Length;
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
+		}
+	}
+
+	// The reply as the game reads it: FinalServerResponse { ServerResponse: respons { Status, Response } }.
+	static JObject Reply(string status, string message, JObject response)
+	{
+		JObject info = new JObject();
+		info["0"] = message;
+		return new JObject(new JProperty("ServerResponse", new JObject(
+			new JProperty("Status", new JObject(new JProperty("status", status), new JProperty("info", info))),
+			new JProperty("Response", response ?? new JObject()))));
+	}
+
+	static JObject Ok(string message, Gang gang, string key = null, object value = null)
+	{
+		JObject response = new JObject();
+		if (gang != null)
+		{
+			JObject bo = JObject.FromObject(gang);
+			bo.Remove("imei");
+			bo.Remove("eid");
+			response["GangBO"] = bo.ToString(Formatting.None);
+		}
+		if (key != null)
+			response[key] = JsonConvert.SerializeObject(value);
+		return Reply("Success", message, response);
+	}
+
+	static int Int(JObject call, string key)
+	{
+		JToken t = call[key];
+		return t == null || t.Type == JTokenType.Null ? 0 : (int)Math.Floor((double)t);
+	}
+
+	static string Str(JObject call, string key)
+	{
+		JToken t = call[key];
+		return t == null || t.Type == JTokenType.Null ? string.Empty : ((string)t).Trim();
+	}
+
+	static JObject Answer(string page, JObject call)
+	{
+		string named = Str(call, "PageName");
+		if (named.Length > 0)
+			page = named;
+		if (Int(call, "buildType") < State.latestBuildNumber)
+			return Reply("ForceUpdateBuild", State.marketURL, null);
+		if (page == "gw3d_login.aspx")
+		{
+			Gang known = State.gangs.FirstOrDefault(g => g.imei == Str(call, "imeiNumber"));
+			if (known == null)
+				return Reply("UserDoesNotExist", "No gang is registered on this device.", null);
+			JObject app = new JObject(new JProperty("appType", Int(call, "appType")), new JProperty("latestBuildNumber", State.latestBuildNumber), new JProperty("marketURL", State.marketURL), new JProperty("isUpdateAvailable", "false"));
+			JObject login = Ok("Welcome back, " + known.name, known);
+			login["ServerResponse"]["Response"]["AppInfo"] = app.ToString(Formatting.None);
+			return login;
+		}
+		if (page == "gw3d_register.aspx")
+			return Register(Str(call, "eid"), Str(call, "name"), Str(call, "imeiNumber"));
+		if (page == "gw3d_inAppServerLogs.aspx")
+			return VerifyInApp(call);
+		Gang gang = State.gangs.FirstOrDefault(g => g.GangId == Int(call, "gangId"));
+		if (gang == null)
+			return Reply("UserDoesNotExist", "Unknown gang " + Int(call, "gangId") + ".", null);
+		switch (page)
+		{
+			case "gw3d_getweaponsList.aspx":
+				return Ok("Weapons: " + weapons.Count, gang, "WeaponCategory", WeaponList(gang));
+			case "gw3d_store.aspx":
+				return Int(call, "IsUpgradeItems") == 1 ? Upgrade(gang, Int(call, "cashTodeduct"), Int(call, "goldTodeduct")) : Buy(gang, Int(call, "ItemId"), Int(call, "IsDiscounted") == 1);
+			case "gw3d_AvailstatsRefill.aspx":
+				return Refill(gang, Int(call, "Id"));
+			case "gw3d_sync.aspx":
+				return Sync(gang, call);
+			case "gw3d_MissionCompleted.aspx":
+				gang.energy = Int(call, "CurrentEnergy");
+				gang.health = Int(call, "CurrentHealth");
+				gang.killPoints += Int(call, "KillPointsGained");
+				gang.experiencePoints += Int(call, "ExperiencePointsGained");
+				gang.gold += Int(call, "GoldGained");
+				gang.CashInHand += Int(call, "CashGained");
+				gang.missionID = 0;
+				Save();
+				return Ok("Mission " + Int(call, "missionID") + " completed.", gang);
+			case "gw3d_LeadersBoard.aspx":
+				return Ok("Leaderboard", null, "LeaderBoard", Leaders(gang, Int(call, "leaderBoardCategory")));
+		}
+		return Reply("Failure", "Unknown page " + page + ".", null);
+	}
+
+	static JObject Register(string eid, string name, string imei)
+	{
+		if (name.Length == 0)
+			return Reply("Failure", "A gang name is needed.", null);
+		if (eid.Length > 0 && State.gangs.Any(g => g.eid == eid))
+			return Reply("DuplicateEmail", "The e-mail " + eid + " is already registered.", null);
+		if (State.gangs.Any(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) || (imei.Length > 0 && g.imei == imei)))
+			return Reply("DuplicateValues_EMAIL_IMEI_NAME", "The gang name or device is already registered.", null);
+		Gang gang = new Gang { GangId = State.nextGangId++, name = name, eid = eid, imei = imei, gold = State.startGold, CashInHand = State.startCash, TP = State.startTP, energy = 100, health = 100 };
+		gang.weapons.Add(1);
+		State.gangs.Add(gang);
+		Save();
+		return Ok("Gang " + name + " registered.", gang);
+	}
+
+	static JObject WeaponList(Gang gang)
+	{
+		JObject list = new JObject();
+		foreach (Weapon w in weapons)
+		{
+			string category = "Type" + w.type;
+			if (list[category] == null)
+				list[category] = new JArray();
+			((JArray)list[category]).Add(new JObject(new JProperty("id", w.id), new JProperty("name", w.name), new JProperty("count", gang.weapons.Contains(w.id) ? 1 : 0),
+				new JProperty("type", w.type), new JProperty("cash_god", w.currency), new JProperty("buyingAmount", w.price),
+				new JProperty("discount", w.discount), new JProperty("discountedbuyingAmount", w.price * (100 - w.discount) / 100)));
+		}
+		return new JObject(new JProperty("weaponList", list));
+	}
+
+	static JObject Pay(Gang gang, int currency, int amount)
+	{
+		if (currency == 2 && gang.gold < amount)
+			return Reply("StoreNotEnoughGold", "Not enough gold: " + gang.gold + " of " + amount + ".", null);
+		if (currency != 2 && gang.CashInHand < amount)
+			return Reply("StoreNotEnoughCash", "Not enough cash: " + gang.CashInHand + " of " + amount + ".", null);
+		if (currency == 2)
+			gang.gold -= amount;
+		else
+			gang.CashInHand -= amount;
+		return null;
+	}
+
+	static JObject Buy(Gang gang, int itemId, bool discounted)
+	{
+		Weapon w = weapons.FirstOrDefault(x => x.id == itemId);
+		if (w == null)
+			return Reply("Failure", "Unknown weapon " + itemId + ".", null);
+		if (gang.weapons.Contains(itemId))
+			return Ok(w.name + " is already owned.", gang);
+		JObject refused = Pay(gang, w.currency, discounted ? w.price * (100 - w.discount) / 100 : w.price);
+		if (refused != null)
+			return refused;
+		gang.weapons.Add(itemId);
+		Save();
+		return Ok(w.name + " bought.", gang);
+	}
+
+	static JObject Upgrade(Gang gang, int cash, int gold)
+	{
+		if (gang.CashInHand < cash)
+			return Reply("StoreNotEnoughCash", "Not enough cash: " + gang.CashInHand + " of " + cash + ".", null);
+		if (gang.gold < gold)
+			return Reply("StoreNotEnoughGold", "Not enough gold: " + gang.gold + " of " + gold + ".", null);
+		gang.CashInHand -= cash;
+		gang.gold -= gold;
+		Save();
+		return Ok("Upgrade paid.", gang);
+	}
+
+	// Refill type 1 is health, 2 is energy; each costs refillPriceGold gold.
+	static JObject Refill(Gang gang, int type)
+	{
+		if (type != 1 && type != 2)
+			return Reply("Failure", "Unknown refill " + type + ".", null);
+		JObject refused = Pay(gang, 2, State.refillPriceGold);
+		if (refused != null)
+			return refused;
+		if (type == 1)
+			gang.health = 100;
+		else
+			gang.energy = 100;
+		Save();
+		return Ok((type == 1 ? "Health" : "Energy") + " refilled.", gang);
+	}
+
+	static JObject Sync(Gang gang, JObject call)
+	{
+		int energy = Int(call, "CurrentEnergy");
+		if (Int(call, "missionStart") == 1 && energy < State.energyPerMission)
+			return Reply("NotEnoughEnergy", "Energy " + energy + " is below " + State.energyPerMission + ".", null);
+		gang.energy = energy;
+		gang.health = Int(call, "CurrentHealth");
+		if (Int(call, "missionStart") == 1)
+			gang.missionID = Int(call, "missionID");
+		Save();
+		return Ok(gang.missionID > 0 ? "Mission " + gang.missionID + " started." : "Synced.", gang);
+	}
+
+	static JObject VerifyInApp(JObject call)
+	{
+		JObject purchase;
+		try { purchase = JObject.Parse(Str(call, "jsonData")); }
+		catch (JsonException) { return Reply("Failure", "Unreadable purchase data.", null); }
+		string order = (string)purchase["orderId"] ?? string.Empty;
+		if (Str(call, "signature").Length == 0 || order.Length == 0 || order != Str(call, "orderId"))
+			return Reply("Failure", "Purchase not signed or order id mismatch.", null);
+		if ((string)purchase["packageName"] != Str(call, "gameKey") || (int?)purchase["purchaseState"] != 0)
+			return Reply("Failure", "Purchase is not for this game or not paid.", null);
+		if (State.orders.Contains(order))
+			return Reply("Failure", "Order " + order + " was already verified.", null);
+		State.orders.Add(order);
+		Save();
+		JObject bo = new JObject(new JProperty("status", "verified"), new JProperty("productId", (string)purchase["productId"]));
+		JObject reply = Reply("Success", "Order " + order + " verified.", null);
+		reply["ServerResponse"]["Response"]["InAppResponseBO"] = bo.ToString(Formatting.None);
+		return reply;
+	}
+
+	static JObject Leaders(Gang gang, int category)
+	{
+		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenByDescending(g => g.experiencePoints).ThenBy(g => g.GangId).ToList();
+		JArray list = new JArray(ranked.Take(10).Select(g => new JObject(new JProperty("GangId", g.GangId), new JProperty("name", g.name),
+			new JProperty("killPoints", g.killPoints), new JProperty("experiencePoints", g.experiencePoints))));
+		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", list.Count), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
+			new JProperty("TotalUserCount", ranked.Count), new JProperty("ListGang", list));
+	}
+
+	static void Save()
+	{
+		if (!string.IsNullOrEmpty(stateFile))
+			File.WriteAllText(stateFile, JsonConvert.SerializeObject(State, Formatting.Indented));
+	}
+}
+
 public static class Program
 {
+	// With no arguments the server runs until stopped; otherwise it runs the given command (the host)
+	// beside it, with this console, and stops when that command quits.
 	public static int Main(string[] args)
 	{
-		return 0;
+		string state = Environment.GetEnvironmentVariable(GameServer.StateFileSetting);
+		GameServer.Start(GameServer.Port, string.IsNullOrEmpty(state) ? "gameserver-state.json" : state);
+		if (args.Length == 0)
+		{
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+		ProcessStartInfo host = new ProcessStartInfo(args[0]) { UseShellExecute = false };
+		foreach (string a in args.Skip(1))
+			host.ArgumentList.Add(a);
+		Process run = Process.Start(host);
+		run.WaitForExit();
+		GameServer.Stop();
+		return run.ExitCode;
 	}
 }
