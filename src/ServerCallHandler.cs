@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using Newtonsoft.Json;
+using ServerConstants;
+using UnityEngine;
+
+/// <summary>
+/// Client of the game server: sends the request RequestBuilder builds (as JSON, POSTed to
+/// ServerURL + page) from a coroutine on the caller, reads the FinalServerResponse, keeps the gang
+/// and weapons it returns and calls back with the status code and the server's message.
+/// </summary>
+public static class ServerCallHandler
+{
+	public static void LoginIMEI(MonoBehaviour caller, Action<ResponceStatusCodes, string> callback)
+	{
+		request req = RequestBuilder.GetLoginRequestObject();
+		req.call_params.Add(RequestBuilder.RequestParamKeys.IMEI_Alias, SystemInfo.deviceUniqueIdentifier);
+		Send(caller, req, (code, msg, reply) => callback(code, msg));
+	}
+
+	public static void RegisterUser(MonoBehaviour caller, string email, string gangName, Action<ResponceStatusCodes, string> callback)
+	{
+		request req = RequestBuilder.GetRegistrationRequestObject(email, gangName);
+		req.call_params.Add(RequestBuilder.RequestParamKeys.IMEI_Alias, SystemInfo.deviceUniqueIdentifier);
+		Send(caller, req, (code, msg, reply) => callback(code, msg));
+	}
+
+	/// <summary>
+	/// Needs a gang: before a login has filled one, answers UserDoesNotExist without calling the server.
+	/// </summary>
+	public static void GetWeapons(MonoBehaviour caller, Action<ResponceStatusCodes, string> callback)
+	{
+		if (Constants.CachedServerData_GangBO == null)
+		{
+			callback(ResponceStatusCodes.UserDoesNotExist, "Not signed in");
+			return;
+		}
+		Send(caller, RequestBuilder.GetWeaponsRequestObject(), (code, msg, reply) => {
+			string json;
+			if (code == ResponceStatusCodes.Success && reply.Response.TryGetValue("WeaponCategory", out json))
+			{
+				List<GunData> guns = new List<GunData>();
+				foreach (List<WeaponInfo> category in JsonConvert.DeserializeObject<WeaponCategory>(json).weaponList.Values)
+				{
+					foreach (WeaponInfo info in category)
+					{
+						guns.Add(new GunData { id = (int)info.id, name = info.name, currency = info.cash_god, price = (int)info.buyingAmount, isUnlocked = info.count > 0 });
+						if (info.discount > 0)
+							Constants.discountedWeaponInfo = info;
+					}
+				}
+				Constants.CachedServerData_Weapons = guns;
+			}
+			callback(code, msg);
+		});
+	}
+
+	public static void BuyWeapon(MonoBehaviour caller, int itemID, int discounted, Action<ResponceStatusCodes, string, int> callback)
+	{
+		Send(caller, RequestBuilder.GetWeaponsPurchaseRequestObject(itemID, discounted), (code, msg, reply) => callback(code, msg, itemID));
+	}
+
+	public static void BuyRefill(MonoBehaviour caller, int refillType, Action<ResponceStatusCodes, string, int> callback)
+	{
+		Send(caller, RequestBuilder.GetRefillPurchaseRequestObject(refillType), (code, msg, reply) => callback(code, msg, refillType));
+	}
+
+	public static void SyncMissionStart(MonoBehaviour caller, float energy, float health, int stamina, int type, int missionID, Action<ResponceStatusCodes, string> callback)
+	{
+		Send(caller, RequestBuilder.GetMissionStartRequestObject((int)energy, (int)health, stamina, type, missionID), (code, msg, reply) => callback(code, msg));
+	}
+
+	public static void SyncMissionComplete(MonoBehaviour caller, float energy, float health, int stamina, int killPoints, int xp, int gold, int cash, int type, int missionID, Action<ResponceStatusCodes, string> callback)
+	{
+		Send(caller, RequestBuilder.GetMissionCompleteRequestObject((int)energy, (int)health, stamina, killPoints, xp, gold, cash, type, missionID), (code, msg, reply) => callback(code, msg));
+	}
+
+	/// <summary>
+	/// Calls back with the purchased product id (the sku) as the third argument.
+	/// </summary>
+	public static void VerifyInappPurchase(MonoBehaviour caller, string purchaseData, string signature, Action<ResponceStatusCodes, string, string> callback)
+	{
+		Purchase purchase = null;
+		try { purchase = JsonConvert.DeserializeObject<Purchase>(purchaseData); }
+		catch (JsonException) { }
+		if (purchase == null)
+		{
+			callback(ResponceStatusCodes.Failure, "Unreadable purchase data", string.Empty);
+			return;
+		}
+		Send(caller, RequestBuilder.GetInAppVerifyRequestObject(1, purchaseData, signature, purchase.orderId), (code, msg, reply) => callback(code, msg, purchase.productId));
+	}
+
+	public static void PrintMessageInLog(string message)
+	{
+		Debug.Log("[Server] " + message);
+	}
+
+	static void Send(MonoBehaviour caller, request req, Action<ResponceStatusCodes, string, respons> done)
+	{
+		caller.StartCoroutine(Call(req, done));
+	}
+
+	static IEnumerator Call(request req, Action<ResponceStatusCodes, string, respons> done)
+	{
+		Dictionary<string, string> headers = new Dictionary<string, string>();
+		headers["Content-Type"] = "application/json";
+		string page = (string)req.call_params[RequestBuilder.RequestParamKeys.PageNameAlias];
+		WWW www = new WWW(ServerConstants.ServerConstants.ServerURL + page, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(req)), headers);
+		yield return www;
+
+		FinalServerResponse reply = null;
+		if (string.IsNullOrEmpty(www.error))
+		{
+			try { reply = JsonConvert.DeserializeObject<FinalServerResponse>(www.text); }
+			catch (JsonException) { }
+		}
+		if (reply == null || reply.ServerResponse == null || reply.ServerResponse.Status == null || reply.ServerResponse.Response == null)
+		{
+			done(ResponceStatusCodes.Failure, string.IsNullOrEmpty(www.error) ? "Unreadable reply from " + page : www.error, null);
+			yield break;
+		}
+
+		ResponceStatusCodes code;
+		if (!Enum.TryParse(reply.ServerResponse.Status.status, out code))
+			code = ResponceStatusCodes.Failure;
+		string gang;
+		if (reply.ServerResponse.Response.TryGetValue("GangBO", out gang))
+			Constants.CachedServerData_GangBO = JsonConvert.DeserializeObject<gangBO>(gang);
+		done(code, string.Join("\n", reply.ServerResponse.Status.info.Values), reply.ServerResponse);
+	}
+}
