@@ -26,7 +26,7 @@ namespace ServerConstants
 		/// "host:port" of the game server, from the GAME_SERVER environment variable.
 		/// </summary>
 		public const string ServerAddressSetting = "GAME_SERVER";
-		public const string DefaultServerAddress = "127.0.0.1:8642";
+		public const string DefaultServerAddress = "127.0.0.1:8931";
 
 		public static string ServerURL
 		{

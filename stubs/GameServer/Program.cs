@@ -60,7 +60,7 @@ public static class GameServer
 	// "host:port" of the server; the game reads the same setting.
 	public const string AddressSetting = "GAME_SERVER";
 	public const string StateFileSetting = "GAME_SERVER_STATE";
-	public const string DefaultAddress = "127.0.0.1:8642";
+	public const string DefaultAddress = "127.0.0.1:8931";
 
 	public static ServerState State;
 	static List<Weapon> weapons;

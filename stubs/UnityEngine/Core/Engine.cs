@@ -48,6 +48,8 @@ namespace UnityEngine
 			frame = 0; levelLoadTime = 0f; QuitRequested = false;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Time.Reset();
+			Input.NextFrame();
+			Input.NextFrame();
 		}
 
 		public static GameObject Prefab(string name)
@@ -57,8 +59,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Every live object of the loaded scenes, inactive ones too.
-		public static List<GameObject> Objects() { return LiveObjects(); }
+		// Every live object of the loaded scenes, inactive ones too; with assets, the prefabs too.
+		public static List<GameObject> Objects(bool assets = false) { return assets ? new List<GameObject>(objects) : LiveObjects(); }
 
 		public static void LoadScene(string name)
 		{
