@@ -45,7 +45,7 @@ public class ServerState
 }
 
 // One entry of the weapons list (weapons.json beside the program).
-public class Weapon
+public class WeaponEntry
 {
 	public int id;
 	public string name;
@@ -63,7 +63,7 @@ public static class GameServer
 	public const string DefaultAddress = "127.0.0.1:8931";
 
 	public static ServerState State;
-	static List<Weapon> weapons;
+	static List<WeaponEntry> weapons;
 	static string stateFile;
 	static HttpListener listener;
 	static readonly object sync = new object();
@@ -83,7 +83,7 @@ public static class GameServer
 	{
 		stateFile = stateFilePath;
 		State = File.Exists(stateFile) ? JsonConvert.DeserializeObject<ServerState>(File.ReadAllText(stateFile)) : new ServerState();
-		weapons = JsonConvert.DeserializeObject<List<Weapon>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "weapons.json")));
+		weapons = JsonConvert.DeserializeObject<List<WeaponEntry>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "weapons.json")));
 		listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
@@ -233,7 +233,7 @@ public static class GameServer
 	static JObject WeaponList(Gang gang)
 	{
 		JObject list = new JObject();
-		foreach (Weapon w in weapons)
+		foreach (WeaponEntry w in weapons)
 		{
 			string category = "Type" + w.type;
 			if (list[category] == null)
@@ -260,7 +260,7 @@ public static class GameServer
 
 	static JObject Buy(Gang gang, int itemId, bool discounted)
 	{
-		Weapon w = weapons.FirstOrDefault(x => x.id == itemId);
+		WeaponEntry w = weapons.FirstOrDefault(x => x.id == itemId);
 		if (w == null)
 			return Reply("Failure", "Unknown weapon " + itemId + ".", null);
 		if (gang.weapons.Contains(itemId))

@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// J1 (launch to the menu) and J2 (sign in, register a gang, errors, retry, forced update) through the host.
+public class StartTests : IDisposable
+{
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
+
+	public void Dispose()
+	{
+		server.Dispose();
+		File.Delete(prefs);
+	}
+
+	static bool Shown(string panel)
+	{
+		return GameObject.Find(panel) != null && GameObject.Find(panel).transform.localPosition == Vector3.zero;
+	}
+
+	// Boots and waits for the registration screen with its gang name field open.
+	void BootToRegistration()
+	{
+		HostRunner.Boot(prefs);
+		LocalServer.Until(() => Shown("RegisterScreen"));
+		HostRunner.Command("frames 40");
+	}
+
+	string Register(string gang)
+	{
+		HostRunner.Command("type " + gang);
+		HostRunner.Command("click ConfirmButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu" || GameObject.Find("RegisterError") != null);
+		return Application.loadedLevelName == "Menu" ? "Menu" : HostRunner.Command("screen");
+	}
+
+	[Fact]
+	public void J1_LaunchReachesTheMenuStraightWhenTheGangIsKnown()
+	{
+		BootToRegistration();
+		Assert.Equal("Menu", Register("Wolves"));
+		HostRunner.Boot(prefs);
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		Assert.Equal(12, LoadGunData.Instance.GunDataList.Count);
+		Assert.False(Shown("RegisterScreen"));
+	}
+
+	[Fact]
+	public void J2_RegistrationShowsTheCodesMessagesAndGoesOn()
+	{
+		GameServer.State.gangs.Add(new Gang { GangId = 99, name = "Bears", eid = "other", imei = "other" });
+		BootToRegistration();
+		Assert.Contains("RegisterError: Gang Name is invalid.", Register("!?"));
+		HostRunner.Command("frames 40");
+		Assert.Contains("RegisterError: Gang Name already exists.", Register("bears"));
+		HostRunner.Command("frames 40");
+		Assert.Equal("Menu", Register("Wolves"));
+	}
+
+	[Fact]
+	public void J2_StoppedServerShowsRetryAndRetryGoesOn()
+	{
+		GameServer.Stop();
+		HostRunner.Boot(prefs);
+		LocalServer.Until(() => Shown("NetworkErrorScreen"));
+		server.Restart();
+		HostRunner.Command("click RetryButton");
+		LocalServer.Until(() => Shown("RegisterScreen"));
+	}
+
+	[Fact]
+	public void J2_OldBuildShowsForcedUpdateThatOpensTheStore()
+	{
+		GameServer.State.latestBuildNumber = 3;
+		HostRunner.Boot(prefs);
+		LocalServer.Until(() => Shown("ForceUpdateScreen"));
+		Assert.Contains("OpenURL " + GameServer.State.marketURL, HostRunner.Command("click UpdateButton"));
+	}
+}
