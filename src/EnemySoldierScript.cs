@@ -1,4 +1,5 @@
 using UnityEngine;
+using Sniper3D.LevelWindow;
 
 public class EnemySoldierScript : EnemyScript
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Sniper3D.LevelWindow;
 using System.Collections;
 using System;
 using UnityEngine.UI;

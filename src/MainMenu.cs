@@ -1,4 +1,5 @@
 using System;
+using Sniper3D.LevelWindow;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -111,7 +112,7 @@ public class MainMenu : MonoBehaviour
     private bool ignoreInput;
     private bool isOnConnectingScreen;
 
-    private SquadMemberMenuData[] squadDetails;
+    public SquadMemberMenuData[] squadDetails;
     public TextMesh squadMemberName;
     public TextMesh Speciality;
     public TextMesh BIO;

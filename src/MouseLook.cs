@@ -1,4 +1,5 @@
 using System.Collections;
+using Sniper3D.LevelWindow;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
