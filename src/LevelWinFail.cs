@@ -3,7 +3,6 @@ using Sniper3D.LevelWindow;
 using System.Collections;
 using System;
 using UnityEngine.UI;
-using Prime31;
 
 using Newtonsoft.Json;
 
