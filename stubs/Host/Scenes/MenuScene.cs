@@ -9,79 +9,84 @@ public static partial class Scenes
 	static void Menu()
 	{
 		// A panel slides between its in (0) and out (1) positions; it starts out unless shown.
-		AnimateTweenUsingPositionArray Panel(string name, GameObject parent = null, bool shown = false)
+		AnimateTweenUsingPositionArray MPanel(string name, GameObject parent = null, bool shown = false)
 		{
 			GameObject go = Kit.Obj(name, parent);
 			go.transform.localPosition = shown ? Vector3.zero : new Vector3(0, 2000, 0);
 			return Kit.Add<AnimateTweenUsingPositionArray>(go, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
 		}
-		GameObject Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
+		GameObject MButton(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
 		{
 			GameObject go = Kit.Obj(name, parent);
 			Kit.Add<Button>(go).onClick.AddListener(onClick);
 			return go;
 		}
-		Text Label(string name, GameObject parent, string text = "")
+		Text MLabel(string name, GameObject parent, string text = "")
 		{
 			return Kit.Add<Text>(Kit.Obj(name, parent), t => t.text = text);
 		}
-		TextMesh Mesh(string name, GameObject parent)
+		TextMesh MMesh(string name, GameObject parent)
 		{
 			return Kit.Add<TextMesh>(Kit.Obj(name, parent));
 		}
-		Image Bar(string name, GameObject parent)
+		Image MBar(string name, GameObject parent)
 		{
 			return Kit.Add<Image>(Kit.Obj(name, parent));
 		}
-		GameObject Hidden(string name, GameObject parent)
+		GameObject MHidden(string name, GameObject parent)
 		{
 			return Kit.Obj(name, parent, null, false);
 		}
+		// A tk2d-era button: sends its message to the target.
+		void MSend(string name, GameObject parent, GameObject target, string method)
+		{
+			Kit.Add<tk2dButton>(Kit.Obj(name, parent), b => { b.targetObject = target; b.messageName = method; });
+		}
 
 		// Top and bottom bars, back button
-		AnimateTweenUsingPositionArray topBar = Panel("TopBar");
+		AnimateTweenUsingPositionArray topBar = MPanel("TopBar");
 		TopBarScript top = Kit.Add<TopBarScript>(topBar.gameObject, t => {
-			t._PlayerCoins = Label("PlayerCoins", topBar.gameObject);
-			t._PlayerCash = Label("PlayerCash", topBar.gameObject);
-			t._LevelupValue = Label("LevelupValue", topBar.gameObject);
-			t._LevelupBar = Bar("LevelupBar", topBar.gameObject);
-			t._EnergyBar = Bar("EnergyBar", topBar.gameObject);
+			t._PlayerCoins = MLabel("PlayerCoins", topBar.gameObject);
+			t._PlayerCash = MLabel("PlayerCash", topBar.gameObject);
+			t._LevelupValue = MLabel("LevelupValue", topBar.gameObject);
+			t._LevelupBar = MBar("LevelupBar", topBar.gameObject);
+			t._EnergyBar = MBar("EnergyBar", topBar.gameObject);
 			t.energyConsumedSound = Kit.Add<AudioSource>(topBar.gameObject);
 		});
-		Button("EnergyButton", topBar.gameObject, top.OnEnergyPressed);
-		Button("AddCoinsButton", topBar.gameObject, top.OnAddCoinsButtonPressed);
+		MButton("EnergyButton", topBar.gameObject, top.OnEnergyPressed);
+		MButton("AddCoinsButton", topBar.gameObject, top.OnAddCoinsButtonPressed);
 
-		AnimateTweenUsingPositionArray bottomBar = Panel("MainMenuBottomBar");
+		AnimateTweenUsingPositionArray bottomBar = MPanel("MainMenuBottomBar");
 		BottomBarScript bottom = Kit.Add<BottomBarScript>(bottomBar.gameObject);
-		Button("PlayButton", bottomBar.gameObject, bottom.onPlay);
+		MButton("PlayButton", bottomBar.gameObject, bottom.onPlay);
 
-		AnimateTweenUsingPositionArray backButton = Panel("BackButton");
+		AnimateTweenUsingPositionArray backButton = MPanel("BackButton");
 		Kit.Add<Button>(backButton.gameObject).onClick.AddListener(Kit.Add<BackButtonScript>(backButton.gameObject).OnBack);
 
-		AnimateTweenUsingPositionArray bg = Panel("BG", null, true);
+		AnimateTweenUsingPositionArray bg = MPanel("BG", null, true);
 		Kit.Add<AudioSource>(bg.gameObject);
 
 		// Episodes: one panel per episode of the level manager's episode info
-		AnimateTweenUsingPositionArray levelModes = Panel("LevelModes");
+		AnimateTweenUsingPositionArray levelModes = MPanel("LevelModes");
 		GameObject episodeContent = Kit.Obj("EpisodeContent", levelModes.gameObject);
 		GameObject episodePanel = Kit.Prefab("EpisodePanel");
 		Kit.Add<Button>(episodePanel);
 		Kit.Add<EpisodePanelData>(episodePanel, e => {
-			e.Title = Label("Title", episodePanel);
-			e.ActivePanel = Hidden("Active", episodePanel);
+			e.Title = MLabel("Title", episodePanel);
+			e.ActivePanel = MHidden("Active", episodePanel);
 			e.InActivePanel = Kit.Obj("Locked", episodePanel);
-			e.ActiveImage = Bar("ActiveImage", e.ActivePanel);
-			e.InactiveImage = Bar("InactiveImage", e.InActivePanel);
+			e.ActiveImage = MBar("ActiveImage", e.ActivePanel);
+			e.InactiveImage = MBar("InactiveImage", e.InActivePanel);
 			e._EpisodeImages = new Sprite[] { new Sprite(), new Sprite() };
 		});
 		Kit.Add<GameModes>(levelModes.gameObject, g => { g.ContentPanel = episodeContent; g.EpisodePanelPrefab = episodePanel; });
 
 		// The episode's level list, its play pane and bottom bar
-		AnimateTweenUsingPositionArray levelsEpisode = Panel("LevelsEpisode");
+		AnimateTweenUsingPositionArray levelsEpisode = MPanel("LevelsEpisode");
 		GameObject levelsContent = Kit.Obj("LevelsContent", levelsEpisode.gameObject);
 		GameObject levelWindow = Kit.Prefab("LevelWindow");
 		Kit.Add<Button>(levelWindow);
-		Kit.Add<Sniper3DLevelWindow>(levelWindow, w => { w.Title = Label("Title", levelWindow); w.LockedPanel = Kit.Obj("Locked", levelWindow); });
+		Kit.Add<Sniper3DLevelWindow>(levelWindow, w => { w.Title = MLabel("Title", levelWindow); w.LockedPanel = Kit.Obj("Locked", levelWindow); });
 		GameObject levelManager = Kit.Obj("LevelManager");
 		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(levelManager), "Sniper3dEpisodeInfo");
 		Kit.Add<Sniper3DLevelManager>(levelManager, m => {
@@ -89,49 +94,49 @@ public static partial class Scenes
 			m.LevelWindowPrefab = levelWindow;
 			m.LevelsContent = (RectTransform)levelsContent.transform;
 		});
-		Button("LevelPlayButton", levelsEpisode.gameObject, Kit.Add<LevelPlayScript>(levelsEpisode.gameObject).OnLevelPlay);
-		AnimateTweenUsingPositionArray levelBottomBar = Panel("LevelScreenBottomBar");
-		Button("StoreButton", levelBottomBar.gameObject, Kit.Add<LevelScreenBottomBarScript>(levelBottomBar.gameObject).OnStoreButton);
+		MButton("LevelPlayButton", levelsEpisode.gameObject, Kit.Add<LevelPlayScript>(levelsEpisode.gameObject).OnLevelPlay);
+		AnimateTweenUsingPositionArray levelBottomBar = MPanel("LevelScreenBottomBar");
+		MButton("StoreButton", levelBottomBar.gameObject, Kit.Add<LevelScreenBottomBarScript>(levelBottomBar.gameObject).OnStoreButton);
 
 		// Energy, level-up and rate-us panels
-		AnimateTweenUsingPositionArray energy = Panel("Energy");
+		AnimateTweenUsingPositionArray energy = MPanel("Energy");
 		GetMoreEnergyScript getEnergy = Kit.Add<GetMoreEnergyScript>(energy.gameObject, e => {
-			e.energy_req = Label("EnergyTime", energy.gameObject);
-			e.EnergyFilledText = Kit.Add<Text>(Hidden("EnergyFull", energy.gameObject), t => t.text = "Energy is full").gameObject;
-			e.EnergyNotFilledText = Kit.Add<Text>(Hidden("EnergyNotFull", energy.gameObject), t => t.text = "Refill energy for 10 gold").gameObject;
+			e.energy_req = MLabel("EnergyTime", energy.gameObject);
+			e.EnergyFilledText = Kit.Add<Text>(MHidden("EnergyFull", energy.gameObject), t => t.text = "Energy is full").gameObject;
+			e.EnergyNotFilledText = Kit.Add<Text>(MHidden("EnergyNotFull", energy.gameObject), t => t.text = "Refill energy for 10 gold").gameObject;
 			e.energyRefillSound = Kit.Add<AudioSource>(energy.gameObject);
 		});
-		Button("RefillEnergyButton", energy.gameObject, getEnergy.OnEnergyRefillPressed);
-		Button("CancelEnergyButton", energy.gameObject, getEnergy.OnCancel);
+		MButton("RefillEnergyButton", energy.gameObject, getEnergy.OnEnergyRefillPressed);
+		MButton("CancelEnergyButton", energy.gameObject, getEnergy.OnCancel);
 
-		AnimateTweenUsingPositionArray levelUp = Panel("LevelUp");
+		AnimateTweenUsingPositionArray levelUp = MPanel("LevelUp");
 		LevelUpScript levelUpScript = Kit.Add<LevelUpScript>(levelUp.gameObject, l => {
-			l._LevelNo = Label("LevelNo", levelUp.gameObject);
-			l.levelUpReward = Label("LevelUpReward", levelUp.gameObject);
+			l._LevelNo = MLabel("LevelNo", levelUp.gameObject);
+			l.levelUpReward = MLabel("LevelUpReward", levelUp.gameObject);
 			l.levelUpSound = Kit.Add<AudioSource>(levelUp.gameObject);
 		});
-		Button("ProceedButton", levelUp.gameObject, levelUpScript.OnProceed);
+		MButton("ProceedButton", levelUp.gameObject, levelUpScript.OnProceed);
 
-		AnimateTweenUsingPositionArray rateUs = Panel("RateUs");
+		AnimateTweenUsingPositionArray rateUs = MPanel("RateUs");
 		Kit.Add<AudioSource>(rateUs.gameObject);
 		RateUsScript rate = Kit.Add<RateUsScript>(rateUs.gameObject, r => r.self = rateUs);
-		Button("RateYes", rateUs.gameObject, rate.OnYes);
-		Button("RateMayBe", rateUs.gameObject, rate.OnMayBe);
-		Button("RateDontShow", rateUs.gameObject, rate.OnDontShow);
+		MButton("RateYes", rateUs.gameObject, rate.OnYes);
+		MButton("RateMayBe", rateUs.gameObject, rate.OnMayBe);
+		MButton("RateDontShow", rateUs.gameObject, rate.OnDontShow);
 
 		// In-app purchase screen: coins and cash tabs
-		AnimateTweenUsingPositionArray iap = Panel("IAPScreen");
+		AnimateTweenUsingPositionArray iap = MPanel("IAPScreen");
 		IAPScreenManager iapManager = Kit.Add<IAPScreenManager>(iap.gameObject, m => {
 			m.IAPScreen = iap;
-			m.CoinsPanel = Panel("CoinsPanel", iap.gameObject);
-			m.CashPanel = Panel("CashPanel", iap.gameObject);
-			m.CoinsButton = Panel("CoinsButton", iap.gameObject, true);
-			m.CashButton = Panel("CashButton", iap.gameObject, true);
+			m.CoinsPanel = MPanel("CoinsPanel", iap.gameObject);
+			m.CashPanel = MPanel("CashPanel", iap.gameObject);
+			m.CoinsButton = MPanel("CoinsButton", iap.gameObject, true);
+			m.CashButton = MPanel("CashButton", iap.gameObject, true);
 			m.inAppPrices = new IAPScreenManager.InappProduct[0];
 		});
 		Kit.Add<Button>(iapManager.CoinsButton.gameObject).onClick.AddListener(iapManager.onGetCoins);
 		Kit.Add<Button>(iapManager.CashButton.gameObject).onClick.AddListener(iapManager.onGetCash);
-		Button("IAPBack", iap.gameObject, iapManager.onBACK);
+		MButton("IAPBack", iap.gameObject, iapManager.onBACK);
 
 		// The gun store
 		GameObject storeObj = Kit.Obj("Store", null, "Store");
@@ -140,15 +145,15 @@ public static partial class Scenes
 		Kit.Obj("Gold", buyGun);
 		Kit.Obj("Cash", buyGun);
 		GameObject levelNeeded = Kit.Obj("LevelNeeded", storeObj);
-		Mesh("LvlNumber", levelNeeded);
+		MMesh("LvlNumber", levelNeeded);
 		NewStoreScript store = Kit.Add<NewStoreScript>(storeObj, s => {
-			s.txtPlayerCoins = Label("StoreCoins", storeObj, "0");
-			s.txtPlayerCash = Label("StoreCash", storeObj, "0");
+			s.txtPlayerCoins = MLabel("StoreCoins", storeObj, "0");
+			s.txtPlayerCash = MLabel("StoreCash", storeObj, "0");
 			s.LevelNeededGO = levelNeeded;
-			s.MachineBottomBar = Panel("MachineBottomBar", storeObj);
-			s.CategoryScreenUpgrdaesection = Panel("CategoryScreenUpgrdaesection", storeObj);
+			s.MachineBottomBar = MPanel("MachineBottomBar", storeObj);
+			s.CategoryScreenUpgrdaesection = MPanel("CategoryScreenUpgrdaesection", storeObj);
 			s.GunsModel = Kit.Add<AnimateTweenUsingPositionArray>(guns, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
-			s.ButtonsCategorySection = Panel("ButtonsCategorySection", storeObj);
+			s.ButtonsCategorySection = MPanel("ButtonsCategorySection", storeObj);
 			s.LevelScreen = levelsEpisode;
 			s.LevelScreen2 = levelModes;
 			s.Guns = new GameObject[12];
@@ -156,20 +161,20 @@ public static partial class Scenes
 			for (int i = 0; i < 12; i++)
 			{
 				s.Guns[i] = Kit.Obj("GunModel" + (i + 1), guns);
-				s.GunNames[i] = Label("GunName" + (i + 1), storeObj);
+				s.GunNames[i] = MLabel("GunName" + (i + 1), storeObj);
 			}
 			s.ButtonBuyGun = buyGun;
 			s.ButtonquipGun = Kit.Obj("ButtonEquipGun", storeObj);
 			s.EquippedTag = Kit.Add<Text>(Kit.Obj("EquippedTag", storeObj), t => t.text = "EQUIPPED").gameObject;
-			s.DamageBar = Bar("DamageBar", storeObj);
-			s.StabilityBar = Bar("StabilityBar", storeObj);
-			s.ZoomBar = Bar("ZoomBar", storeObj);
-			s.ClipSizeBar = Bar("ClipSizeBar", storeObj);
-			s.DamageText = Label("DamageText", storeObj);
-			s.StabilityText = Label("StabilityText", storeObj);
-			s.ZoomText = Label("ZoomText", storeObj);
-			s.ClipSize = Label("ClipSizeText", storeObj);
-			s.GunPrice = Label("GunPrice", storeObj);
+			s.DamageBar = MBar("DamageBar", storeObj);
+			s.StabilityBar = MBar("StabilityBar", storeObj);
+			s.ZoomBar = MBar("ZoomBar", storeObj);
+			s.ClipSizeBar = MBar("ClipSizeBar", storeObj);
+			s.DamageText = MLabel("DamageText", storeObj);
+			s.StabilityText = MLabel("StabilityText", storeObj);
+			s.ZoomText = MLabel("ZoomText", storeObj);
+			s.ClipSize = MLabel("ClipSizeText", storeObj);
+			s.GunPrice = MLabel("GunPrice", storeObj);
 			s.IAPScreen = iap;
 			s.gunBuySound = Kit.Add<AudioSource>(storeObj);
 			s.SniperGunSection = Kit.Obj("SniperGunSection", storeObj).transform;
@@ -179,29 +184,32 @@ public static partial class Scenes
 		for (int i = 1; i <= 12; i++)
 		{
 			int id = i;
-			Button("Gun" + id, storeObj, () => store.onSniperButton(id));
+			MButton("Gun" + id, storeObj, () => store.onSniperButton(id));
 		}
+		MSend("StorePlayButton", storeObj, storeObj, "onPlayPressed");
+		MSend("StoreBackButton", storeObj, storeObj, "onBackPressed");
 
 		// The menu tutorials and the error popup
-		Kit.Add<Sniper3DMenuTutorialManager>(Kit.Obj("MenuTutorial"), t => t.weaponSwipeGuide = Hidden("WeaponSwipeGuide", t.gameObject));
+		Kit.Add<Sniper3DMenuTutorialManager>(Kit.Obj("MenuTutorial"), t => t.weaponSwipeGuide = MHidden("WeaponSwipeGuide", t.gameObject));
 		GameObject gunTutorial = Kit.Obj("GunBuyTutorial");
 		Kit.Add<GunBuyStoreTutorial>(gunTutorial, t => {
-			t.welcomeDialogue = Hidden("GunWelcomeGuide", gunTutorial);
-			t.gunSelectionGuide = Hidden("GunSelectionGuide", gunTutorial);
-			t.gunBuyGuide = Hidden("GunBuyGuide", gunTutorial);
-			t.gunBuyConfirmationGuide = Hidden("GunBuyConfirmationGuide", gunTutorial);
-			t.gunEquipGuide = Hidden("GunEquipGuide", gunTutorial);
-			t.playGuide = Hidden("GunPlayGuide", gunTutorial);
+			t.welcomeDialogue = MHidden("GunWelcomeGuide", gunTutorial);
+			t.gunSelectionGuide = MHidden("GunSelectionGuide", gunTutorial);
+			t.gunBuyGuide = MHidden("GunBuyGuide", gunTutorial);
+			t.gunBuyConfirmationGuide = MHidden("GunBuyConfirmationGuide", gunTutorial);
+			t.gunEquipGuide = MHidden("GunEquipGuide", gunTutorial);
+			t.playGuide = MHidden("GunPlayGuide", gunTutorial);
 		});
 		GameObject squadTutorial = Kit.Obj("HireSquadTutorial");
 		Kit.Add<HireSquadTutorial>(squadTutorial, t => {
-			t.squadClickGuide = Hidden("SquadClickGuide", squadTutorial);
-			t.memberSelectionGuide = Hidden("SquadMemberGuide", squadTutorial);
-			t.playGuide = Hidden("SquadPlayGuide", squadTutorial);
+			t.squadClickGuide = MHidden("SquadClickGuide", squadTutorial);
+			t.memberSelectionGuide = MHidden("SquadMemberGuide", squadTutorial);
+			t.playGuide = MHidden("SquadPlayGuide", squadTutorial);
 		});
-		AnimateTweenUsingPositionArray errorPanel = Panel("ErrorScreen");
-		Mesh("ErrorMessage", errorPanel.gameObject);
+		AnimateTweenUsingPositionArray errorPanel = MPanel("ErrorScreen");
+		MMesh("ErrorMessage", errorPanel.gameObject);
 		ErrorScreenHandler errorScreen = Kit.Add<ErrorScreenHandler>(errorPanel.gameObject);
+		MSend("ErrorRetryButton", errorPanel.gameObject, errorPanel.gameObject, "OnRetryPressed");
 
 		// The menu manager on its own object
 		Kit.Add<MainMenuManager>(Kit.Obj("MainMenuManager"), m => {
@@ -222,7 +230,7 @@ public static partial class Scenes
 
 		// The older menu controller: health refill, squad, options
 		GameObject mainMenuObj = Kit.Obj("MainMenu");
-		GameObject squadSelect = Panel("SquadSelectScreen", mainMenuObj).gameObject;
+		GameObject squadSelect = MPanel("SquadSelectScreen", mainMenuObj).gameObject;
 		MainMenu menu = Kit.Data(Kit.Add<MainMenu>(mainMenuObj, m => {
 			m.TopBar = topBar;
 			m.MainMenuBottomBar = bottomBar;
@@ -235,45 +243,74 @@ public static partial class Scenes
 			m.IAPScreen = iap;
 			m.StorePrefab = store;
 			m.errorScreen = errorScreen;
-			m.Health = Panel("Health", mainMenuObj);
-			m.OptionsMenu = Panel("OptionsMenu", mainMenuObj);
+			m.Health = MPanel("Health", mainMenuObj);
+			m.OptionsMenu = MPanel("OptionsMenu", mainMenuObj);
 			m.environmentCamera = Kit.Obj("EnvironmentCamera").transform;
-			m.soundLabel = Mesh("SoundLabel", m.OptionsMenu.gameObject);
-			m.musicLabel = Mesh("MusicLabel", m.OptionsMenu.gameObject);
-			m.notificationLabel = Mesh("NotificationLabel", m.OptionsMenu.gameObject);
-			m.coinCurrency = Mesh("CoinCurrency", mainMenuObj);
-			m.cashCurrency = Mesh("CashCurrency", mainMenuObj);
+			m.soundLabel = MMesh("SoundLabel", m.OptionsMenu.gameObject);
+			m.musicLabel = MMesh("MusicLabel", m.OptionsMenu.gameObject);
+			m.notificationLabel = MMesh("NotificationLabel", m.OptionsMenu.gameObject);
+			m.coinCurrency = MMesh("CoinCurrency", mainMenuObj);
+			m.cashCurrency = MMesh("CashCurrency", mainMenuObj);
 			m.SwapOutBtn = Kit.Obj("SwapOutBtn", mainMenuObj);
 			Kit.Add<ScaleAnimation>(m.SwapOutBtn);
 			m.EnergyBar = Kit.Obj("MenuEnergyBar", mainMenuObj).transform;
 			Kit.Add<Animation>(Kit.Obj("EnergyBarGlow", m.EnergyBar.gameObject));
-			m.SquadScreen = Panel("SquadScreen", mainMenuObj);
-			m.SquadCharactersScreen = Panel("SquadCharactersScreen", mainMenuObj);
+			m.SquadScreen = MPanel("SquadScreen", mainMenuObj);
+			m.SquadCharactersScreen = MPanel("SquadCharactersScreen", mainMenuObj);
 			m.SquadSelectScreen = squadSelect.GetComponent<AnimateTweenUsingPositionArray>();
 			m.SelectScreenHpBar = Kit.Obj("SquadHpBar", squadSelect);
 			m.SelectScreenAccuracyBar = Kit.Obj("SquadAccuracyBar", squadSelect);
-			m.squadMemberName = Mesh("SquadMemberName", squadSelect);
-			m.Speciality = Mesh("SquadSpeciality", squadSelect);
-			m.BIO = Mesh("SquadBIO", squadSelect);
+			m.squadMemberName = MMesh("SquadMemberName", squadSelect);
+			m.Speciality = MMesh("SquadSpeciality", squadSelect);
+			m.BIO = MMesh("SquadBIO", squadSelect);
 			m.squadBuy = Kit.Obj("SquadBuy", squadSelect);
 			m.squadSelect = Kit.Obj("SquadSelect", squadSelect);
 			m.BuyGoldIcon = Kit.Obj("SquadGoldIcon", m.squadBuy);
 			m.BuyCashIcon = Kit.Obj("SquadCashIcon", m.squadBuy);
 		}), "MainMenu");
 		for (int i = 0; i < menu.squadDetails.Length; i++)
-			menu.squadDetails[i].SquadMember = Hidden("SquadMember" + (i + 1), squadSelect);
+			menu.squadDetails[i].SquadMember = MHidden("SquadMember" + (i + 1), squadSelect);
 		Kit.Add<Button>(menu.squadBuy).onClick.AddListener(menu.onBuyButton);
-		Button("SquadButton", mainMenuObj, menu.OnSquadButton);
-		Button("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
-		Button("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
-		Button("SquadCharacter3", mainMenuObj, menu.onSquadCharacter3);
-		Button("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
-		Button("HealthButton", mainMenuObj, menu.OnHealthPressed);
-		Button("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
-		Button("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
-		Button("MusicButton", menu.OptionsMenu.gameObject, menu.OnMusicPressed);
-		Button("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
-		Button("FBLikeButton", menu.OptionsMenu.gameObject, menu.OnFBLikePressed);
-		Button("RestoreButton", menu.OptionsMenu.gameObject, menu.OnRestorePressed);
+		MButton("SquadButton", mainMenuObj, menu.OnSquadButton);
+		MButton("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
+		MButton("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
+		MButton("SquadCharacter3", mainMenuObj, menu.onSquadCharacter3);
+		MButton("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
+		MButton("HealthButton", mainMenuObj, menu.OnHealthPressed);
+		MButton("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
+		MButton("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
+		MButton("MusicButton", menu.OptionsMenu.gameObject, menu.OnMusicPressed);
+		MButton("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
+		MButton("FBLikeButton", menu.OptionsMenu.gameObject, menu.OnFBLikePressed);
+		MButton("RestoreButton", menu.OptionsMenu.gameObject, menu.OnRestorePressed);
+		MSend("OptionsButton", mainMenuObj, mainMenuObj, "OnOptionsPressed");
+		MSend("RemoveAdsButton", menu.OptionsMenu.gameObject, mainMenuObj, "OnRemoveAdsPressed");
+
+		// The discounted gun offer
+		AnimateTweenUsingPositionArray promo = MPanel("Promo");
+		GameObject promoButton = MHidden("PromoButton", promo.gameObject);
+		MMesh("PromoTimer", promoButton);
+		Kit.Add<tk2dButton>(promoButton, b => { b.targetObject = promo.gameObject; b.messageName = "PromoButtonPressed"; });
+		AnimateTweenUsingPositionArray promoConfirm = MPanel("PromoConfirm", promo.gameObject);
+		Kit.Add<PromoScreenScript>(promo.gameObject, p => {
+			p.self = promo;
+			p.confirmDialogue = promoConfirm;
+			p.promo2Dialouge = MPanel("PromoDialogue2", promo.gameObject);
+			p.mainmenu = menu;
+			p.store = store;
+			p.orignalCost = MMesh("PromoOriginalCost", promo.gameObject);
+			p.newCost = MMesh("PromoNewCost", promo.gameObject);
+			p.name = MMesh("PromoGunName", promo.gameObject);
+			p.clip = MMesh("PromoClip", promo.gameObject);
+			p.stablitiy = MMesh("PromoStability", promo.gameObject);
+			p.damage = MMesh("PromoDamage", promo.gameObject);
+			p.zoom = MMesh("PromoZoom", promo.gameObject);
+			p.ModelGun = Kit.Obj("PromoGunModel", promo.gameObject);
+			p.promoButton = promoButton;
+			p.label = MHidden("PromoLabel", promo.gameObject);
+		});
+		MSend("PromoBuyButton", promo.gameObject, promo.gameObject, "OnBuyPressed");
+		MSend("PromoCloseButton", promo.gameObject, promo.gameObject, "Hide");
+		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
 	}
 }
