@@ -1,6 +1,7 @@
 /// <summary>
 /// The stats of one enemy: health, movement, stop distance, fire damage and rate, recycle delay.
 /// </summary>
+[System.Serializable]
 public class EnemyDO
 {
 	public float health;

@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Root of a level's placed enemies. It counts the enemies under it (civilians aside) and starts
-/// the level's kill counter from that number.
+/// Root of a level's placed enemies. It counts the enemies under it (civilians aside), starts the
+/// level's kill counter from that number and gives each of them the level's enemy stats.
 /// </summary>
 public class Sniper3DEnemyHandler : MonoBehaviour
 {
 	public int totalEnemies;
+	public EnemyDO enemyData = new EnemyDO();
 
 	void Awake()
 	{
@@ -19,5 +20,16 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 			}
 		}
 		LMC.g_enemyUnitsRemaining = totalEnemies;
+	}
+
+	void Start()
+	{
+		foreach (EnemyScript enemy in GetComponentsInChildren<EnemyScript>(true))
+		{
+			if (!enemy.isCivilian)
+			{
+				enemy.onSpawn(enemyData, null);
+			}
+		}
 	}
 }

@@ -1,0 +1,322 @@
+// Stands in for the mission scenes "Level0".."Level19": the sniper (player, camera, guns), the HUD with its
+// result screen, the sound container, pools, the placed enemies and civilian of src/Data/Levels.json, the squad
+// positions and the tutorial prompts.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	public class LevelLayout
+	{
+		public EnemyDO enemy;
+		public float[][] enemies;
+		public float[][] civilians;
+		public float civilianHealth;
+		public float[] tutorialEnemy;
+	}
+
+	public class LevelTable
+	{
+		public LevelLayout[] levels;
+	}
+
+	const float EyeHeight = 2.05f;
+
+	[Scene("Level0")] [Scene("Level1")] [Scene("Level2")] [Scene("Level3")] [Scene("Level4")]
+	[Scene("Level5")] [Scene("Level6")] [Scene("Level7")] [Scene("Level8")] [Scene("Level9")]
+	[Scene("Level10")] [Scene("Level11")] [Scene("Level12")] [Scene("Level13")] [Scene("Level14")]
+	[Scene("Level15")] [Scene("Level16")] [Scene("Level17")] [Scene("Level18")] [Scene("Level19")]
+	static void Level()
+	{
+		int number = int.Parse(Application.loadedLevelName.Substring("Level".Length));
+		LevelLayout layout = Kit.Data(new LevelTable(), "Levels").levels[number];
+
+		Text Label(string name, GameObject parent, string text, bool active = true)
+		{
+			return Kit.Add<Text>(Kit.Obj(name, parent, null, active), t => t.text = text);
+		}
+		GameObject Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick, string text = null)
+		{
+			GameObject go = Kit.Obj(name, parent);
+			Kit.Add<Button>(go).onClick.AddListener(onClick);
+			if (text != null) Kit.Add<Text>(go, t => t.text = text);
+			return go;
+		}
+		AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
+		{
+			GameObject go = Kit.Obj(name, parent);
+			go.transform.localPosition = new Vector3(0, 2000, 0);
+			return Kit.Add<AnimateTweenUsingPositionArray>(go, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
+		}
+		AudioSource Sound(string name, GameObject parent)
+		{
+			return Kit.Add<AudioSource>(Kit.Obj(name, parent));
+		}
+		Vector3 Pos(float[] p)
+		{
+			return new Vector3(p[0], p[1], p[2]);
+		}
+
+		// The sniper: the player root, the camera parent (swayed while zoomed) and the camera
+		GameObject player = Kit.Obj("Player", null, "Player");
+		Kit.Add<NavMeshAgent>(player);
+		Kit.Add<SquadMemberInitializer>(player);
+		Timer timer = Kit.Add<Timer>(player);
+		GameObject cameraParent = Kit.Obj("CameraParent", player);
+		cameraParent.transform.localPosition = new Vector3(0, EyeHeight, 0);
+		GameObject cam = Kit.Obj("Main Camera", cameraParent, "MainCamera");
+		Kit.Add<Camera>(cam, c => c.fieldOfView = 60);
+		Kit.Add<CameraFade>(cam);
+		Kit.Add<DummyScript>(Kit.Obj("Dummy", cam));
+		Kit.Add<EmptyScript>(Kit.Obj("Empty", cam));
+		GameObject castPoint = Kit.Obj("BulletCastPoint", cam);
+
+		GameObject sniper = Kit.Obj("Sniper", cam);
+		Animator sniperAnimator = Kit.Add<Animator>(sniper);
+		Kit.Add<SkinnedMeshRenderer>(Kit.Obj("SniperModel", sniper));
+		GameObject guns = Kit.Obj("Guns", cam);
+		GameObject[] gunSections = new GameObject[12];
+		AudioSource[] gunSounds = new AudioSource[12];
+		for (int i = 0; i < 12; i++)
+		{
+			gunSections[i] = Kit.Obj("Gun" + (i + 1), guns);
+			Kit.Add<Sniper3DCannonEmitPoint>(Kit.Obj("EmitPoint", gunSections[i]));
+			gunSounds[i] = Sound("GunSound" + (i + 1), guns);
+		}
+		GameObject killShotBullet = Kit.Obj("KillShotBullet", cam, null, false);
+		Kit.Obj("Fire Burst", killShotBullet);
+		GameObject killshotShell = Kit.Obj("KillShotShell", killShotBullet);
+		Kit.Add<MeshRenderer>(killshotShell);
+		GameObject stickyBullet = Kit.Obj("StickyBullet", cam, null, false);
+		Kit.Add<MeshRenderer>(Kit.Obj("StickyBulletModel", stickyBullet));
+		GameObject stickyBulletLight = Kit.Obj("StickyBulletLight", stickyBullet);
+		Kit.Add<Light>(stickyBulletLight);
+		Kit.Add<StickyBulletLight>(stickyBulletLight);
+		GameObject stickyLightPrefab = Kit.Prefab("StickyLight");
+		Kit.Add<Light>(stickyLightPrefab);
+		Kit.Add<StickyBulletLight>(stickyLightPrefab);
+
+		// The gestures that turn the camera
+		GameObject gestures = Kit.Obj("Gestures");
+		DragRecognizer drag = Kit.Add<DragRecognizer>(gestures);
+		Kit.Add<FingerDownDetector>(gestures);
+
+		// The HUD: items shown after Begin, pause panel, banners, bars, scope, squad buttons
+		GameObject hudObj = Kit.Obj("HUD", null, "Hud");
+		GameObject hudItems = Kit.Obj("HudItems", hudObj, null, false);
+		GameObject gameItems = Kit.Obj("GameItems", hudObj, null, false);
+		GameObject scope = Kit.Obj("Scope", hudObj, null, false);
+		GameObject slider = Kit.Obj("ZoomSlider", scope);
+
+		// The briefing with its Begin button
+		GameObject briefing = Kit.Obj("Briefing", hudObj);
+		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(Kit.Obj("EpisodeInfo")), "Sniper3dEpisodeInfo");
+		Label("MissionTitle", briefing, episodes._EpisodeData[number / 10]._LevelData[number % 10].Title);
+		Label("Objective", briefing, "Eliminate every enemy. Don't shoot civilians.");
+
+		MouseLook look = Kit.Add<MouseLook>(cam, m => {
+			m._SniperAnimator = sniperAnimator;
+			m.Guns = guns;
+			m.GunsSection = gunSections;
+			m.gunSounds = gunSounds;
+			m.gunCapacity = Label("GunCapacity", gameItems, "");
+			m.gunBullets = Label("GunBullets", gameItems, "");
+			m.drag = drag;
+			m.bulletCastPoint = castPoint.transform;
+			m.shellTransform = guns.transform;
+			m.killShotBullet = killShotBullet;
+			m.killshotShell = killshotShell;
+			m.KillShotCamera = Kit.Add<Animation>(Kit.Obj("KillShotCamera", cameraParent));
+			m.stickmanModel = Kit.Obj("StickmanModel", cam, null, false);
+			m.BulletHitSound = Sound("BulletHitSound", cam);
+			m.SloMoSound = Sound("SloMoSound", cam);
+			m._bulletType = new MouseLook.BulletType {
+				NormalBullet = Kit.Obj("NormalBullet", killShotBullet),
+				StickyBullet = stickyBullet,
+				StickyBulletExplosion = Kit.Obj("StickyBulletExplosion", cam, null, false),
+				StickbulletLight = stickyLightPrefab
+			};
+			m.CameraParent = cameraParent;
+			m.beginScreen = briefing;
+			m.promoPanel = Kit.Obj("PromoPanel", hudObj, null, false);
+			m.noZoomSensitivity = 10;
+			m.zoomSensitivity = 10;
+			m.overrideStability = true;
+			m.maxStabilityOffset = 1;
+			m.Stability = 0.5f;
+		});
+		ScopeZoomScript zoomSlider = Kit.Add<ScopeZoomScript>(slider, s => s.look = look);
+		look.scopeSlider = zoomSlider;
+		Button("Begin", briefing, look.OnBeginPressed, "BEGIN");
+
+		// The squad: four sniper positions and the camera that glides between them
+		GameObject squadObj = Kit.Obj("SquadSwitcher");
+		Transform[] positions = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject p = Kit.Obj("SquadPosition" + (i + 1));
+			p.transform.position = new Vector3(i * 4f, 0, 0);
+			GameObject camPose = Kit.Obj("CameraPose", p);
+			camPose.transform.localPosition = new Vector3(0, EyeHeight, 0);
+			int id = i;
+			Kit.Add<SquadMemberData>(p, d => { d.mainCameraTransform = camPose.transform; d.SquadMemberId = (SquadMembersStats.SquadMember)id; });
+			positions[i] = p.transform;
+		}
+		GameObject switcherCamera = Kit.Obj("SwitcherCamera", squadObj, null, false);
+		SquadSwitcher switcher = Kit.Add<SquadSwitcher>(squadObj, s => { s._playerPositions = positions; s.SwitcherCamera = Kit.Add<Camera>(switcherCamera); });
+
+		// The result screen: inactive until the HUD shows it
+		GameObject result = Kit.Obj("LevelWinFail", null, null, false);
+		LevelWinFail winFail = Kit.Add<LevelWinFail>(result, w => {
+			w.MainScreen = Panel("MainScreen", result);
+			w.BottomArea = Panel("BottomArea", result);
+			w.MissionCash = Panel("MissionCash", result);
+			w.TimeBonusCash = Panel("TimeBonusCash", result);
+			w.AccuracyCash = Panel("AccuracyCash", result);
+			w.HeadShotCash = Panel("HeadShotCash", result);
+			w.retryOnlyDialouge = Panel("RetryOnlyDialog", result);
+			w.bgscreenWin = Kit.Obj("WinBackground", result, null, false);
+			w.bgscreenFail = Kit.Obj("FailBackground", result, null, false);
+			w.WinTitle = Label("WinTitle", result, "MISSION COMPLETE", false).gameObject;
+			w.LoseTitle = Label("LoseTitle", result, "MISSION FAILED", false).gameObject;
+			w.CashReward = Label("CashReward", result, "0");
+			w.TimeBonusText = Label("TimeBonus", result, "0");
+			w.AccuracyText = Label("Accuracy", result, "0");
+			w.HeadShots = Label("HeadShots", result, "0");
+			w.TotalReward = Label("TotalReward", result, "0");
+			w.TotalRewardGems = Label("TotalRewardGems", result, "0");
+			w.HudItems = hudItems;
+			w.GameItems = gameItems;
+			w.ControlScript = look;
+		});
+		Button("NextButton", result, winFail.OnNext, "NEXT");
+		Button("RetryButton", result, winFail.OnRetry, "RETRY");
+		winFail.MenuButton = Button("MenuButton", result, winFail.OnMainMenu, "MENU");
+
+		GameObject pausePanel = Kit.Obj("PausePanel", hudObj, null, false);
+		Kit.Add<Text>(pausePanel, t => t.text = "PAUSED");
+		Button("ResumeButton", pausePanel, Kit.Add<PauseScript>(pausePanel).OnResume, "RESUME");
+
+		HudScript hud = Kit.Add<HudScript>(hudObj, h => {
+			h.hudItems = hudItems;
+			h.gameItems = gameItems;
+			h.TutorialPanel = Kit.Obj("TutorialPanel", hudObj, null, false);
+			h.pausePanel = pausePanel;
+			h.missionDetailDialog = Label("MissionDetailDialog", hudObj, "Mission details", false).gameObject;
+			h.levelWinFail = result;
+			h.healthBar = Kit.Add<Image>(Kit.Obj("HealthBar", hudItems));
+			h.BreatherBar = Kit.Add<Image>(Kit.Obj("BreathBar", hudItems));
+			h.enemiesLeft = Label("EnemiesLeft", hudItems, "");
+			h.headShotBanner = Label("HeadShotBanner", hudItems, "HEADSHOT!", false).gameObject;
+			h.distanceShotBanner = Label("DistanceShotBanner", hudItems, "DISTANCE SHOT!", false).gameObject;
+			h.civilianWarning = Label("CivilianWarning", hudItems, "CIVILIAN! DON'T SHOOT", false).gameObject;
+			h.stickyButton = Kit.Add<Image>(Kit.Obj("StickyButton", gameItems));
+			h.stickyPressedSprite = new Sprite();
+			h.stickyUpSprite = new Sprite();
+			h.scope = scope.transform;
+		});
+		Button("PauseButton", hudItems, hud.OnPausePressed, "PAUSE");
+		Button("ZoomButton", gameItems, hud.ToggleZoom, "ZOOM");
+		hud.sloMoButton = Button("SloMoButton", gameItems, hud.OnSloMoPressed, "SLOW-MO");
+		UnityEngine.Events.UnityAction[] toggles = { switcher.ToggleToSquadMember1, switcher.ToggleToSquadMember2, switcher.ToggleToSquadMember3, switcher.ToggleToSquadMember4 };
+		hud._squadButtons = new RectTransform[4];
+		for (int i = 0; i < 4; i++)
+			hud._squadButtons[i] = (RectTransform)Button("Squad" + (i + 1), gameItems, toggles[i], "SQUAD " + (i + 1)).transform;
+
+		Kit.Add<PlayerScript>(player, p => {
+			p.timer = timer;
+			p.hudScript = hud;
+			p.guns = guns;
+			p.controlScript = look;
+			p.HUDItems = hudItems;
+			p.GameItems = gameItems;
+			p.hitSprite = Kit.Add<Image>(Kit.Obj("HitSprite", hudObj, null, false));
+		});
+
+		// The tutorial prompts, each shown alone when its step is forced
+		GameObject tutorial = Kit.Obj("Tutorial", hudObj);
+		Kit.Add<Sniper3DGameplayTutorialManager>(tutorial, t => {
+			t.Drag = Label("DragPrompt", tutorial, "Drag to look around").gameObject;
+			t.ZoomButton = Label("ZoomPrompt", tutorial, "Tap ZOOM").gameObject;
+			t.ZoomScope = Label("ZoomScopePrompt", tutorial, "Slide to zoom the scope").gameObject;
+			t.FireButton = Label("FirePrompt", tutorial, "Tap FIRE").gameObject;
+			t.Elimination = Label("EliminationPrompt", tutorial, "Eliminate the target").gameObject;
+			t.SlowMO = Label("SlowMoPrompt", tutorial, "Use SLOW-MO").gameObject;
+			t.EnemyEscaped = Label("EnemyEscapedPrompt", tutorial, "The target escaped").gameObject;
+			t.SquadMemberChange = Label("SquadPrompt", tutorial, "Switch to SQUAD 2").gameObject;
+			t.Strafe = Label("StrafePrompt", tutorial, "Strafe").gameObject;
+			t.Rotate = Label("RotatePrompt", tutorial, "Rotate").gameObject;
+			t.MoveForward = Label("MoveForwardPrompt", tutorial, "Move forward").gameObject;
+		});
+
+		// Sounds, pools
+		GameObject sounds = Kit.Obj("SoundContainer", null, "SoundContainer");
+		Sound("AutoReload", sounds);
+		Sound("SniperReload", sounds);
+		GameObject splat = Kit.Prefab("BloodSplat");
+		GameObject shell = Kit.Prefab("Shell");
+		Kit.Add<PoolHandler>(Kit.Obj("PoolHandler"), p => {
+			p.bslpatPrefab = Kit.Add<BloodSplatScript>(splat);
+			p.bulletPrefab = Kit.Add<DestroyBullet>(shell);
+			p.fireEffectPrefab = Kit.Add<FireEffectParticleScript>(Kit.Prefab("FireEffect"));
+			p.electricEffectPrefab = Kit.Prefab("ElectricEffect");
+			p.bulletHit = Kit.Add<BulletHit>(Kit.Prefab("BulletHit"));
+			p.bulletExplode = Kit.Add<BulletExplosion>(Kit.Prefab("BulletExplosion"));
+		});
+
+		// The placed people: enemies that shoot back, the civilian, and the first mission's aim marker
+		GameObject enemies = Kit.Obj("Enemies");
+		Kit.Add<Sniper3DEnemyHandler>(enemies, h => h.enemyData = layout.enemy);
+		GameObject Person(string name, float[] at, bool civilian)
+		{
+			GameObject go = Kit.Obj(name, enemies, "enemy");
+			go.transform.position = Pos(at);
+			Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
+			Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
+			GameObject head = Kit.Obj("head", go);
+			head.transform.localPosition = new Vector3(0, 2.05f, 0);
+			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
+			GameObject model = Kit.Obj("Model", go);
+			Animator animator = Kit.Add<Animator>(model);
+			Kit.Add<DummyScript>(Kit.Obj("Dummy", model));
+			GameObject healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
+			if (civilian)
+			{
+				Kit.Add<EnemyScript>(go, e => {
+					e.isCivilian = true;
+					e.MAX_HEALTH = layout.civilianHealth;
+					e.healthBar = healthBar;
+				});
+			}
+			else
+			{
+				Kit.Add<ModelAnimatorScript>(go, m => m.animator = animator);
+				Kit.Add<EnemySoldierScript>(go, e => {
+					e.isSoldier = true;
+					e.animScript = go.GetComponent<ModelAnimatorScript>();
+					e.HeadArea = head;
+					e.OriginalModel = model;
+					e.healthBar = healthBar;
+					e.fireSound = Sound("FireSound", go);
+					e.stepsSound = Sound("StepsSound", go);
+					e.deathSound = Sound("DeathSound", go);
+					e.randomSoldierSounds = new AudioSource[] { Sound("Shout", go) };
+					e.gunObject = Kit.Obj("Gun", model);
+				});
+				Kit.Add<bloodSpillScript>(go, b => b.bloodPool = Kit.Obj("BloodPool", go, null, false));
+				Kit.Add<PrisonerBehaviour>(go, p => { p.ShootMode = true; p.animator = animator; });
+			}
+			return go;
+		}
+		for (int i = 0; i < layout.enemies.Length; i++)
+			Person("Enemy" + (i + 1), layout.enemies[i], false);
+		for (int i = 0; i < layout.civilians.Length; i++)
+			Person("Civilian" + (i + 1), layout.civilians[i], true);
+		if (layout.tutorialEnemy != null)
+		{
+			GameObject marker = Kit.Obj("TutorialEnemy", null, "TutorialEnemy");
+			marker.transform.position = Pos(layout.tutorialEnemy);
+			Kit.Add<BoxCollider>(marker, c => c.size = new Vector3(2, 13, 0.5f));
+		}
+	}
+}
