@@ -26,9 +26,9 @@ public static partial class Scenes
 	[Scene("Level5")] [Scene("Level6")] [Scene("Level7")] [Scene("Level8")] [Scene("Level9")]
 	[Scene("Level10")] [Scene("Level11")] [Scene("Level12")] [Scene("Level13")] [Scene("Level14")]
 	[Scene("Level15")] [Scene("Level16")] [Scene("Level17")] [Scene("Level18")] [Scene("Level19")]
-	static void Level()
+	static void Level(string name)
 	{
-		int number = int.Parse(Application.loadedLevelName.Substring("Level".Length));
+		int number = int.Parse(name.Substring("Level".Length));
 		LevelLayout layout = Kit.Data(new LevelTable(), "Levels").levels[number];
 
 		Text Label(string name, GameObject parent, string text, bool active = true)
@@ -223,7 +223,36 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 			hud._squadButtons[i] = (RectTransform)Button("Squad" + (i + 1), gameItems, toggles[i], "SQUAD " + (i + 1)).transform;
 
-		Kit.Add<PlayerScript>(player, p => {
+		// The special powers: an air strike by a jet, a ring of mines, a shield
+		GameObject jet = Kit.Obj("Jet", null, null, false);
+		jet.transform.position = new Vector3(0, 30, -300);
+		GameObject bomb = Kit.Prefab("Bomb");
+		Kit.Add<MeshRenderer>(bomb);
+		Kit.Add<AudioSource>(bomb);
+		GameObject blast = Kit.Obj("Blast", bomb);
+		Kit.Add<SphereCollider>(blast, c => { c.radius = 5; c.isTrigger = true; c.enabled = false; });
+		AirStrikeScript airStrike = Kit.Add<AirStrikeScript>(Kit.Obj("AirStrike"), a => {
+			a.player = player;
+			a.jet = jet;
+			a.bombPrefab = Kit.Add<AirStrikeBomb>(bomb, b => b.particles = Kit.Add<ParticleEmitter>(blast));
+			a.jetSound = Sound("JetSound", jet);
+			a.launchSound = Sound("LaunchSound", jet);
+		});
+		GameObject mine = Kit.Prefab("Mine");
+		Kit.Add<MeshRenderer>(mine);
+		Kit.Add<SphereCollider>(mine, c => c.isTrigger = true);
+		PowerMineScript mines = Kit.Add<PowerMineScript>(Kit.Obj("Mines"), m => {
+			m.player = player;
+			m.minePrefab = Kit.Add<MineItemScript>(mine, i => i.particles = Kit.Add<ParticleEmitter>(mine));
+		});
+		GameObject shield = Kit.Obj("Shield", player);
+		shield.tag = "PlayerSheild";
+		shield.transform.localScale = Vector3.zero;
+		Button("AirStrikeButton", gameItems, airStrike.launchStrike, "AIR STRIKE");
+		Button("MinesButton", gameItems, mines.deployMines, "MINES");
+
+		PlayerScript playerScript = Kit.Add<PlayerScript>(player, p => {
+			p.shield = shield;
 			p.timer = timer;
 			p.hudScript = hud;
 			p.guns = guns;
@@ -232,6 +261,7 @@ public static partial class Scenes
 			p.GameItems = gameItems;
 			p.hitSprite = Kit.Add<Image>(Kit.Obj("HitSprite", hudObj, null, false));
 		});
+		Button("ShieldButton", gameItems, playerScript.enableShield, "SHIELD");
 
 		// The tutorial prompts, each shown alone when its step is forced
 		GameObject tutorial = Kit.Obj("Tutorial", hudObj);
