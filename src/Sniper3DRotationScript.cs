@@ -1,9 +1,9 @@
 using UnityEngine;
 
-public class RotorRotation : MonoBehaviour
+public class Sniper3DRotationScript : MonoBehaviour
 {
 
-    public float RotorRotationSpeed = 1000;
+    public float Speed = 1000;
     public Vector3 axis=new Vector3(0,0,-1);
     // Use this for initialization
     void Start()
@@ -14,6 +14,6 @@ public class RotorRotation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        this.transform.Rotate(axis, RotorRotationSpeed * Time.deltaTime);
+        this.transform.Rotate(axis, Speed * Time.deltaTime);
     }
 }
