@@ -115,7 +115,7 @@ public class EnemySpawnManager : MonoBehaviour {
         if(LMC.isTestMode) {
             LMC.currentLevelData = lvlData;
         }
-        sadLvlManager = new SADLevelManager(LMC.currentLevelData);
+        levelManagerScript = sadLvlManager = new SADLevelManager(LMC.currentLevelData);
         LMC.g_enemyUnitsRemaining = sadLvlManager.getTotalEnemies();
         // Spreads the level time evenly over all enemies. For example, levelTime 120 with 40
         // enemies gives one spawn every 3 seconds.
