@@ -21,6 +21,11 @@ namespace UnityEngine
 		{
 			Active.ReportScore(score, board, callback);
 		}
+
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Active.ReportProgress(achievementID, progress, callback);
+		}
 	}
 }
 
@@ -62,6 +67,12 @@ namespace UnityEngine.SocialPlatforms
 		readonly List<Score> scores = new List<Score>();
 
 		public ILocalUser localUser { get { return user; } }
+
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Console.WriteLine("[social] ReportProgress " + achievementID + " " + progress);
+			if (callback != null) callback(true);
+		}
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{

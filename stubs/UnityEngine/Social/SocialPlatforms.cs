@@ -7,6 +7,7 @@ namespace UnityEngine.SocialPlatforms
 	{
 		ILocalUser localUser { get; }
 		void ReportScore(long score, string board, Action<bool> callback);
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void LoadScores(string leaderboardID, Action<IScore[]> callback);
 	}
 
