@@ -334,13 +334,21 @@ public static class GameServer
 		return reply;
 	}
 
+	// Ranked by kill points; count is the asking gang's points, TopNPercent the points needed to be in the top N%.
 	static JObject Leaders(Gang gang, int category)
 	{
-		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenByDescending(g => g.experiencePoints).ThenBy(g => g.GangId).ToList();
+		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenBy(g => g.GangId).ToList();
+		Func<int, int> top = percent => ranked[Math.Max(0, (int)Math.Ceiling(ranked.Count * percent / 100.0) - 1)].killPoints;
 		JArray list = new JArray(ranked.Take(10).Select(g => new JObject(new JProperty("GangId", g.GangId), new JProperty("name", g.name),
 			new JProperty("killPoints", g.killPoints), new JProperty("experiencePoints", g.experiencePoints))));
-		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", list.Count), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
-			new JProperty("TotalUserCount", ranked.Count), new JProperty("ListGang", list));
+		DateTime now = DateTime.UtcNow;
+		DateTime day = now.Date.AddDays(1);
+		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", gang.killPoints), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
+			new JProperty("TotalUserCount", ranked.Count), new JProperty("Top1Percent", top(1)), new JProperty("Top5Percent", top(5)),
+			new JProperty("Top20Percent", top(20)), new JProperty("Top50Percent", top(50)), new JProperty("ListGang", list),
+			new JProperty("dailyRemainingSeconds", (day - now).TotalSeconds),
+			new JProperty("WeeklyRemainingSeconds", (day.AddDays((7 - (int)day.DayOfWeek) % 7) - now).TotalSeconds),
+			new JProperty("MonthlyRemainingSeconds", (new DateTime(now.Year, now.Month, 1).AddMonths(1) - now).TotalSeconds));
 	}
 
 	static void Save()
