@@ -1,7 +1,6 @@
 // The game server stand-in: serves the gw3d_*.aspx pages of the game's server client over HTTP on 127.0.0.1 (see README).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -360,23 +359,12 @@ public static class GameServer
 
 public static class Program
 {
-	// With no arguments the server runs until stopped; otherwise it runs the given command (the host)
-	// beside it, with this console, and stops when that command quits.
+	// Serves until the process is stopped (run.sh stops it when the host quits).
 	public static int Main(string[] args)
 	{
 		string state = Environment.GetEnvironmentVariable(GameServer.StateFileSetting);
 		GameServer.Start(GameServer.Port, string.IsNullOrEmpty(state) ? "gameserver-state.json" : state);
-		if (args.Length == 0)
-		{
-			Thread.Sleep(Timeout.Infinite);
-			return 0;
-		}
-		ProcessStartInfo host = new ProcessStartInfo(args[0]) { UseShellExecute = false };
-		foreach (string a in args.Skip(1))
-			host.ArgumentList.Add(a);
-		Process run = Process.Start(host);
-		run.WaitForExit();
-		GameServer.Stop();
-		return run.ExitCode;
+		Thread.Sleep(Timeout.Infinite);
+		return 0;
 	}
 }
