@@ -327,10 +327,7 @@ public static class GameServer
 			return Reply("Failure", "Order " + order + " was already verified.", null);
 		State.orders.Add(order);
 		Save();
-		JObject bo = new JObject(new JProperty("status", "verified"), new JProperty("productId", (string)purchase["productId"]));
-		JObject reply = Reply("Success", "Order " + order + " verified.", null);
-		reply["ServerResponse"]["Response"]["InAppResponseBO"] = bo.ToString(Formatting.None);
-		return reply;
+		return Reply("Success", "Order " + order + " (" + (string)purchase["productId"] + ") verified.", null);
 	}
 
 	// Ranked by kill points; count is the asking gang's points, TopNPercent the points needed to be in the top N%.
