@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.WWW and WWWForm: real HTTP (System.Net.Http), started in the background when the WWW is made.
+// Game time runs much faster than the network, so the first look at a request's state waits for its answer.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -10,12 +11,13 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient client = new HttpClient();
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		byte[] body = new byte[0];
 		string failure;
 		volatile bool done;
+		readonly Task sending;
 
 		public WWW(string url) : this(url, null, null) { }
 
@@ -32,7 +34,7 @@ namespace UnityEngine
 				foreach (KeyValuePair<string, string> h in headers)
 					if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
 						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			Task.Run(() => Send(request));
+			sending = Task.Run(() => Send(request));
 		}
 
 		async Task Send(HttpRequestMessage request)
@@ -53,13 +55,22 @@ namespace UnityEngine
 			done = true;
 		}
 
-		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
-		public string error { get { return done ? failure : null; } }
-		public byte[] bytes { get { return done ? body : new byte[0]; } }
+		bool Finished
+		{
+			get
+			{
+				if (!done) sending.Wait(TimeSpan.FromSeconds(15));
+				return done;
+			}
+		}
+
+		public bool isDone { get { return Finished; } }
+		public float progress { get { return Finished ? 1f : 0f; } }
+		public string error { get { return Finished ? failure : null; } }
+		public byte[] bytes { get { return Finished ? body : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
-		public override bool keepWaiting { get { return !done; } }
+		public override bool keepWaiting { get { return !Finished; } }
 
 		public void Dispose()
 		{
