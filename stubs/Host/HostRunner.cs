@@ -149,6 +149,19 @@ public static class HostRunner
 		go.SendMessage(w[1], arg, SendMessageOptions.RequireReceiver);
 	}
 
+	// A panel of the game slides between its in position (index 0) and its out position: it is shown when in.
+	static bool Shown(GameObject go)
+	{
+		if (!go.activeInHierarchy) return false;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			AnimateTweenUsingPositionArray panel = t.GetComponent<AnimateTweenUsingPositionArray>();
+			if (panel != null && panel.positionTarget != null && panel.positionTarget.Length > 0 && Vector3.Distance(t.localPosition, panel.positionTarget[0]) > 1f)
+				return false;
+		}
+		return true;
+	}
+
 	// The stand-in for the renderer: the scene, the panels shown and every visible text.
 	static void Screen()
 	{
@@ -156,13 +169,11 @@ public static class HostRunner
 		sb.AppendLine("scene: " + Application.loadedLevelName);
 		List<string> panels = new List<string>();
 		foreach (GameObject go in Engine.Objects())
-			if (go.transform.parent == null && go.activeInHierarchy)
-				foreach (Transform child in go.transform)
-					if (child.gameObject.activeSelf && child.childCount > 0) panels.Add(child.name);
+			if (go.GetComponent<AnimateTweenUsingPositionArray>() != null && Shown(go)) panels.Add(go.name);
 		sb.AppendLine("panels: " + string.Join(", ", panels));
 		foreach (GameObject go in Engine.Objects())
 		{
-			if (!go.activeInHierarchy) continue;
+			if (!Shown(go)) continue;
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
