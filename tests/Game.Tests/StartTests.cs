@@ -33,7 +33,7 @@ public class StartTests : IDisposable
 		HostRunner.Command("type " + gang);
 		HostRunner.Command("click ConfirmButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu" || GameObject.Find("RegisterError") != null);
-		return Application.loadedLevelName == "Menu" ? "Menu" : HostRunner.Command("screen");
+		return Application.loadedLevelName == "Menu" ? "Menu" : GameObject.Find("RegisterError").GetComponent<TextMesh>().text;
 	}
 
 	[Fact]
@@ -52,9 +52,9 @@ public class StartTests : IDisposable
 	{
 		GameServer.State.gangs.Add(new Gang { GangId = 99, name = "Bears", eid = "other", imei = "other" });
 		BootToRegistration();
-		Assert.Contains("RegisterError: Gang Name is invalid.", Register("!?"));
+		Assert.Equal("Gang Name is invalid.", Register("!?"));
 		HostRunner.Command("frames 40");
-		Assert.Contains("RegisterError: Gang Name already exists.", Register("bears"));
+		Assert.Equal("Gang Name already exists.", Register("bears"));
 		HostRunner.Command("frames 40");
 		Assert.Equal("Menu", Register("Wolves"));
 	}

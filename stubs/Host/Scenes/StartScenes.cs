@@ -3,12 +3,13 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The sign-in panels slide: position 1 is on screen, 0 and 2 are off it (as LoginSceneController moves them).
-	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
+	// The sign-in panels slide in with position 1 and out with 0 (the loading panel: out with 2; it never uses 0).
+	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent, bool loading = false)
 	{
 		GameObject go = Kit.Obj(name, parent);
-		go.transform.localPosition = new Vector3(0f, 20f, 0f);
-		return Kit.Add<AnimateTweenUsingPositionArray>(go, p => p.positionTarget = new Vector3[] { new Vector3(0f, 20f, 0f), Vector3.zero, new Vector3(0f, -20f, 0f) });
+		go.transform.localPosition = new Vector3(0f, 2000f, 0f);
+		Vector3 out0 = loading ? Vector3.zero : go.transform.localPosition;
+		return Kit.Add<AnimateTweenUsingPositionArray>(go, p => p.positionTarget = new Vector3[] { out0, Vector3.zero, new Vector3(0f, 2000f, 0f) });
 	}
 
 	static TextMesh Label(string name, Component parent, bool active = true)
@@ -28,7 +29,7 @@ public static partial class Scenes
 		GameObject login = Kit.Obj("LoginScene");
 		Kit.Add<LoginSceneController>(login, c =>
 		{
-			c.loadingScreen = Panel("LoadingScreen", login);
+			c.loadingScreen = Panel("LoadingScreen", login, true);
 			c.loading = Label("Loading", c.loadingScreen);
 			c.loginScreen = Panel("LoginScreen", login);
 			c.loginEmail = Label("LoginEmail", c.loginScreen);
