@@ -20,8 +20,8 @@ namespace UnityStandardAssets.Vehicles.Car
 		{
 			if (!isCarOn || m_Target == null || m_CarController == null || !m_CarController.enabled) return;
 			float top = m_CarController.MaxSpeed;
-			// Speeds up or slows down at the top speed per second; once stopping it comes to rest and switches off.
-			m_Speed = Mathf.MoveTowards(m_Speed, m_Stopping ? 0f : top, Mathf.Max(top, 1f) * Time.deltaTime);
+			// Reaches a new speed within about a second; once stopping it comes to rest and switches off.
+			m_Speed = Mathf.MoveTowards(m_Speed, m_Stopping ? 0f : top, Mathf.Max(Mathf.Max(top, m_Speed), 1f) * Time.deltaTime);
 			if (m_Stopping && m_Speed <= 0f)
 			{
 				isCarOn = false;
