@@ -149,14 +149,14 @@ public static class HostRunner
 		go.SendMessage(w[1], arg, SendMessageOptions.RequireReceiver);
 	}
 
-	// A panel of the game slides between its in position (index 0) and its out position: it is shown when in.
+	// A panel of the game slides between its positions: it is on screen when it sits at its place, (0, 0, 0).
 	static bool Shown(GameObject go)
 	{
 		if (!go.activeInHierarchy) return false;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
 			AnimateTweenUsingPositionArray panel = t.GetComponent<AnimateTweenUsingPositionArray>();
-			if (panel != null && panel.positionTarget != null && panel.positionTarget.Length > 0 && Vector3.Distance(t.localPosition, panel.positionTarget[0]) > 1f)
+			if (panel != null && t.localPosition.magnitude > 1f)
 				return false;
 		}
 		return true;
