@@ -71,6 +71,12 @@ namespace GooglePlayGames
 			callback(found.ToArray());
 		}
 
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Debug.Log("[playgames] ReportProgress " + achievementID + " " + progress);
+			if (callback != null) callback(true);
+		}
+
 		public void ShowLeaderboardUI(string board)
 		{
 			Debug.Log("[playgames] ShowLeaderboardUI " + board);
