@@ -43,6 +43,9 @@ public static partial class Scenes
 			Kit.Add<tk2dButton>(Kit.Obj(name, parent), b => { b.targetObject = target; b.messageName = method; });
 		}
 
+		// The menu manager on its own object, made first so that it wakes before any menu script asks for it
+		MainMenuManager manager = Kit.Add<MainMenuManager>(Kit.Obj("MainMenuManager"));
+
 		// Top and bottom bars, back button
 		AnimateTweenUsingPositionArray topBar = MPanel("TopBar");
 		TopBarScript top = Kit.Add<TopBarScript>(topBar.gameObject, t => {
@@ -211,21 +214,19 @@ public static partial class Scenes
 		ErrorScreenHandler errorScreen = Kit.Add<ErrorScreenHandler>(errorPanel.gameObject);
 		MSend("ErrorRetryButton", errorPanel.gameObject, errorPanel.gameObject, "OnRetryPressed");
 
-		// The menu manager on its own object
-		Kit.Add<MainMenuManager>(Kit.Obj("MainMenuManager"), m => {
-			m.TopBar = topBar;
-			m.MainMenuBottomBar = bottomBar;
-			m.BackButton = backButton;
-			m.BG = bg;
-			m.LevelModes = levelModes;
-			m.LevelsEpisode = levelsEpisode;
-			m.LevelScreenBottomBar = levelBottomBar;
-			m.Energy = energy;
-			m.LevelUp = levelUp;
-			m.RateUs = rateUs;
-			m.IAPScreen = iap;
-			m.StoreMenu = store;
-		});
+		// The panels the manager drives (most also register themselves as they start)
+		manager.TopBar = topBar;
+		manager.MainMenuBottomBar = bottomBar;
+		manager.BackButton = backButton;
+		manager.BG = bg;
+		manager.LevelModes = levelModes;
+		manager.LevelsEpisode = levelsEpisode;
+		manager.LevelScreenBottomBar = levelBottomBar;
+		manager.Energy = energy;
+		manager.LevelUp = levelUp;
+		manager.RateUs = rateUs;
+		manager.IAPScreen = iap;
+		manager.StoreMenu = store;
 		Kit.Add<TapdaqBGEnablingScript>(Kit.Obj("TapdaqBG"));
 
 		// The older menu controller: health refill, squad, options
