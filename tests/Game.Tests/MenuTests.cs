@@ -1,0 +1,347 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Boots from the start to the menu with a new gang; what the menu and store tests share.
+public static class MenuRun
+{
+	public static void ToMenu(string prefs, Action beforeMenu = null)
+	{
+		HostRunner.Boot(prefs);
+		if (beforeMenu != null) beforeMenu();
+		LocalServer.Until(() => GameObject.Find("RegisterScreen") != null && GameObject.Find("RegisterScreen").transform.localPosition == Vector3.zero);
+		HostRunner.Command("frames 40");
+		HostRunner.Command("type Wolves");
+		HostRunner.Command("click ConfirmButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		HostRunner.Command("frames 80");
+	}
+
+	// A panel is on screen once its tween has brought it to its in position.
+	public static bool Shown(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go != null && go.transform.localPosition == Vector3.zero;
+	}
+
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+
+	public static string Mesh(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+
+	public static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	public static string Do(params string[] lines)
+	{
+		string output = "";
+		foreach (string line in lines)
+			output += HostRunner.Command(line);
+		return output;
+	}
+}
+
+// J3-J9, J16, J28, J31-J33, J41 (squad) through the host, and the rules they rest on.
+public class MenuTests : IDisposable
+{
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
+
+	public void Dispose()
+	{
+		server.Dispose();
+		File.Delete(prefs);
+	}
+
+	void ToMenuPastTutorial(int latestLevel = 1)
+	{
+		MenuRun.ToMenu(prefs, () => PreferenceManager.setLatestLevel(latestLevel));
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+	}
+
+	[Fact]
+	public void J3_TopBarShowsTheGangsGoldCashRankAndEnergy()
+	{
+		GameServer.State.startGold = 25;
+		MenuRun.ToMenu(prefs);
+		Assert.True(MenuRun.Shown("TopBar") && MenuRun.Shown("MainMenuBottomBar"));
+		Assert.Equal("25", MenuRun.Text("PlayerCoins"));
+		Assert.Equal("500", MenuRun.Text("PlayerCash"));
+		Assert.Equal("1", MenuRun.Text("LevelupValue"));
+		Assert.Equal(EnergyManager.EnergyPercentage, GameObject.Find("EnergyBar").GetComponent<Image>().fillAmount);
+	}
+
+	[Fact]
+	public void J4_PlayOpensTheEpisodesAndBackGoesBack()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("click PlayButton", "frames 60");
+		Assert.True(MenuRun.Shown("LevelModes") && MenuRun.Shown("BackButton"));
+		Assert.False(MenuRun.Shown("MainMenuBottomBar"));
+		MenuRun.Do("click BackButton", "frames 60");
+		Assert.False(MenuRun.Shown("LevelModes"));
+		Assert.True(MenuRun.Shown("MainMenuBottomBar"));
+	}
+
+	[Fact]
+	public void J5_EpisodeOpensItsLevelListWithLaterLevelsLocked()
+	{
+		ToMenuPastTutorial();
+		EpisodePanelData[] episodes = GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>();
+		Assert.Equal(2, episodes.Length);
+		Assert.True(episodes[0].ActivePanel.activeSelf);
+		Assert.False(episodes[1].ActivePanel.activeSelf);
+		MenuRun.Do("click PlayButton", "frames 60", "send LevelModes OnEpisode 1", "frames 60");
+		Assert.True(MenuRun.Shown("LevelsEpisode") && MenuRun.Shown("LevelScreenBottomBar"));
+		Assert.Equal(1, Constants.CURRENT_EPISODE);
+		Assert.False(GameObject.Find("LevelWindow2").GetComponent<Sniper3D.LevelWindow.Sniper3DLevelWindow>().isLocked);
+		Assert.True(GameObject.Find("LevelWindow3").GetComponent<Sniper3D.LevelWindow.Sniper3DLevelWindow>().isLocked);
+	}
+
+	[Fact]
+	public void EpisodeUnlocksAtItsLevelAndItsLevelsNumberOn()
+	{
+		ToMenuPastTutorial(10);
+		Assert.True(GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>()[1].ActivePanel.activeSelf);
+		MenuRun.Do("send LevelModes OnEpisode 2", "frames 60");
+		Assert.NotNull(GameObject.Find("LevelWindow11"));
+		Assert.Null(GameObject.Find("LevelWindow1"));
+	}
+
+	[Fact]
+	public void J6_LevelPlaySpendsEnergyAndLoadsTheNextLevel()
+	{
+		ToMenuPastTutorial(2);
+		MenuRun.Do("click LevelPlayButton");
+		Assert.Equal(90f, EnergyManager.EnergyValue, 3);
+		Assert.Equal("Level2", SwitchScreenScript.Target);
+		Assert.Equal(3, Constants.Selected_Level);
+		Assert.Equal("Level", Constants.LevelType);
+		MenuRun.Do("frames 1");
+		Assert.Equal("LoadingScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ChosenLevelWindowIsTheLevelPlayed()
+	{
+		ToMenuPastTutorial(3);
+		MenuRun.Do("send LevelModes OnEpisode 1", "frames 60", "click LevelWindow3", "click LevelPlayButton");
+		Assert.Equal("Level2", SwitchScreenScript.Target);
+		Assert.Equal(3, Constants.Selected_Level);
+	}
+
+	[Fact]
+	public void LockedLevelWindowSelectsNothing()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("send LevelModes OnEpisode 1", "frames 60", "click LevelWindow5");
+		Assert.False(Constants.IsLevelSelected);
+	}
+
+	[Fact]
+	public void FirstPlayGoesStraightToTheFirstLevelWithoutEnergy()
+	{
+		MenuRun.ToMenu(prefs);
+		MenuRun.Do("click PlayButton");
+		Assert.Equal("Level0", SwitchScreenScript.Target);
+		Assert.Equal(1, Constants.Selected_Level);
+		Assert.Equal(100f, EnergyManager.EnergyValue, 3);
+	}
+
+	[Fact]
+	public void LowEnergyOpensTheEnergyPanelInsteadOfPlaying()
+	{
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(10);
+		MenuRun.Do("click LevelPlayButton", "frames 60");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.True(MenuRun.Shown("Energy"));
+		Assert.True(MenuRun.Active("EnergyNotFull"));
+	}
+
+	[Fact]
+	public void J7_EnergyRefillCostsTenGold()
+	{
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(40);
+		MenuRun.Do("click EnergyButton", "frames 60");
+		Assert.True(MenuRun.Shown("Energy"));
+		MenuRun.Do("click RefillEnergyButton", "frames 60");
+		Assert.Equal(1f, EnergyManager.EnergyPercentage);
+		Assert.Equal(10, ServerPreference.GetGold());
+		Assert.False(MenuRun.Shown("Energy"));
+	}
+
+	[Fact]
+	public void EnergyRefillWithoutGoldOpensTheCoinOffers()
+	{
+		GameServer.State.startGold = 9;
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(40);
+		MenuRun.Do("click EnergyButton", "frames 60", "click RefillEnergyButton", "frames 60");
+		Assert.True(EnergyManager.EnergyPercentage < 0.5f);
+		Assert.Equal(9, ServerPreference.GetGold());
+		Assert.True(MenuRun.Shown("IAPScreen"));
+	}
+
+	[Fact]
+	public void EnergyRegainsTheWholeBarInTenMinutes()
+	{
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(0);
+		MenuRun.Do("frames 15000");
+		Assert.Equal(0.5f, EnergyManager.EnergyPercentage, 2);
+		Assert.False(EnergyManager.IsEnergyFull());
+		MenuRun.Do("frames 15100");
+		Assert.True(EnergyManager.IsEnergyFull());
+	}
+
+	[Fact]
+	public void J8_HealthRefillIsBoughtFromTheServer()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
+		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
+		Assert.Equal(10, GameServer.State.gangs[0].gold);
+	}
+
+	[Fact]
+	public void HealthRefillErrorShowsTheMessageAndRetries()
+	{
+		ToMenuPastTutorial();
+		GameServer.Stop();
+		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
+		LocalServer.Until(() => MenuRun.Shown("ErrorScreen"));
+		server.Restart();
+		MenuRun.Do("click ErrorRetryButton");
+		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
+	}
+
+	[Fact]
+	public void J9_QuittingWithEnergyShortSchedulesTheFullEnergyNotice()
+	{
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(50);
+		Assert.Contains("appExit(300000, ", MenuRun.Do("quit"));
+	}
+
+	[Fact]
+	public void NotificationsOffScheduleNothing()
+	{
+		ToMenuPastTutorial();
+		EnergyManager.SetEnergyValues(50);
+		MenuRun.Do("send MainMenu OnOptionsPressed", "click NotificationButton");
+		Assert.Equal("Notification / Off", MenuRun.Mesh("NotificationLabel"));
+		Assert.DoesNotContain("appExit", MenuRun.Do("quit"));
+	}
+
+	[Fact]
+	public void J16_SquadMemberIsHiredForItsPrice()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter2", "frames 60");
+		Assert.Equal("SHARPSHOOTER 2", MenuRun.Mesh("SquadMemberName"));
+		Assert.True(MenuRun.Active("SquadMember2") && MenuRun.Active("SquadGoldIcon"));
+		MenuRun.Do("click SquadBuy");
+		Assert.Equal(18, ServerPreference.GetGold());
+		Assert.True(PreferenceManager.getSquad(1));
+		MenuRun.Do("click SquadCharacter2");
+		Assert.True(MenuRun.Active("SquadSelect"));
+		Assert.False(MenuRun.Active("SquadBuy"));
+	}
+
+	[Fact]
+	public void SquadMemberBeyondTheCashIsNotHired()
+	{
+		GameServer.State.startCash = 20;
+		ToMenuPastTutorial();
+		MenuRun.Do("click SquadCharacter3", "click SquadBuy");
+		Assert.Equal(20, ServerPreference.GetCash());
+		Assert.False(PreferenceManager.getSquad(2));
+	}
+
+	[Fact]
+	public void J28_LevelUpShowsTheRankAndPaysOneCoin()
+	{
+		ToMenuPastTutorial();
+		Constants.ShouldShowLevelUp = true;
+		MenuRun.Do("send LevelUp GetLevelUpPanel", "frames 60");
+		Assert.True(MenuRun.Shown("LevelUp"));
+		Assert.Equal("1", MenuRun.Text("LevelUpReward"));
+		Assert.Equal("21", MenuRun.Text("PlayerCoins"));
+		MenuRun.Do("send LevelUp GetLevelUpPanel");
+		Assert.Equal(21, ServerPreference.GetGold());
+	}
+
+	void BackFromAMission()
+	{
+		Constants.isComingFromGameplay = true;
+		SwitchScreenScript.Target = "Menu";
+		Application.LoadLevel("LoadingScene");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+	}
+
+	[Fact]
+	public void J31_RateUsYesOpensTheStorePageAndPaysThirtyCoins()
+	{
+		ToMenuPastTutorial(6);
+		BackFromAMission();
+		MenuRun.Do("frames 200");
+		Assert.True(MenuRun.Shown("RateUs"));
+		Assert.Contains("OpenURL market://", MenuRun.Do("click RateYes"));
+		Assert.Equal(50, ServerPreference.GetGold());
+		Assert.True(PreferenceManager.HasRatedUs);
+	}
+
+	[Fact]
+	public void RateUsIsNotAskedBeforeLevelSix()
+	{
+		ToMenuPastTutorial();
+		BackFromAMission();
+		MenuRun.Do("frames 200");
+		Assert.False(MenuRun.Shown("RateUs"));
+	}
+
+	[Fact]
+	public void J32_SoundAndMusicTogglesAreSavedAndGateTheSounds()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("send MainMenu OnOptionsPressed", "frames 120");
+		Assert.True(MenuRun.Shown("OptionsMenu"));
+		MenuRun.Do("click SoundsButton", "click MusicButton");
+		Assert.Equal("Sounds / Off", MenuRun.Mesh("SoundLabel"));
+		Assert.Equal("Music / Off", MenuRun.Mesh("MusicLabel"));
+		Assert.False(PreferenceManager.getSoundStatus());
+		AudioSource sound = GameObject.Find("LevelUp").GetComponent<AudioSource>();
+		Methods.playSound(sound);
+		Assert.False(sound.isPlaying);
+		MenuRun.Do("click MusicButton");
+		Assert.True(GameObject.Find("BG").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void J33_MenuCrossPromotionShowsAndPlayClosesIt()
+	{
+		StringWriter output = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(output);
+		try { MenuRun.ToMenu(prefs); }
+		finally { Console.SetOut(old); }
+		Assert.Contains("ShowCrosspromotionAd CPOverAll Small", output.ToString());
+		MenuRun.Do("click PlayButton");
+		Assert.Contains("LoadCrossPromotion", MenuRun.Do("frames 400"));
+		Assert.DoesNotContain("ShowCrosspromotionAd CPOverAll Small", MenuRun.Do("frames 400"));
+	}
+
+	[Fact]
+	public void J41_HireSquadTutorialGuidesClickSelectionAndPlay()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("send MainMenu ForceHireSquad");
+		Assert.True(MenuRun.Active("SquadClickGuide"));
+		MenuRun.Do("click SquadCharacter2");
+		Assert.True(MenuRun.Active("SquadMemberGuide") && !MenuRun.Active("SquadClickGuide"));
+		MenuRun.Do("click SquadBuy");
+		Assert.True(MenuRun.Active("SquadPlayGuide"));
+	}
+}
