@@ -308,7 +308,7 @@ public static partial class Scenes
 			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
 			GameObject model = Kit.Obj("Model", go);
 			Animator animator = Kit.Add<Animator>(model);
-			Kit.Add<DummyScript>(Kit.Obj("Dummy", model));
+			Kit.Add<DummyScript>(Kit.Obj("Dummy", go));
 			GameObject healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
 			if (civilian)
 			{

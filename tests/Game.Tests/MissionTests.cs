@@ -1,0 +1,317 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+// The in-mission jobs J17-J27 and J40, each played from the start through the host's typed commands, then the rules
+// they rest on (damage and headshots, clip and reload, win and fail, rewards).
+public class MissionTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "mission-tests-" + Guid.NewGuid().ToString("N"));
+
+	public MissionTests()
+	{
+		Directory.CreateDirectory(dir);
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer.Start(port, Path.Combine(dir, "server.json"));
+		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+		Directory.Delete(dir, true);
+	}
+
+	static string Run(string line) { return HostRunner.Command(line); }
+
+	static GameObject Obj(string name)
+	{
+		foreach (GameObject go in Engine.Objects())
+			if (go.name == name) return go;
+		return null;
+	}
+
+	static bool Shown(string name) { GameObject go = Obj(name); return go != null && go.activeInHierarchy; }
+
+	static void Until(Func<bool> done, int maxFrames = 3000)
+	{
+		for (int i = 0; i < maxFrames && !done(); i++) Run("frames 1");
+		Assert.True(done(), "timed out");
+	}
+
+	// Boots with a fresh account; with the tutorials done the menu's level pane plays the level after `latest`,
+	// else Play goes to the first tutorial mission. Ends on the briefing.
+	void StartMission(int latest = 5, bool tutorialsDone = true)
+	{
+		string prefs = Path.Combine(dir, "prefs.json");
+		PlayerPrefs.FilePath = prefs;
+		PlayerPrefs.Reload();
+		PreferenceManager.setLatestLevel(latest);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(tutorialsDone);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(tutorialsDone);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(tutorialsDone);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(tutorialsDone);
+		PlayerPrefs.Save();
+		HostRunner.Boot(prefs);
+		Until(() => Application.loadedLevelName == "Menu");
+		Run("frames 60");
+		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
+		Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
+		Run("frames 80");
+	}
+
+	void Begin()
+	{
+		Run("click Begin");
+		Run("frames 5");
+	}
+
+	// One drag turns the camera by a fiftieth of the dragged angle; the tap that follows settles it there.
+	static void Turn(float dx)
+	{
+		Run("drag " + dx + " 0");
+		Run("tap 0 0");
+		Run("frames 2");
+	}
+
+	static void Shoot()
+	{
+		Run("key Space");
+		Run("frames 60");
+	}
+
+	static EnemyScript Enemy(string name) { return Obj(name).GetComponent<EnemyScript>(); }
+	static MouseLook Look() { return UnityEngine.Object.FindObjectOfType<MouseLook>(); }
+
+	// ---- one test per job ----
+
+	[Fact]
+	public void J18_the_briefing_shows_the_mission_and_Begin_starts_it()
+	{
+		StartMission();
+		Assert.Contains("MISSION 6", Run("screen"));
+		Assert.False(Shown("HudItems"));
+		Begin();
+		Assert.True(Constants.BeginPressed);
+		Assert.False(Shown("Briefing"));
+		Assert.True(Shown("HudItems"));
+		Assert.True(Shown("ZoomButton"));
+	}
+
+	[Fact]
+	public void J19_dragging_turns_the_camera_onto_another_enemy()
+	{
+		StartMission();
+		Begin();
+		Transform cam = Look().transform;
+		Assert.Equal("head", Physics.Raycast(cam.position, cam.forward, out RaycastHit first) ? first.collider.name.ToLower() : "");
+		Turn(250);
+		Assert.Equal(3f, cam.localEulerAngles.y, 1);
+		Assert.True(Physics.Raycast(cam.position, cam.forward, out RaycastHit hit));
+		Assert.Equal("Enemy2", hit.collider.name);
+	}
+
+	[Fact]
+	public void J20_the_zoom_button_brings_the_scope_in_and_out()
+	{
+		StartMission();
+		Begin();
+		Camera camera = Look().GetComponent<Camera>();
+		Run("click ZoomButton");
+		Run("frames 50");
+		Assert.True(Look().isZoomed);
+		Assert.True(Shown("Scope"));
+		Assert.True(camera.fieldOfView < 40);
+		Run("click ZoomButton");
+		Assert.False(Look().isZoomed);
+		Assert.False(Shown("Scope"));
+		Assert.Equal(60f, camera.fieldOfView);
+	}
+
+	[Fact]
+	public void J21_shots_hit_headshots_count_an_empty_clip_reloads_and_the_last_kill_plays_the_kill_shot()
+	{
+		StartMission();
+		Begin();
+		Shoot();
+		Assert.True(Enemy("Enemy1").currentHealth <= 0);
+		Assert.Equal(1, Constants.HeadShots);
+		Turn(250);
+		Shoot();
+		Assert.Equal(40f, Enemy("Enemy2").currentHealth);
+		Shoot();
+		Turn(-250);
+		Turn(-250);
+		Shoot();
+		Assert.Equal(40f, Enemy("Enemy3").currentHealth);
+		Assert.Equal("0", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
+		Shoot();
+		Assert.Equal(40f, Enemy("Enemy3").currentHealth);
+		Run("frames 120");
+		Assert.Equal("4", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
+		Run("key Space");
+		Assert.True(Constants.KillShotActive);
+		Until(() => Shown("LevelWinFail"), 6000);
+	}
+
+	[Fact]
+	public void J22_slow_motion_drains_the_breath_bar_then_it_refills()
+	{
+		StartMission();
+		Begin();
+		Run("click SloMoButton");
+		Run("frames 5");
+		Assert.Equal(0.1f, Time.timeScale, 3);
+		Assert.False(Shown("SloMoButton"));
+		Until(() => Time.timeScale == 1f, 1000);
+		Until(() => Shown("SloMoButton"), 1000);
+		Assert.Equal(1f, Obj("BreathBar").GetComponent<UnityEngine.UI.Image>().fillAmount, 1);
+	}
+
+	[Fact]
+	public void J23_air_strike_mines_and_shield()
+	{
+		StartMission();
+		Begin();
+		Run("click AirStrikeButton");
+		Until(() => UnityEngine.Object.FindObjectsOfType<AirStrikeBomb>().Length == 10, 600);
+		Run("click MinesButton");
+		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<MineItemScript>().Length);
+		float health = HealthManager.HealthValue;
+		Run("click ShieldButton");
+		UnityEngine.Object.FindObjectOfType<PlayerScript>().setDamage(10);
+		Assert.Equal(health, HealthManager.HealthValue);
+	}
+
+	[Fact]
+	public void J24_escape_pauses_and_resumes_the_mission()
+	{
+		StartMission();
+		Begin();
+		Run("key Escape");
+		Assert.True(Methods.isPaused());
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Contains("PAUSED", Run("screen"));
+		Run("key Escape");
+		Assert.False(Methods.isPaused());
+		Run("frames 1");
+		Assert.False(Shown("PausePanel"));
+		Run("click PauseButton");
+		Assert.True(Shown("PausePanel"));
+		Run("click ResumeButton");
+		Run("frames 1");
+		Assert.False(Methods.isPaused());
+		Assert.False(Shown("PausePanel"));
+	}
+
+	[Fact]
+	public void J25_the_enemies_fire_wears_the_player_down_to_the_fail_screen()
+	{
+		StartMission();
+		Begin();
+		float health = HealthManager.HealthValue;
+		Run("frames 200");
+		Assert.True(HealthManager.HealthValue < health);
+		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Constants.isGameOver);
+		Assert.True(Shown("LoseTitle"));
+	}
+
+	[Fact]
+	public void J25_shooting_the_civilian_fails_the_mission()
+	{
+		StartMission();
+		Begin();
+		Turn(250);
+		Turn(250);
+		Run("frames 10");
+		Assert.True(Shown("CivilianWarning"));
+		Shoot();
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.True(Shown("LoseTitle"));
+	}
+
+	[Fact]
+	public void J26_winning_shows_the_rewards_and_the_server_gang_gains_them()
+	{
+		StartMission();
+		int cash = GameServer.State.gangs[0].CashInHand;
+		Begin();
+		KillEveryone();
+		Assert.True(Shown("WinTitle"));
+		Run("frames 400");
+		int reward = int.Parse(Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(reward > 0);
+		Assert.Equal(cash + reward, GameServer.State.gangs[0].CashInHand);
+		Assert.Equal(reward, PreferenceManager.getLeaderBoardScore());
+	}
+
+	[Fact]
+	public void J27_retry_replays_the_mission_and_menu_goes_back()
+	{
+		StartMission();
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		Run("click RetryButton");
+		Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		Run("click MenuButton");
+		Until(() => Application.loadedLevelName == "Menu");
+	}
+
+	[Fact]
+	public void J17_a_squad_button_moves_the_sniper_to_that_member()
+	{
+		StartMission();
+		Begin();
+		Run("click Squad2");
+		Run("frames 60");
+		PlayerScript player = UnityEngine.Object.FindObjectOfType<PlayerScript>();
+		Assert.Equal(Obj("SquadPosition2").transform.position, player.transform.position);
+		Assert.Equal(120f, player.MaxHealth);
+	}
+
+	[Fact]
+	public void J40_the_first_mission_teaches_drag_zoom_and_fire()
+	{
+		StartMission(1, false);
+		Assert.Equal("Level0", Application.loadedLevelName);
+		Begin();
+		Assert.True(Shown("DragPrompt"));
+		Turn(250);
+		Run("frames 10");
+		Assert.True(Shown("ZoomPrompt"));
+		Run("click ZoomButton");
+		Run("frames 40");
+		Assert.True(Shown("FirePrompt"));
+		Run("key Space");
+		Until(() => Shown("LevelWinFail"), 6000);
+		Run("frames 400");
+		Run("click NextButton");
+		Until(() => Application.loadedLevelName == "Level1");
+	}
+
+	void KillEveryone()
+	{
+		Shoot();
+		Turn(250);
+		Shoot();
+		Shoot();
+		Turn(-250);
+		Turn(-250);
+		Shoot();
+		Shoot();
+		Run("frames 120");
+		Run("key Space");
+		Until(() => Shown("LevelWinFail"), 6000);
+	}
+}
