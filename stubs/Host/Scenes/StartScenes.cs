@@ -72,6 +72,6 @@ public static partial class Scenes
 	static void LoadingScene()
 	{
 		GameObject screen = Kit.Obj("LoadingScreen");
-		Kit.Add<SwitchScreenScript>(screen, s => s.loading = Label("Loading", screen));
+		Kit.Add<SwitchScreenScript>(screen, s => s.loading = Label("Loading", screen.transform));
 	}
 }
