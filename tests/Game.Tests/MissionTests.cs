@@ -144,15 +144,15 @@ public class MissionTests : IDisposable
 		Assert.Equal(1, Constants.HeadShots);
 		Turn(250);
 		Shoot();
-		Assert.Equal(40f, Enemy("Enemy2").currentHealth);
+		Assert.Equal(50f, Enemy("Enemy2").currentHealth); // 110 - 60: the second gun's body shot
 		Shoot();
 		Turn(-250);
 		Turn(-250);
 		Shoot();
-		Assert.Equal(40f, Enemy("Enemy3").currentHealth);
+		Assert.Equal(50f, Enemy("Enemy3").currentHealth);
 		Assert.Equal("0", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
 		Shoot();
-		Assert.Equal(40f, Enemy("Enemy3").currentHealth);
+		Assert.Equal(50f, Enemy("Enemy3").currentHealth);
 		Run("frames 120");
 		Assert.Equal("4", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
 		Run("key Space");
@@ -195,10 +195,12 @@ public class MissionTests : IDisposable
 		StartMission();
 		Begin();
 		Run("key Escape");
+		Run("frames 1");
 		Assert.True(Methods.isPaused());
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("PAUSED", Run("screen"));
 		Run("key Escape");
+		Run("frames 1");
 		Assert.False(Methods.isPaused());
 		Run("frames 1");
 		Assert.False(Shown("PausePanel"));
@@ -221,6 +223,7 @@ public class MissionTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Constants.isGameOver);
 		Assert.True(Shown("LoseTitle"));
+		Assert.Equal("0", Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
 	}
 
 	[Fact]
@@ -298,6 +301,63 @@ public class MissionTests : IDisposable
 		Run("frames 400");
 		Run("click NextButton");
 		Until(() => Application.loadedLevelName == "Level1");
+	}
+
+	// ---- the rules the jobs rest on ----
+
+	[Fact]
+	public void Rule_the_mission_is_won_when_every_enemy_is_dead_civilians_aside()
+	{
+		StartMission();
+		Assert.Equal(3, UnityEngine.Object.FindObjectOfType<Sniper3DEnemyHandler>().totalEnemies);
+		Begin();
+		Assert.True(Enemy("Enemy1").setDamage(1000, Vector3.zero));
+		Assert.True(Enemy("Enemy2").setDamage(1000, Vector3.zero));
+		Run("frames 200");
+		Assert.False(Shown("LevelWinFail"));
+		Assert.True(Enemy("Enemy3").setDamage(1000, Vector3.zero));
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.False(Constants.isGameOver);
+		Assert.True(Shown("WinTitle"));
+	}
+
+	[Fact]
+	public void Rule_a_target_reaching_an_exit_fails_the_mission()
+	{
+		StartMission();
+		Begin();
+		GameObject exit = new GameObject("Exit");
+		exit.transform.position = Obj("Enemy1").transform.position;
+		exit.AddComponent<BoxCollider>().isTrigger = true;
+		exit.AddComponent<ExitBehavior>();
+		Run("frames 5");
+		Assert.False(Obj("Enemy1").activeSelf);
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.True(Shown("LoseTitle"));
+	}
+
+	[Fact]
+	public void Rule_pause_waits_for_Begin()
+	{
+		StartMission();
+		Run("key Escape");
+		Run("frames 1");
+		Assert.False(Methods.isPaused());
+	}
+
+	[Fact]
+	public void Rule_in_the_first_missions_enemies_hold_fire_until_the_first_shot()
+	{
+		StartMission(3);
+		Assert.Equal("Level3", Application.loadedLevelName);
+		Begin();
+		float health = HealthManager.HealthValue;
+		Run("frames 300");
+		Assert.Equal(health, HealthManager.HealthValue);
+		Turn(500);
+		Shoot();
+		Run("frames 200");
+		Assert.True(HealthManager.HealthValue < health);
 	}
 
 	void KillEveryone()
