@@ -28,7 +28,7 @@ public class LevelSwitchHandler : MonoBehaviour {
 	}
 
 	void Start () {
-	
+		setStartingPosition();
 	}
 
 	public void setStartingPosition(){

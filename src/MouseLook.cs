@@ -853,6 +853,7 @@ public class MouseLook : MonoBehaviour
 				if(Physics.Raycast(bulletCastPoint.position, transform.forward,out hit))
                 {
 					TransForBlood = hit.collider.transform;
+					hit.collider.SendMessageUpwards("OnHit", hit.collider.tag, SendMessageOptions.DontRequireReceiver);
                     
 					if(hit.collider.gameObject.name.Equals("Head") )
 					{
