@@ -1,0 +1,300 @@
+// Stands in for the scenes of the game's other mission types: the wave levels (Stand and Deliver, Point A to B),
+// survival, the vehicle chase, the drone, the marked target and the firing range. Each starts from the sniper, HUD and
+// result screen of a plain mission scene (with its placed people taken away) and adds what its type's scripts look
+// up; src/Data/ModeLevels.json says which level is of which type and holds their values.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityStandardAssets.Vehicles.Car;
+
+public static partial class Scenes
+{
+	public class ModeLevel
+	{
+		public string type;
+		public int episode;
+		public int index;
+	}
+
+	public class ModeTable
+	{
+		public int sniperLevel;
+		public Dictionary<string, ModeLevel> levels;
+		public EnemyDO enemy;
+		public float[][] wavePoints, waveExits, survivalPoints, survivalTargets, gunmen, hoops, droneEnemies, waypoints, dummies;
+		public float[] heliOrigin, routeEnd, ambush, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
+		public float carSpeed, stayTime, bossDelay;
+	}
+
+	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")]
+	[Scene("SurvivalLevel")] [Scene("TrainingLevel1")]
+	static void ModeLevelScene(string name)
+	{
+		ModeTable t = Kit.Data(new ModeTable(), "ModeLevels");
+		ModeLevel lv = t.levels[name];
+		Level("Level" + t.sniperLevel);
+		Sniper3DEnemyHandler handler = Object.FindObjectOfType<Sniper3DEnemyHandler>();
+		List<GameObject> placed = new List<GameObject>();
+		foreach (Transform child in handler.transform)
+			placed.Add(child.gameObject);
+		foreach (GameObject go in placed)
+			Object.DestroyImmediate(go);
+		handler.enemyData = t.enemy;
+		PlayerScript player = Object.FindObjectOfType<PlayerScript>();
+		GameObject enemies = handler.gameObject;
+		switch (lv.type)
+		{
+		case "Wave": WaveScene(t, LevelDataLoader.Instance.getLevelData(lv.episode, lv.index), player); break;
+		case "Training": TrainingScene(t, LevelDataLoader.Instance.getLevelData(lv.episode, lv.index), player); break;
+		case "Survival": SurvivalScene(t); break;
+		case "Chase": ChaseScene(t, player, enemies); break;
+		case "Drone": DroneScene(t, player, enemies); break;
+		case "Target": TargetScene(t, enemies); break;
+		}
+	}
+
+	static Vector3 At(float[] p)
+	{
+		return new Vector3(p[0], p[1], p[2]);
+	}
+
+	static GameObject Point(string name, GameObject parent, float[] at)
+	{
+		GameObject go = Kit.Obj(name, parent);
+		go.transform.position = At(at);
+		return go;
+	}
+
+	static T Trigger<T>(string name, float[] at, Vector3 size, GameObject parent = null, bool active = true) where T : Component
+	{
+		GameObject go = Kit.Obj(name, parent, null, active);
+		go.transform.position = At(at);
+		Kit.Add<BoxCollider>(go, c => { c.size = size; c.isTrigger = true; });
+		return Kit.Add<T>(go);
+	}
+
+	// A person with an EnemySoldierScript and a PrisonerBehaviour (off unless `behaviour`): shoots at the player in
+	// ShootMode, else the behaviour only marks it as a scripted enemy.
+	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false)
+	{
+		GameObject go = prefab ? Kit.Prefab(name) : Kit.Obj(name, parent);
+		go.tag = "enemy";
+		if (at != null)
+			go.transform.position = At(at);
+		Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
+		Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
+		Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
+		GameObject head = Kit.Obj("head", go);
+		head.transform.localPosition = new Vector3(0, 2.05f, 0);
+		Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
+		GameObject model = Kit.Obj("Model", go);
+		Animator animator = Kit.Add<Animator>(model);
+		Kit.Add<DummyScript>(Kit.Obj("Dummy", go));
+		GameObject healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
+		ModelAnimatorScript anim = Kit.Add<ModelAnimatorScript>(go, m => m.animator = animator);
+		EnemySoldierScript soldier = Kit.Add<EnemySoldierScript>(go, e => {
+			e.isSoldier = true;
+			e.animScript = anim;
+			e.HeadArea = head;
+			e.OriginalModel = model;
+			e.healthBar = healthBar;
+			e.fireSound = Kit.Add<AudioSource>(Kit.Obj("FireSound", go));
+			e.stepsSound = Kit.Add<AudioSource>(Kit.Obj("StepsSound", go));
+			e.deathSound = Kit.Add<AudioSource>(Kit.Obj("DeathSound", go));
+			e.randomSoldierSounds = new AudioSource[] { Kit.Add<AudioSource>(Kit.Obj("Shout", go)) };
+			e.gunObject = Kit.Obj("Gun", model);
+		});
+		Kit.Add<bloodSpillScript>(go, b => b.bloodPool = Kit.Obj("BloodPool", go, null, false));
+		Kit.Add<PrisonerBehaviour>(go, p => { p.ShootMode = shoots; p.animator = animator; p.enabled = behaviour; });
+		return soldier;
+	}
+
+	// Spawn points of one level position: each parent's children (Stand and Deliver), or its Start/Exit children with
+	// s0.. and e0.. (Point A to B).
+	static LevelPositionData Positions(string name, float[][] starts, float[][] exits)
+	{
+		GameObject root = Kit.Obj(name);
+		GameObject Parent(string kind)
+		{
+			GameObject parent = Kit.Obj(kind, root);
+			if (exits == null)
+			{
+				for (int i = 0; i < starts.Length; i++)
+					Point(kind + i, parent, starts[i]);
+				return parent;
+			}
+			GameObject start = Kit.Obj("Start", parent), exit = Kit.Obj("Exit", parent);
+			for (int i = 0; i < starts.Length; i++)
+			{
+				Point("s" + i, start, starts[i]);
+				Point("e" + i, exit, exits[i]);
+			}
+			return parent;
+		}
+		return new LevelPositionData {
+			SoldierSpawnPointParent = Parent("Soldiers"),
+			TankSpawnPointParent = Parent("Tanks"),
+			CopterSpawnPointParent = Parent("Copters")
+		};
+	}
+
+	// The wave defence: a helicopter drops the player, then the spawner sends the level's roster.
+	static void WaveScene(ModeTable t, LevelData data, PlayerScript player)
+	{
+		Transform startPos = Point("StartPosition", null, new float[] { 0, 0, 0 }).transform;
+		GameObject humv = Kit.Prefab("HUMV");
+		humv.tag = "enemy";
+		Kit.Add<BoxCollider>(humv, c => { c.center = new Vector3(0, 1.5f, 0); c.size = new Vector3(3, 3, 5); });
+		Kit.Add<Rigidbody>(humv, r => { r.isKinematic = true; r.useGravity = false; });
+		Kit.Add<MeshRenderer>(Kit.Obj("Body", humv));
+		EnemyHUMVScript humvScript = Kit.Add<EnemyHUMVScript>(humv, h => {
+			h.isVehical = true;
+			h.rotationSpeed = 2;
+			h.particles = Kit.Add<ParticleEmitter>(Kit.Obj("Smoke", humv));
+		});
+		EnemySpawnManager spawner = Kit.Add<EnemySpawnManager>(Kit.Obj("SpawnManager", null, "SpawnManager"), s => {
+			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", t.wavePoints, null) };
+			s.PABlevelPositionData = new LevelPositionData[] { Positions("PABPosition0", t.wavePoints, t.waveExits) };
+			s.simpleSoldierPrefab = Gunman("Soldier", null, null, false, false, true);
+			s.humVPrefab = humvScript;
+			s.levelCompleteOrBossShowDelay = 1;
+			s.lvlData = data;
+			s.player = player;
+		});
+		GameObject level = Kit.Obj("Level");
+		Kit.Add<LevelSwitchHandler>(level, l => {
+			l.player = player;
+			l.SADstartingPos = new Transform[] { startPos };
+			l.PABstartingPos = new Transform[] { startPos };
+			l.levelSpawnManager = spawner;
+			l.lvlData = data;
+		});
+		GameObject heli = Kit.Obj("Heli");
+		Kit.Add<MoveHeli>(heli, h => {
+			h.player = player.gameObject;
+			h.level = level;
+			h.cam = Kit.Obj("HeliCam", heli);
+			h.origin = Point("HeliOrigin", null, t.heliOrigin);
+		});
+	}
+
+	// The firing range: dummies that slide left and right; a hit drops one, the last ends the level.
+	static void TrainingScene(ModeTable t, LevelData data, PlayerScript player)
+	{
+		Transform startPos = Point("StartPosition", null, new float[] { 0, 0, 0 }).transform;
+		EnemySpawnManager spawner = Kit.Add<EnemySpawnManager>(Kit.Obj("SpawnManager", null, "SpawnManager"), s => {
+			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", new float[0][], null) };
+			s.lvlData = data;
+			s.player = player;
+		});
+		Kit.Add<LevelSwitchHandler>(Kit.Obj("Level"), l => {
+			l.player = player;
+			l.SADstartingPos = new Transform[] { startPos };
+			l.levelSpawnManager = spawner;
+			l.lvlData = data;
+		});
+		for (int i = 0; i < t.dummies.Length; i++)
+		{
+			bool headOnly = i % 2 == 1;
+			GameObject dummy = Point("Dummy" + (i + 1), null, t.dummies[i]);
+			Kit.Add<BoxCollider>(dummy, c => { c.center = new Vector3(0, 1, 0); c.size = new Vector3(1, 2, 0.2f); });
+			GameObject head = Kit.Obj("DummyHead", dummy, TagManager.DUMMY_TARGET_HEAD);
+			head.transform.localPosition = new Vector3(0, 2.05f, 0);
+			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.5f, 0.5f, 0.2f));
+			Kit.Add<FiringRangeDummy>(dummy, d => { d.IsHeadOnly = headOnly; d.IsMoving = true; d.Left = -3; d.Right = 3; d.Speed = 2; });
+		}
+	}
+
+	// Survival: waves of soldiers from rotating spawn points toward the player's position.
+	static void SurvivalScene(ModeTable t)
+	{
+		GameObject prefab = Gunman("SurvivalSoldier", null, null, true, true, true).gameObject;
+		Kit.Add<SurvivalSpawner>(Kit.Obj("SurvivalSpawner"), s => {
+			s.EnemyPrefabs = new GameObject[] { prefab };
+			s.SpawnPoints = new Transform[t.survivalPoints.Length];
+			for (int i = 0; i < t.survivalPoints.Length; i++)
+				s.SpawnPoints[i] = Point("SpawnPoint" + i, null, t.survivalPoints[i]).transform;
+			s.Targets = new Transform[t.survivalTargets.Length];
+			for (int i = 0; i < t.survivalTargets.Length; i++)
+				s.Targets[i] = Point("Target" + i, null, t.survivalTargets[i]).transform;
+		});
+	}
+
+	// The chase: the player rides a car that an ambush stops; its gunmen wake one a second and shoot, and the car
+	// drives on once they are dead.
+	static void ChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
+	{
+		GameObject car = Kit.Obj("PlayerCar", null, "Vehicle");
+		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 1, 0); c.size = new Vector3(2, 2, 4); });
+		Kit.Add<Rigidbody>(car, r => { r.isKinematic = true; r.useGravity = false; });
+		Kit.Add<CarController>(car, c => c.MaxSpeed = t.carSpeed);
+		Kit.Add<CarAIControl>(car, a => { a.isCarOn = true; a.SetTarget(Point("RouteEnd", null, t.routeEnd).transform); });
+		player.transform.SetParent(car.transform, false);
+		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
+		for (int i = 0; i < gunmen.Length; i++)
+			gunmen[i] = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false).GetComponent<PrisonerBehaviour>();
+		EnemyEncounterScript ambush = Trigger<EnemyEncounterScript>("Ambush", t.ambush, new Vector3(10, 4, 1));
+		ambush.EnemiesToBeActivated = gunmen;
+		ambush.speedOfEncounter = 0;
+	}
+
+	// The drone: the player flies the board through the hoops to the mode switch, which takes it to the shooting spot
+	// and wakes the enemies.
+	static void DroneScene(ModeTable t, PlayerScript player, GameObject enemies)
+	{
+		GameObject drone = player.gameObject;
+		Kit.Add<Rigidbody>(drone, r => r.useGravity = false);
+		BoxCollider hoverCollider = Kit.Add<BoxCollider>(drone);
+		Kit.Add<DroneMovementScript>(drone);
+		Trigger<MovementTutorialTriggersHandler>("MovementTutorial", t.hoops[0], new Vector3(6, 6, 1)).id = 1;
+		GameObject next = null;
+		SwitchMode modeSwitch = Trigger<SwitchMode>("ModeSwitch", t.modeSwitch, new Vector3(6, 6, 2), null, false);
+		modeSwitch.gameObject.tag = "ModeSwitch";
+		next = modeSwitch.gameObject;
+		for (int i = t.hoops.Length - 1; i >= 0; i--)
+		{
+			HoopScript hoop = Trigger<HoopScript>("Hoop" + (i + 1), t.hoops[i], new Vector3(6, 6, 1), null, i == 0);
+			hoop.nextPoint = next;
+			next = hoop.gameObject;
+		}
+		GameObject hoverCamera = Kit.Obj("HoverCamera", drone);
+		Kit.Add<Camera>(hoverCamera);
+		Kit.Add<CameraFade>(hoverCamera);
+		GameObject shootSpot = Point("ShootSpot", null, t.shootSpot);
+		modeSwitch.mode = SwitchMode.ModeTypes.SHOOT;
+		modeSwitch.targetPosition = shootSpot;
+		modeSwitch.targetCameraPos = Kit.Obj("ShootCameraPosition", shootSpot);
+		modeSwitch.HoverModeCollider = hoverCollider;
+		modeSwitch.ShootModeCollider = Kit.Add<BoxCollider>(Kit.Obj("ShootModeCollider", drone));
+		modeSwitch.HoverModeCamera = hoverCamera;
+		modeSwitch.ShootModeCamera = Object.FindObjectOfType<MouseLook>().gameObject;
+		modeSwitch.ShootModeItems = new GameObject[0];
+		modeSwitch.HoverModeItems = new GameObject[0];
+		for (int i = 0; i < t.droneEnemies.Length; i++)
+			Gunman("DroneEnemy" + (i + 1), enemies, t.droneEnemies[i], true, false);
+	}
+
+	// The marked target: the boss walks its route to the exit, panics and hides when the player fires; a guard kills
+	// the hostage 3 s after a shot that leaves the boss alive.
+	static void TargetScene(ModeTable t, GameObject enemies)
+	{
+		GameObject route = Kit.Obj("BossRoute");
+		for (int i = 0; i < t.waypoints.Length; i++)
+			Kit.Add<AnimationType>(Point("Waypoint" + (i + 1), route, t.waypoints[i]), a => { a.animType = AnimationType.Type.IDLE; a.stayTime = t.stayTime; });
+		Kit.Add<AnimationType>(Point("Escape", route, t.exit), a => a.animType = AnimationType.Type.IDLE);
+		Kit.Add<HidePoint>(Point("HidePoint", route, t.hidePoint), h => { h.animType = HidePoint.Type.DUCK; h.stayTime = t.stayTime; });
+		Trigger<ExitBehavior>("Exit", t.exit, new Vector3(2, 4, 2))._ExitType = ExitBehavior.ExitType.Disable;
+
+		EnemySoldierScript boss = Gunman("Boss", enemies, t.waypoints[0], false, false);
+		boss.gameObject.SetActive(false);
+		boss.GetComponent<PrisonerBehaviour>().IsBoss = true;
+		Kit.Add<BossBehaviour>(boss.gameObject, b => b.TargetGO = route);
+		Kit.Add<EnableBoss>(Kit.Obj("BossSpawner"), e => { e.Boss = boss.gameObject; e.SpawnAfterTime = t.bossDelay; });
+
+		EnemySoldierScript hostage = Gunman("Hostage", enemies, t.hostage, false, false);
+		hostage.isCivilian = true;
+		hostage.MAX_HEALTH = t.enemy.health;
+		GameObject guard = Point("Guard", null, t.guard);
+		Kit.Add<Animator>(Kit.Obj("Model", guard));
+		Kit.Add<ForceKillCivilian>(guard, f => { f.Civilian = hostage; f.boss = boss; });
+	}
+}
