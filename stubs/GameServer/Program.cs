@@ -176,10 +176,7 @@ public static class GameServer
 			Gang known = State.gangs.FirstOrDefault(g => g.imei == Str(call, "imeiNumber"));
 			if (known == null)
 				return Reply("UserDoesNotExist", "No gang is registered on this device.", null);
-			JObject app = new JObject(new JProperty("appType", Int(call, "appType")), new JProperty("latestBuildNumber", State.latestBuildNumber), new JProperty("marketURL", State.marketURL), new JProperty("isUpdateAvailable", "false"));
-			JObject login = Ok("Welcome back, " + known.name, known);
-			login["ServerResponse"]["Response"]["AppInfo"] = app.ToString(Formatting.None);
-			return login;
+			return Ok("Welcome back, " + known.name, known);
 		}
 		if (page == "gw3d_register.aspx")
 			return Register(Str(call, "eid"), Str(call, "name"), Str(call, "imeiNumber"));
