@@ -34,12 +34,6 @@ namespace GooglePlayGames
 		public ILocalUser localUser { get { return user; } }
 
 		// A leaderboard keeps each player's best score.
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			Debug.Log("[playgames] ReportProgress " + achievementID + " " + progress);
-			if (callback != null) callback(true);
-		}
-
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			Debug.Log("[playgames] ReportScore " + score + " to " + board);
