@@ -4,7 +4,8 @@ using Sniper3D.LevelWindow;
 
 /// <summary>
 /// The menu's level screen: builds the level windows of an episode, hides locked ones, scrolls to the
-/// newest level and selects the level to play.
+/// newest level and selects the level to play. It sits on the level screen's panel and gives the menu
+/// manager that panel, as the other menu panels do.
 /// </summary>
 public class Sniper3DLevelManager : MonoBehaviour
 {
@@ -14,6 +15,11 @@ public class Sniper3DLevelManager : MonoBehaviour
 	public float panelSizeForContent = 320f;
 
 	private List<Sniper3DLevelWindow> _Windows = new List<Sniper3DLevelWindow>();
+
+	void Start()
+	{
+		MainMenuManager.Instance.LevelsEpisode = GetComponent<AnimateTweenUsingPositionArray>();
+	}
 
 	/// <summary>
 	/// EpNum is 1-based. Levels are numbered on from the episodes before it; a level is locked while it

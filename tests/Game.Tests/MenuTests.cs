@@ -320,17 +320,15 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J33_MenuCrossPromotionShowsAndPlayClosesIt()
+	public void J33_MenuCrossPromotionShowsUntilThePlayerMovesOn()
 	{
-		StringWriter output = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(output);
-		try { MenuRun.ToMenu(prefs); }
-		finally { Console.SetOut(old); }
-		Assert.Contains("ShowCrosspromotionAd CPOverAll Small", output.ToString());
+		ToMenuPastTutorial();
+		NORRELIATapdaqHandler ads = UnityEngine.Object.FindObjectOfType<NORRELIATapdaqHandler>();
+		Assert.True(ads.mainMenuCPObject.activeSelf);
 		MenuRun.Do("click PlayButton");
-		Assert.Contains("LoadCrossPromotion", MenuRun.Do("frames 400"));
-		Assert.DoesNotContain("ShowCrosspromotionAd CPOverAll Small", MenuRun.Do("frames 400"));
+		Assert.False(ads.mainMenuCPObject.activeSelf);
+		ads.ShowOverAllMainMenu();
+		Assert.False(ads.mainMenuCPObject.activeSelf);
 	}
 
 	[Fact]

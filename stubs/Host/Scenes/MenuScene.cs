@@ -90,9 +90,8 @@ public static partial class Scenes
 		GameObject levelWindow = Kit.Prefab("LevelWindow");
 		Kit.Add<Button>(levelWindow);
 		Kit.Add<Sniper3DLevelWindow>(levelWindow, w => { w.Title = MLabel("Title", levelWindow); w.LockedPanel = Kit.Obj("Locked", levelWindow); });
-		GameObject levelManager = Kit.Obj("LevelManager");
-		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(levelManager), "Sniper3dEpisodeInfo");
-		Kit.Add<Sniper3DLevelManager>(levelManager, m => {
+		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(levelsEpisode.gameObject), "Sniper3dEpisodeInfo");
+		Kit.Add<Sniper3DLevelManager>(levelsEpisode.gameObject, m => {
 			m._EpisodeInfo = episodes;
 			m.LevelWindowPrefab = levelWindow;
 			m.LevelsContent = (RectTransform)levelsContent.transform;

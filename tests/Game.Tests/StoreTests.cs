@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// J10-J15 and the guided first gun purchase (J41) through the host, and the rules they rest on.
+public class StoreTests : IDisposable
+{
+	// Billing that takes the money: each purchase comes back paid and awaiting the server's verification.
+	class PaidBilling : IGoogleBilling
+	{
+		public readonly List<string> owned = new List<string>();
+		int orders;
+
+		string Receipt(string sku)
+		{
+			return "{\"orderId\":\"GPA." + (++orders) + "\",\"packageName\":\"com.minolin.frontline.alienshooter\",\"productId\":\"" + sku + "\",\"purchaseState\":0}";
+		}
+
+		public void init(string publicKey) { GoogleIABManager.RaiseBillingSupported(); }
+
+		public void queryInventory(string[] skus)
+		{
+			List<GooglePurchase> purchases = owned.ConvertAll(sku => new GooglePurchase { productId = sku, originalJson = Receipt(sku), signature = "signed" });
+			GoogleIABManager.RaiseQueryInventorySucceeded(purchases, new List<GoogleSkuInfo>());
+		}
+
+		public void consumeProduct(string sku) { }
+
+		public void purchaseProduct(string sku) { GoogleIABManager.RaisePurchaseCompleteAwaitingVerification(Receipt(sku), "signed"); }
+	}
+
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
+
+	public void Dispose()
+	{
+		GoogleIAB.Billing = new UnpaidBilling();
+		server.Dispose();
+		File.Delete(prefs);
+	}
+
+	void ToStore(int cash)
+	{
+		GameServer.State.startCash = cash;
+		MenuRun.ToMenu(prefs, () => Sniper3DTutorialPreferenceManager.SetHasBeenThroughStoreTutorialBuyGun(true));
+		MenuRun.Do("click StoreButton", "frames 60");
+	}
+
+	[Fact]
+	public void J10_StoreShowsEachGunsStatsPriceAndCurrency()
+	{
+		ToStore(500);
+		Assert.True(MenuRun.Shown("CategoryScreenUpgrdaesection"));
+		MenuRun.Do("click Gun3", "frames 60");
+		Assert.Equal("85", MenuRun.Text("DamageText"));
+		Assert.Equal("34%", MenuRun.Text("StabilityText"));
+		Assert.Equal("3500", MenuRun.Text("GunPrice"));
+		Assert.True(MenuRun.Active("ButtonBuyGun") && MenuRun.Active("Cash") && !MenuRun.Active("Gold"));
+		Assert.True(MenuRun.Active("GunModel3") && !MenuRun.Active("GunModel2"));
+		MenuRun.Do("click Gun4");
+		Assert.True(MenuRun.Active("Gold") && !MenuRun.Active("Cash"));
+		MenuRun.Do("click Gun2");
+		Assert.True(MenuRun.Active("EquippedTag") && !MenuRun.Active("ButtonBuyGun"));
+	}
+
+	[Fact]
+	public void J11_BuyingAGunSpendsTheCashAndUnlocksIt()
+	{
+		ToStore(4000);
+		MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 80");
+		Assert.Equal(500, ServerPreference.GetCash());
+		Assert.Equal("500", MenuRun.Text("StoreCash"));
+		Assert.True(Constants.getIsGunUnLocked(2));
+		Assert.True(MenuRun.Active("ButtonEquipGun") && !MenuRun.Active("ButtonBuyGun"));
+	}
+
+	[Fact]
+	public void GunBeyondTheCashOffersCashPacksAndStaysLocked()
+	{
+		ToStore(500);
+		string output = MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 120");
+		Assert.Contains("purchaseProduct fasgold2", output);
+		Assert.Equal(500, ServerPreference.GetCash());
+		Assert.False(Constants.getIsGunUnLocked(2));
+	}
+
+	[Fact]
+	public void J12_EquipSelectsABoughtGunButNotALockedOne()
+	{
+		ToStore(4000);
+		MenuRun.Do("click Gun3", "click ButtonBuyGun", "click ButtonEquipGun");
+		Assert.Equal(2, PlayerPrefs.GetInt("SelectedGun"));
+		MenuRun.Do("frames 60", "click Gun4", "send Store OnSelectGun");
+		Assert.Equal(2, PlayerPrefs.GetInt("SelectedGun"));
+	}
+
+	[Fact]
+	public void J13_PromoGunIsBoughtAtItsDiscountThroughTheServer()
+	{
+		GameServer.State.startGold = 40;
+		MenuRun.ToMenu(prefs);
+		WeaponInfo promo = Constants.discountedWeaponInfo;
+		MenuRun.Do("send Promo PromoButtonPressed", "frames 60");
+		Assert.True(MenuRun.Shown("Promo"));
+		Assert.Equal(promo.discountedbuyingAmount.ToString(), MenuRun.Mesh("PromoNewCost"));
+		MenuRun.Do("send Promo OnBuyPressed_Old");
+		LocalServer.Until(() => Constants.getIsGunUnLocked((int)promo.id));
+		Assert.Equal(40 - (int)promo.discountedbuyingAmount, GameServer.State.gangs[0].gold);
+		Assert.Contains((int)promo.id, GameServer.State.gangs[0].weapons);
+	}
+
+	[Fact]
+	public void J14_PaidGoldPackIsCreditedOnceTheServerVerifiesIt()
+	{
+		MenuRun.ToMenu(prefs);
+		GoogleIAB.Billing = new PaidBilling();
+		MenuRun.Do("send IAPScreen GoldOfferSelected 1");
+		LocalServer.Until(() => ServerPreference.GetGold() == 60);
+		Assert.Equal("60", MenuRun.Text("PlayerCoins"));
+		Assert.Single(GameServer.State.orders);
+	}
+
+	[Fact]
+	public void UnpaidPurchaseCreditsNothing()
+	{
+		MenuRun.ToMenu(prefs);
+		Assert.Contains("purchase failed", MenuRun.Do("send IAPScreen CashOfferSelected 0", "frames 100"));
+		Assert.Equal(500, ServerPreference.GetCash());
+		Assert.Empty(GameServer.State.orders);
+	}
+
+	[Fact]
+	public void J15_RemoveAdsAndRestoreTurnAdsOffOnlyWhenPaid()
+	{
+		MenuRun.ToMenu(prefs);
+		MenuRun.Do("click RemoveAdsButton", "click RestoreButton", "frames 100");
+		Assert.False(PreferenceManager.AdsRemoved);
+		GoogleIAB.Billing = new PaidBilling();
+		MenuRun.Do("click RemoveAdsButton");
+		LocalServer.Until(() => PreferenceManager.AdsRemoved);
+	}
+
+	[Fact]
+	public void RestoreFindsAnOwnedAdRemoval()
+	{
+		MenuRun.ToMenu(prefs);
+		PaidBilling billing = new PaidBilling();
+		billing.owned.Add("tsb.noads");
+		GoogleIAB.Billing = billing;
+		MenuRun.Do("click RestoreButton");
+		Assert.True(PreferenceManager.AdsRemoved);
+	}
+
+	[Fact]
+	public void J41_GunBuyTutorialGuidesTheFirstPurchaseAfterLevelThree()
+	{
+		GameServer.State.startCash = 2000;
+		MenuRun.ToMenu(prefs, () => PreferenceManager.setLatestLevel(3));
+		Constants.isComingFromGameplay = true;
+		SwitchScreenScript.Target = "Menu";
+		Application.LoadLevel("LoadingScene");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		MenuRun.Do("frames 80");
+		Assert.True(MenuRun.Active("GunWelcomeGuide"));
+		MenuRun.Do("send Store ForceStore", "frames 80");
+		Assert.True(MenuRun.Active("GunSelectionGuide") && MenuRun.Active("WeaponSwipeGuide"));
+		MenuRun.Do("click Gun1");
+		Assert.True(MenuRun.Active("GunBuyGuide"));
+		MenuRun.Do("click ButtonBuyGun");
+		Assert.True(MenuRun.Active("GunEquipGuide"));
+		MenuRun.Do("click ButtonEquipGun");
+		Assert.True(MenuRun.Active("GunBuyConfirmationGuide"));
+		MenuRun.Do("send Store GunBuyTutorialComplete");
+		Assert.True(MenuRun.Active("GunPlayGuide"));
+		Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
+	}
+}
