@@ -1,7 +1,6 @@
 // The game server stand-in: serves the gw3d_*.aspx pages of the game's server client over HTTP on 127.0.0.1 (see README).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -328,19 +327,24 @@ public static class GameServer
 			return Reply("Failure", "Order " + order + " was already verified.", null);
 		State.orders.Add(order);
 		Save();
-		JObject bo = new JObject(new JProperty("status", "verified"), new JProperty("productId", (string)purchase["productId"]));
-		JObject reply = Reply("Success", "Order " + order + " verified.", null);
-		reply["ServerResponse"]["Response"]["InAppResponseBO"] = bo.ToString(Formatting.None);
-		return reply;
+		return Reply("Success", "Order " + order + " (" + (string)purchase["productId"] + ") verified.", null);
 	}
 
+	// Ranked by kill points; count is the asking gang's points, TopNPercent the points needed to be in the top N%.
 	static JObject Leaders(Gang gang, int category)
 	{
-		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenByDescending(g => g.experiencePoints).ThenBy(g => g.GangId).ToList();
+		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenBy(g => g.GangId).ToList();
+		Func<int, int> top = percent => ranked[Math.Max(0, (int)Math.Ceiling(ranked.Count * percent / 100.0) - 1)].killPoints;
 		JArray list = new JArray(ranked.Take(10).Select(g => new JObject(new JProperty("GangId", g.GangId), new JProperty("name", g.name),
 			new JProperty("killPoints", g.killPoints), new JProperty("experiencePoints", g.experiencePoints))));
-		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", list.Count), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
-			new JProperty("TotalUserCount", ranked.Count), new JProperty("ListGang", list));
+		DateTime now = DateTime.UtcNow;
+		DateTime day = now.Date.AddDays(1);
+		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", gang.killPoints), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
+			new JProperty("TotalUserCount", ranked.Count), new JProperty("Top1Percent", top(1)), new JProperty("Top5Percent", top(5)),
+			new JProperty("Top20Percent", top(20)), new JProperty("Top50Percent", top(50)), new JProperty("ListGang", list),
+			new JProperty("dailyRemainingSeconds", (day - now).TotalSeconds),
+			new JProperty("WeeklyRemainingSeconds", (day.AddDays((7 - (int)day.DayOfWeek) % 7) - now).TotalSeconds),
+			new JProperty("MonthlyRemainingSeconds", (new DateTime(now.Year, now.Month, 1).AddMonths(1) - now).TotalSeconds));
 	}
 
 	static void Save()
@@ -352,23 +356,12 @@ public static class GameServer
 
 public static class Program
 {
-	// With no arguments the server runs until stopped; otherwise it runs the given command (the host)
-	// beside it, with this console, and stops when that command quits.
+	// Serves until the process is stopped (run.sh stops it when the host quits).
 	public static int Main(string[] args)
 	{
 		string state = Environment.GetEnvironmentVariable(GameServer.StateFileSetting);
 		GameServer.Start(GameServer.Port, string.IsNullOrEmpty(state) ? "gameserver-state.json" : state);
-		if (args.Length == 0)
-		{
-			Thread.Sleep(Timeout.Infinite);
-			return 0;
-		}
-		ProcessStartInfo host = new ProcessStartInfo(args[0]) { UseShellExecute = false };
-		foreach (string a in args.Skip(1))
-			host.ArgumentList.Add(a);
-		Process run = Process.Start(host);
-		run.WaitForExit();
-		GameServer.Stop();
-		return run.ExitCode;
+		Thread.Sleep(Timeout.Infinite);
+		return 0;
 	}
 }
