@@ -132,12 +132,3 @@ public static class ServerCallHandler
 		done(code, string.Join("\n", reply.ServerResponse.Status.info.Values), reply.ServerResponse);
 	}
 }
-
-namespace UnityEngine
-{
-	// Stand-in for UnityEngine.SystemInfo (the engine stand-in has none yet): the device id is this machine's name.
-	public static class SystemInfo
-	{
-		public static string deviceUniqueIdentifier = System.Environment.MachineName;
-	}
-}

@@ -25,9 +25,8 @@ namespace UnityEngine
 		static readonly List<Object> pendingDestroy = new List<Object>();
 		static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
-		static string pendingLoad;
-		static bool pendingAdditive;
-		static AsyncOperation pendingOp;
+		static readonly List<KeyValuePair<string, bool>> pendingLoads = new List<KeyValuePair<string, bool>>();
+		static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
 		class InvokeEntry
 		{
@@ -44,7 +43,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
 			objects.Clear(); deferred.Clear(); coroutines.Clear(); invokes.Clear();
 			pendingDestroy.Clear(); delayedDestroy.Clear();
-			pendingLoad = null; pendingOp = null; deferDepth = 0;
+			pendingLoads.Clear(); pendingOps.Clear(); deferDepth = 0;
 			frame = 0; levelLoadTime = 0f; QuitRequested = false;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Time.Reset();
@@ -406,19 +405,26 @@ namespace UnityEngine
 
 		internal static AsyncOperation RequestLoad(string name, bool additive)
 		{
-			pendingLoad = name;
-			pendingAdditive = additive;
-			pendingOp = new AsyncOperation();
-			return pendingOp;
+			pendingLoads.Add(new KeyValuePair<string, bool>(name, additive));
+			pendingOps.Add(new AsyncOperation());
+			return pendingOps[pendingOps.Count - 1];
 		}
 
 		static void ProcessLoad()
 		{
-			if (pendingLoad == null) return;
-			string name = pendingLoad;
-			bool additive = pendingAdditive;
-			AsyncOperation op = pendingOp;
-			pendingLoad = null;
+			while (pendingLoads.Count > 0)
+			{
+				string name = pendingLoads[0].Key;
+				bool additive = pendingLoads[0].Value;
+				AsyncOperation op = pendingOps[0];
+				pendingLoads.RemoveAt(0);
+				pendingOps.RemoveAt(0);
+				Load(name, additive, op);
+			}
+		}
+
+		static void Load(string name, bool additive, AsyncOperation op)
+		{
 			if (!additive)
 			{
 				foreach (GameObject root in new List<GameObject>(Roots()))

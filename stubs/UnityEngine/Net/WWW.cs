@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.WWW and WWWForm: real HTTP (System.Net.Http), started in the background when the WWW is made.
-// Game time runs much faster than the network, so the first look at a request's state waits for its answer.
+// Game time runs much faster than the network: a request takes a quarter second of game time, then the first look at
+// its state waits for its answer.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -18,6 +19,7 @@ namespace UnityEngine
 		string failure;
 		volatile bool done;
 		readonly Task sending;
+		readonly float answerAt = Time.unscaledTime + 0.25f;
 
 		public WWW(string url) : this(url, null, null) { }
 
@@ -59,6 +61,7 @@ namespace UnityEngine
 		{
 			get
 			{
+				if (Time.unscaledTime < answerAt) return false;
 				if (!done) sending.Wait(TimeSpan.FromSeconds(15));
 				return done;
 			}
