@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The environment art scene, loaded additively by GamePlayEnvirontmentLoader: a blank placeholder for its art.
+	[Scene("Dragon_simulator_New_Day")]
+	static void Environment()
+	{
+		Kit.Obj("Environment");
+	}
+}
