@@ -10,6 +10,8 @@ using UnityEngine;
 /// Client of the game server: sends the request RequestBuilder builds (as JSON, POSTed to
 /// ServerURL + page) from a coroutine on the caller, reads the FinalServerResponse, keeps the gang
 /// and weapons it returns and calls back with the status code and the server's message.
+/// The gang a reply carries is adopted only where the caller leaves the change to the server
+/// (sign-in, weapons list, energy refill, mission completion); the others apply it themselves.
 /// </summary>
 public static class ServerCallHandler
 {
@@ -17,14 +19,14 @@ public static class ServerCallHandler
 	{
 		request req = RequestBuilder.GetLoginRequestObject();
 		req.call_params.Add(RequestBuilder.RequestParamKeys.IMEI_Alias, SystemInfo.deviceUniqueIdentifier);
-		Send(caller, req, (code, msg, reply) => callback(code, msg));
+		Send(caller, req, (code, msg, reply) => callback(code, msg), true);
 	}
 
 	public static void RegisterUser(MonoBehaviour caller, string email, string gangName, Action<ResponceStatusCodes, string> callback)
 	{
 		request req = RequestBuilder.GetRegistrationRequestObject(email, gangName);
 		req.call_params.Add(RequestBuilder.RequestParamKeys.IMEI_Alias, SystemInfo.deviceUniqueIdentifier);
-		Send(caller, req, (code, msg, reply) => callback(code, msg));
+		Send(caller, req, (code, msg, reply) => callback(code, msg), true);
 	}
 
 	/// <summary>
@@ -54,7 +56,7 @@ public static class ServerCallHandler
 				Constants.CachedServerData_Weapons = guns;
 			}
 			callback(code, msg);
-		});
+		}, true);
 	}
 
 	public static void BuyWeapon(MonoBehaviour caller, int itemID, int discounted, Action<ResponceStatusCodes, string, int> callback)
@@ -64,7 +66,7 @@ public static class ServerCallHandler
 
 	public static void BuyRefill(MonoBehaviour caller, int refillType, Action<ResponceStatusCodes, string, int> callback)
 	{
-		Send(caller, RequestBuilder.GetRefillPurchaseRequestObject(refillType), (code, msg, reply) => callback(code, msg, refillType));
+		Send(caller, RequestBuilder.GetRefillPurchaseRequestObject(refillType), (code, msg, reply) => callback(code, msg, refillType), refillType == 2);
 	}
 
 	public static void SyncMissionStart(MonoBehaviour caller, float energy, float health, int stamina, int type, int missionID, Action<ResponceStatusCodes, string> callback)
@@ -74,7 +76,12 @@ public static class ServerCallHandler
 
 	public static void SyncMissionComplete(MonoBehaviour caller, float energy, float health, int stamina, int killPoints, int xp, int gold, int cash, int type, int missionID, Action<ResponceStatusCodes, string> callback)
 	{
-		Send(caller, RequestBuilder.GetMissionCompleteRequestObject((int)energy, (int)health, stamina, killPoints, xp, gold, cash, type, missionID), (code, msg, reply) => callback(code, msg));
+		int rank = PreferenceManager.getXP_LEVEL();
+		Send(caller, RequestBuilder.GetMissionCompleteRequestObject((int)energy, (int)health, stamina, killPoints, xp, gold, cash, type, missionID), (code, msg, reply) => {
+			if (PreferenceManager.getXP_LEVEL() > rank)
+				Constants.ShouldShowLevelUp = true;
+			callback(code, msg);
+		}, true);
 	}
 
 	/// <summary>
@@ -98,12 +105,48 @@ public static class ServerCallHandler
 		Debug.Log("[Server] " + message);
 	}
 
-	static void Send(MonoBehaviour caller, request req, Action<ResponceStatusCodes, string, respons> done)
+	/// <summary>
+	/// Sends the gang's gold, cash and weapons with the plain sync (gw3d_sync.aspx): once a frame at most,
+	/// one at a time, from a hidden object that outlives scene loads.
+	/// </summary>
+	public static void SyncGang()
 	{
-		caller.StartCoroutine(Call(req, done));
+		if (Constants.CachedServerData_GangBO == null)
+			return;
+		if (syncer == null)
+		{
+			GameObject go = new GameObject("ServerSync");
+			UnityEngine.Object.DontDestroyOnLoad(go);
+			syncer = go.AddComponent<GangSync>();
+		}
+		syncer.pending = true;
 	}
 
-	static IEnumerator Call(request req, Action<ResponceStatusCodes, string, respons> done)
+	static GangSync syncer;
+
+	class GangSync : MonoBehaviour
+	{
+		public bool pending;
+		bool sending;
+
+		void Update()
+		{
+			if (!pending || sending || Constants.CachedServerData_GangBO == null)
+				return;
+			pending = false;
+			sending = true;
+			request req = RequestBuilder.GetSyncRequestObject((int)EnergyManager.EnergyValue, (int)HealthManager.HealthValue, 3);
+			req.call_params.Add("GangBO", Constants.CachedServerData_GangBO);
+			Send(this, req, (code, msg, reply) => sending = false);
+		}
+	}
+
+	static void Send(MonoBehaviour caller, request req, Action<ResponceStatusCodes, string, respons> done, bool adoptGang = false)
+	{
+		caller.StartCoroutine(Call(req, done, adoptGang));
+	}
+
+	static IEnumerator Call(request req, Action<ResponceStatusCodes, string, respons> done, bool adoptGang)
 	{
 		Dictionary<string, string> headers = new Dictionary<string, string>();
 		headers["Content-Type"] = "application/json";
@@ -127,7 +170,7 @@ public static class ServerCallHandler
 		if (!Enum.TryParse(reply.ServerResponse.Status.status, out code))
 			code = ResponceStatusCodes.Failure;
 		string gang;
-		if (reply.ServerResponse.Response.TryGetValue("GangBO", out gang))
+		if (adoptGang && reply.ServerResponse.Response.TryGetValue("GangBO", out gang))
 			Constants.CachedServerData_GangBO = JsonConvert.DeserializeObject<gangBO>(gang);
 		done(code, string.Join("\n", reply.ServerResponse.Status.info.Values), reply.ServerResponse);
 	}

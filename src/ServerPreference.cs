@@ -1,6 +1,6 @@
 /// <summary>
 /// The server-backed wallet and progress, kept in the gang the server last sent
-/// (Constants.CachedServerData_GangBO); all zero until a login fills it.
+/// (Constants.CachedServerData_GangBO); all zero until a login fills it. Each change is synced to the server.
 /// </summary>
 public static class ServerPreference
 {
@@ -13,6 +13,7 @@ public static class ServerPreference
 	{
 		if (Constants.CachedServerData_GangBO != null)
 			Constants.CachedServerData_GangBO.gold = gold;
+		ServerCallHandler.SyncGang();
 	}
 
 	public static void AddGold(int gold)
@@ -28,6 +29,7 @@ public static class ServerPreference
 	public static void AddCash(int cash)
 	{
 		Constants.setPlayerCash(GetCash() + cash);
+		ServerCallHandler.SyncGang();
 	}
 
 	public static int GetXP()
@@ -47,5 +49,6 @@ public static class ServerPreference
 		Constants.CachedServerData_GangBO.weapons.Remove(weaponId);
 		if (purchased)
 			Constants.CachedServerData_GangBO.weapons.Add(weaponId);
+		ServerCallHandler.SyncGang();
 	}
 }

@@ -304,6 +304,13 @@ public static class GameServer
 			return Reply("NotEnoughEnergy", "Energy " + energy + " is below " + State.energyPerMission + ".", null);
 		gang.energy = energy;
 		gang.health = Int(call, "CurrentHealth");
+		// The plain sync carries the client's wallet: its gold and cash stand, its weapons join the owned ones.
+		if (call["GangBO"] is JObject wallet)
+		{
+			gang.gold = Int(wallet, "gold");
+			gang.CashInHand = Int(wallet, "CashInHand");
+			gang.weapons = gang.weapons.Union(wallet["weapons"].Values<int>()).ToList();
+		}
 		if (Int(call, "missionStart") == 1)
 			gang.missionID = Int(call, "missionID");
 		Save();

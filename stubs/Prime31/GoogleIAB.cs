@@ -40,25 +40,50 @@ public static class GoogleIAB
 }
 
 // Billing is supported, nothing is owned, every purchase is cancelled and nothing can be consumed.
+// As from the Android side, each answer arrives on a later frame.
 public class UnpaidBilling : IGoogleBilling
 {
 	public void init(string publicKey)
 	{
-		GoogleIABManager.RaiseBillingSupported();
+		BillingAnswers.Later(() => GoogleIABManager.RaiseBillingSupported());
 	}
 
 	public void queryInventory(string[] skus)
 	{
-		GoogleIABManager.RaiseQueryInventorySucceeded(new System.Collections.Generic.List<GooglePurchase>(), new System.Collections.Generic.List<GoogleSkuInfo>());
+		BillingAnswers.Later(() => GoogleIABManager.RaiseQueryInventorySucceeded(new System.Collections.Generic.List<GooglePurchase>(), new System.Collections.Generic.List<GoogleSkuInfo>()));
 	}
 
 	public void consumeProduct(string sku)
 	{
-		GoogleIABManager.RaiseConsumePurchaseFailed("Item not owned: " + sku);
+		BillingAnswers.Later(() => GoogleIABManager.RaiseConsumePurchaseFailed("Item not owned: " + sku));
 	}
 
 	public void purchaseProduct(string sku)
 	{
-		GoogleIABManager.RaisePurchaseFailed("User canceled", 1);
+		BillingAnswers.Later(() => GoogleIABManager.RaisePurchaseFailed("User canceled", 1));
+	}
+}
+
+// A hidden object that outlives scene loads and raises the queued billing answers on its next Update.
+public class BillingAnswers : MonoBehaviour
+{
+	static BillingAnswers driver;
+	readonly System.Collections.Generic.Queue<System.Action> answers = new System.Collections.Generic.Queue<System.Action>();
+
+	public static void Later(System.Action answer)
+	{
+		if (driver == null)
+		{
+			GameObject go = new GameObject("BillingAnswers");
+			DontDestroyOnLoad(go);
+			driver = go.AddComponent<BillingAnswers>();
+		}
+		driver.answers.Enqueue(answer);
+	}
+
+	void Update()
+	{
+		for (int n = answers.Count; n > 0; n--)
+			answers.Dequeue()();
 	}
 }

@@ -203,6 +203,7 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
 		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
 		Assert.Equal(10, GameServer.State.gangs[0].gold);
+		Assert.Equal(10, ServerPreference.GetGold());
 	}
 
 	[Fact]

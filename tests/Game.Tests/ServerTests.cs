@@ -66,6 +66,7 @@ public class ServerTests : IDisposable
 		Constants.CachedServerData_GangBO = null;
 		Constants.CachedServerData_Weapons = null;
 		Constants.discountedWeaponInfo = null;
+		Constants.ShouldShowLevelUp = false;
 	}
 
 	ResponceStatusCodes Call(Action<Action<ResponceStatusCodes, string>> call)
@@ -114,6 +115,10 @@ public class ServerTests : IDisposable
 		Assert.Equal(ResponceStatusCodes.Success, Call(cb => ServerCallHandler.SyncMissionComplete(caller, 80f, 100f, 3, 7, 30, 2, 400, 1, 2, cb)));
 		Assert.Equal(cash + 400, ServerPreference.GetCash());
 		Assert.Equal(30, ServerPreference.GetXP());
+		Assert.True(Constants.ShouldShowLevelUp);
+		Constants.ShouldShowLevelUp = false;
+		Call(cb => ServerCallHandler.SyncMissionComplete(caller, 80f, 100f, 3, 7, 0, 0, 0, 1, 2, cb));
+		Assert.False(Constants.ShouldShowLevelUp);
 	}
 
 	[Fact]
@@ -126,7 +131,7 @@ public class ServerTests : IDisposable
 		Assert.Equal(ResponceStatusCodes.StoreNotEnoughCash, Call(cb => ServerCallHandler.BuyWeapon(caller, 11, 0, (c, m, id) => cb(c, m))));
 		GameServer.State.gangs[0].gold = 30;
 		Assert.Equal(ResponceStatusCodes.Success, Call(cb => ServerCallHandler.BuyWeapon(caller, 4, 1, (c, m, id) => cb(c, m))));
-		Assert.Equal(10, ServerPreference.GetGold());
+		Assert.Equal(10, GameServer.State.gangs[0].gold);
 	}
 
 	[Fact]

@@ -74,6 +74,8 @@ public class StoreTests : IDisposable
 		Assert.Equal("500", MenuRun.Text("StoreCash"));
 		Assert.True(Constants.getIsGunUnLocked(2));
 		Assert.True(MenuRun.Active("ButtonEquipGun") && !MenuRun.Active("ButtonBuyGun"));
+		LocalServer.Until(() => GameServer.State.gangs[0].weapons.Contains(3));
+		Assert.Equal(500, GameServer.State.gangs[0].CashInHand);
 	}
 
 	[Fact]
@@ -82,6 +84,7 @@ public class StoreTests : IDisposable
 		ToStore(500);
 		string output = MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 120");
 		Assert.Contains("purchaseProduct fasgold2", output);
+		Assert.True(MenuRun.Shown("IAPScreen") && MenuRun.Shown("CashPanel"));
 		Assert.Equal(500, ServerPreference.GetCash());
 		Assert.False(Constants.getIsGunUnLocked(2));
 	}
@@ -108,6 +111,7 @@ public class StoreTests : IDisposable
 		MenuRun.Do("send Promo OnBuyPressed_Old");
 		LocalServer.Until(() => Constants.getIsGunUnLocked((int)promo.id));
 		Assert.Equal(40 - (int)promo.discountedbuyingAmount, GameServer.State.gangs[0].gold);
+		Assert.Equal(GameServer.State.gangs[0].gold, ServerPreference.GetGold());
 		Assert.Contains((int)promo.id, GameServer.State.gangs[0].weapons);
 	}
 
