@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -9,23 +7,13 @@ using Xunit;
 // they rest on (damage and headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "mission-tests-" + Guid.NewGuid().ToString("N"));
-
-	public MissionTests()
-	{
-		Directory.CreateDirectory(dir);
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer.Start(port, Path.Combine(dir, "server.json"));
-		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
-	}
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
 
 	public void Dispose()
 	{
-		GameServer.Stop();
-		Directory.Delete(dir, true);
+		server.Dispose();
+		File.Delete(prefs);
 	}
 
 	static string Run(string line) { return HostRunner.Command(line); }
@@ -45,11 +33,10 @@ public class MissionTests : IDisposable
 		Assert.True(done(), "timed out");
 	}
 
-	// Boots with a fresh account; with the tutorials done the menu's level pane plays the level after `latest`,
-	// else Play goes to the first tutorial mission. Ends on the briefing.
+	// Boots with the tutorials done or not and registers a new gang; on the menu, the level pane plays the level after
+	// `latest`, or Play goes to the first tutorial mission. Ends on the briefing.
 	void StartMission(int latest = 5, bool tutorialsDone = true)
 	{
-		string prefs = Path.Combine(dir, "prefs.json");
 		PlayerPrefs.FilePath = prefs;
 		PlayerPrefs.Reload();
 		PreferenceManager.setLatestLevel(latest);
@@ -59,10 +46,16 @@ public class MissionTests : IDisposable
 		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(tutorialsDone);
 		PlayerPrefs.Save();
 		HostRunner.Boot(prefs);
-		Until(() => Application.loadedLevelName == "Menu");
+		LocalServer.Until(() => GameObject.Find("RegisterScreen") != null && GameObject.Find("RegisterScreen").transform.localPosition == Vector3.zero);
+		Run("frames 40");
+		Run("type Snipers");
+		Run("click ConfirmButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Run("frames 60");
+		Run("click RefillHealthButton");
+		LocalServer.Until(() => HealthManager.HealthPercentage >= 1);
 		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
-		Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
+		LocalServer.Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
 		Run("frames 80");
 	}
 
@@ -248,7 +241,7 @@ public class MissionTests : IDisposable
 		Begin();
 		KillEveryone();
 		Assert.True(Shown("WinTitle"));
-		Run("frames 400");
+		LocalServer.Until(() => GameServer.State.gangs[0].CashInHand != cash);
 		int reward = int.Parse(Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.True(reward > 0);
 		Assert.Equal(cash + reward, GameServer.State.gangs[0].CashInHand);
@@ -263,12 +256,12 @@ public class MissionTests : IDisposable
 		KillEveryone();
 		Run("frames 400");
 		Run("click RetryButton");
-		Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		LocalServer.Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
 		Begin();
 		KillEveryone();
 		Run("frames 400");
 		Run("click MenuButton");
-		Until(() => Application.loadedLevelName == "Menu");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 	}
 
 	[Fact]
@@ -300,7 +293,7 @@ public class MissionTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 6000);
 		Run("frames 400");
 		Run("click NextButton");
-		Until(() => Application.loadedLevelName == "Level1");
+		LocalServer.Until(() => Application.loadedLevelName == "Level1");
 	}
 
 	// ---- the rules the jobs rest on ----
