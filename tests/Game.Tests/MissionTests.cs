@@ -151,6 +151,7 @@ public class MissionTests : IDisposable
 		Run("key Space");
 		Assert.True(Constants.KillShotActive);
 		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Shown("WinTitle"));
 	}
 
 	[Fact]
@@ -257,6 +258,7 @@ public class MissionTests : IDisposable
 		Run("frames 400");
 		Run("click RetryButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		Run("frames 80");
 		Begin();
 		KillEveryone();
 		Run("frames 400");
@@ -366,5 +368,6 @@ public class MissionTests : IDisposable
 		Run("frames 120");
 		Run("key Space");
 		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Shown("WinTitle"));
 	}
 }
