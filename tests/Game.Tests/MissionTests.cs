@@ -155,6 +155,21 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void J21_a_sticky_bullet_sticks_a_light_to_the_enemy_that_then_explodes()
+	{
+		StartMission();
+		Begin();
+		Run("send MainCamera onDownSticky");
+		Run("frames 1");
+		Run("send MainCamera onUp");
+		StickyBulletLight light = Obj("Enemy1").GetComponentInChildren<StickyBulletLight>();
+		Assert.True(light.GetComponent<Light>().enabled);
+		Assert.True(Enemy("Enemy1").currentHealth <= 0);
+		Run("frames 95");
+		Assert.False(light.GetComponent<Light>().enabled);
+	}
+
+	[Fact]
 	public void J22_slow_motion_drains_the_breath_bar_then_it_refills()
 	{
 		StartMission();

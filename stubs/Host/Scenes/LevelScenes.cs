@@ -64,7 +64,7 @@ public static partial class Scenes
 		Timer timer = Kit.Add<Timer>(player);
 		GameObject cameraParent = Kit.Obj("CameraParent", player);
 		cameraParent.transform.localPosition = new Vector3(0, EyeHeight, 0);
-		GameObject cam = Kit.Obj("Main Camera", cameraParent, "MainCamera");
+		GameObject cam = Kit.Obj("MainCamera", cameraParent, "MainCamera");
 		Kit.Add<Camera>(cam, c => c.fieldOfView = 60);
 		Kit.Add<CameraFade>(cam);
 		Kit.Add<DummyScript>(Kit.Obj("Dummy", cam));
