@@ -133,7 +133,7 @@ public class MissionTests : IDisposable
 		StartMission();
 		Begin();
 		Shoot();
-		Assert.True(Enemy("Enemy1").currentHealth <= 0);
+		Assert.Equal(-10f, Enemy("Enemy1").currentHealth); // 110 - 2 x 60: a headshot doubles the gun's damage
 		Assert.Equal(1, Constants.HeadShots);
 		Turn(250);
 		Shoot();
@@ -364,7 +364,6 @@ public class MissionTests : IDisposable
 		float health = HealthManager.HealthValue;
 		Run("frames 300");
 		Assert.Equal(health, HealthManager.HealthValue);
-		Turn(500);
 		Shoot();
 		Run("frames 200");
 		Assert.True(HealthManager.HealthValue < health);
