@@ -58,7 +58,7 @@ public class PrisonerBehaviour : MonoBehaviour
 			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SHOOT);
 			_Enemy.StartCoroutine("WaitOnBeginButton");
 		}
-		else if (enemyTarget && !goingForTarget && !panic && !shooting)
+		else if (enemyTarget && enemyTarget.GetComponent<EnemyScript>() && !goingForTarget && !panic && !shooting)
 		{
 			goingForTarget = true;
 			_Enemy.target = enemyTarget;

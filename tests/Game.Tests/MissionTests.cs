@@ -250,6 +250,18 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void J25_the_boss_running_off_at_the_first_shot_fails_the_mission()
+	{
+		StartMission(10);
+		Begin();
+		Shoot();
+		Assert.True(Obj("Boss").GetComponent<BossBehaviour>().panic);
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.False(Obj("Boss").activeSelf);
+		Assert.True(Shown("LoseTitle"));
+	}
+
+	[Fact]
 	public void J26_winning_shows_the_rewards_and_the_server_gang_gains_them()
 	{
 		StartMission();
@@ -329,21 +341,6 @@ public class MissionTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 300);
 		Assert.False(Constants.isGameOver);
 		Assert.True(Shown("WinTitle"));
-	}
-
-	[Fact]
-	public void Rule_a_target_reaching_an_exit_fails_the_mission()
-	{
-		StartMission();
-		Begin();
-		GameObject exit = new GameObject("Exit");
-		exit.transform.position = Obj("Enemy1").transform.position;
-		exit.AddComponent<BoxCollider>().isTrigger = true;
-		exit.AddComponent<ExitBehavior>();
-		Run("frames 5");
-		Assert.False(Obj("Enemy1").activeSelf);
-		Until(() => Shown("LevelWinFail"), 300);
-		Assert.True(Shown("LoseTitle"));
 	}
 
 	[Fact]

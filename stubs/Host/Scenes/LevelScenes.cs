@@ -13,6 +13,7 @@ public static partial class Scenes
 		public float[][] civilians;
 		public float civilianHealth;
 		public float[] tutorialEnemy;
+		public float[][] boss;
 	}
 
 	public class LevelTable
@@ -297,7 +298,7 @@ public static partial class Scenes
 		// The placed people: enemies that shoot back, the civilian, and the first mission's aim marker
 		GameObject enemies = Kit.Obj("Enemies");
 		Kit.Add<Sniper3DEnemyHandler>(enemies, h => h.enemyData = layout.enemy);
-		GameObject Person(string name, float[] at, bool civilian)
+		GameObject Person(string name, float[] at, bool civilian, bool shoots = true)
 		{
 			GameObject go = Kit.Obj(name, enemies, "enemy");
 			go.transform.position = Pos(at);
@@ -334,7 +335,7 @@ public static partial class Scenes
 					e.gunObject = Kit.Obj("Gun", model);
 				});
 				Kit.Add<bloodSpillScript>(go, b => b.bloodPool = Kit.Obj("BloodPool", go, null, false));
-				Kit.Add<PrisonerBehaviour>(go, p => { p.ShootMode = true; p.animator = animator; });
+				Kit.Add<PrisonerBehaviour>(go, p => { p.ShootMode = shoots; p.IsBoss = !shoots; p.animator = animator; });
 			}
 			return go;
 		}
@@ -342,6 +343,25 @@ public static partial class Scenes
 			Person("Enemy" + (i + 1), layout.enemies[i], false);
 		for (int i = 0; i < layout.civilians.Length; i++)
 			Person("Civilian" + (i + 1), layout.civilians[i], true);
+		// The boss keeps his post; at the player's first shot he runs for the exit, the end of his route
+		if (layout.boss != null)
+		{
+			GameObject route = Kit.Obj("BossRoute");
+			GameObject post = Kit.Obj("Post", route);
+			post.transform.position = Pos(layout.boss[0]);
+			Kit.Add<AnimationType>(post, a => { a.animType = AnimationType.Type.IDLE; a.stayTime = 1000; });
+			GameObject exit = Kit.Obj("BossExit", route);
+			exit.transform.position = Pos(layout.boss[1]);
+			Kit.Add<AnimationType>(exit, a => a.animType = AnimationType.Type.IDLE);
+			Kit.Add<BoxCollider>(exit, c => { c.isTrigger = true; c.size = new Vector3(2, 4, 2); });
+			Kit.Add<ExitBehavior>(exit);
+			GameObject cover = Kit.Obj("Cover", route);
+			cover.transform.position = Pos(layout.boss[1]) * 2 - Pos(layout.boss[0]);
+			Kit.Add<HidePoint>(cover);
+			GameObject boss = Person("Boss", layout.boss[0], false, false);
+			Kit.Add<NavMeshAgent>(boss);
+			Kit.Add<BossBehaviour>(boss, b => { b.TargetGO = route; b.loop = false; });
+		}
 		if (layout.tutorialEnemy != null)
 		{
 			GameObject marker = Kit.Obj("TutorialEnemy", null, "TutorialEnemy");
