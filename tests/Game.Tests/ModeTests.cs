@@ -3,19 +3,16 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
+using UnityStandardAssets.Vehicles.Car;
 using Xunit;
-using Xunit.Abstractions;
 
 // The other mission types (J34-J39), each played from the start through the host's typed commands, then the rules
 // they rest on (spawning, waves, escape, the chase's triggers).
 public class ModeTests : IDisposable
 {
 	readonly string dir = Path.Combine(Path.GetTempPath(), "mode-tests-" + Guid.NewGuid().ToString("N"));
-	readonly ITestOutputHelper log;
-
-	public ModeTests(ITestOutputHelper log)
+	public ModeTests()
 	{
-		this.log = log;
 		Directory.CreateDirectory(dir);
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
@@ -48,8 +45,9 @@ public class ModeTests : IDisposable
 		Assert.True(done(), "timed out");
 	}
 
-	// Boots with a fresh account whose latest level is `latest`: the menu's Play plays scene "Level<latest>".
-	void StartLevel(int latest)
+	// Boots with a fresh account whose latest level is `latest` and registers it; the menu's Play then plays scene
+	// "Level<latest>". With a level type, the menu's loadGameplayScene plays that type's scene instead.
+	void StartLevel(int latest, string levelType = null, string scene = null)
 	{
 		string prefs = Path.Combine(dir, "prefs.json");
 		PlayerPrefs.FilePath = prefs;
@@ -70,34 +68,233 @@ public class ModeTests : IDisposable
 			Until(() => Application.loadedLevelName == "Menu");
 		}
 		Run("frames 60");
-		Run("click LevelPlayButton");
-		Until(() => Application.loadedLevelName == "Level" + latest && Shown("Begin"));
-		Run("frames 20");
+		Run("send HealthManager FillHealthLocal");
+		if (levelType == null)
+		{
+			Run("click LevelPlayButton");
+			scene = "Level" + latest;
+		}
+		else
+		{
+			Constants.LevelType = levelType;
+			Constants.Selected_Level = latest + 1;
+			Run("send MainMenu loadGameplayScene");
+		}
+		Until(() => Application.loadedLevelName == scene && Shown("Begin"));
+		Run("frames 80");
 		Run("click Begin");
 		Run("frames 5");
 	}
 
-	// The player turns the camera onto the target's head (what dragging does) and fires.
-	static void ShootAt(GameObject target)
+	// The player turns the camera onto the target's body, or the named part (what dragging does), and fires.
+	static void ShootAt(GameObject target, string part = null)
 	{
+		Transform aim = part != null ? target.transform.Find(part) : null;
 		MouseLook look = UnityEngine.Object.FindObjectOfType<MouseLook>();
-		look.transform.LookAt(target.transform.Find("head").position);
+		look.transform.LookAt(aim ? aim.position : target.transform.position + Vector3.up * 0.9f);
 		Run("key Space");
-		Run("frames 30");
+		Run("frames 40");
 	}
 
-	bool Won() { return Shown("WinTitle"); }
-	bool Failed() { return Shown("LoseTitle"); }
+	static EnemyScript[] Living()
+	{
+		return Array.FindAll(UnityEngine.Object.FindObjectsOfType<EnemyScript>(), e => e.currentHealth > 0 && !e.isCivilian);
+	}
+
+	// Shoots the living enemies, nearest first, until the result screen shows.
+	static void ShootUntilResult(int maxShots = 40)
+	{
+		for (int i = 0; i < maxShots && !Shown("LevelWinFail"); i++)
+		{
+			EnemyScript[] living = Living();
+			if (living.Length == 0)
+			{
+				Run("frames 50");
+				continue;
+			}
+			Array.Sort(living, (a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
+			ShootAt(living[0].gameObject);
+		}
+		Until(() => Shown("LevelWinFail"), 1500);
+	}
+
+	static bool Won() { return Shown("WinTitle"); }
+	static bool Failed() { return Shown("LoseTitle"); }
+
+	// ---- one test per job ----
 
 	[Fact]
-	public void Explore_SAD()
+	public void J34_stand_and_deliver_the_helicopter_drops_the_player_and_clearing_the_waves_wins()
 	{
 		StartLevel(20);
-		for (int i = 0; i < 40; i++)
+		Assert.Equal(LevelData.MissionType.StandAndDeliver, LMC.currentLevelData.missionType);
+		Assert.Equal(4, LMC.g_enemyUnitsRemaining);
+		Until(() => Constants.totalSpawn > 0);
+		Assert.Null(Obj("Heli"));
+		ShootUntilResult();
+		Assert.True(Won());
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		Assert.Equal(4, Constants.totalSpawn);
+		Assert.Equal(21, PreferenceManager.getLevelNumber());
+	}
+
+	[Fact]
+	public void J34_point_a_to_b_fails_once_enough_enemies_get_through()
+	{
+		StartLevel(21);
+		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Failed());
+		Assert.Equal(LMC.currentLevelData.PABEscapeCount, LMC.g_enemiesEscaped);
+		Assert.True(UnityEngine.Object.FindObjectOfType<PlayerScript>().isPlayerDead());
+	}
+
+	[Fact]
+	public void J35_survival_sends_growing_waves_from_the_spawn_points()
+	{
+		StartLevel(19, "Survival", "SurvivalLevel");
+		Func<int> count = () => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length;
+		Until(() => count() == 1);
+		EnemySoldierScript first = UnityEngine.Object.FindObjectOfType<EnemySoldierScript>();
+		Assert.Equal(15f, first.MAX_HEALTH);
+		Assert.Equal(4f, first.GetComponent<NavMeshAgent>().speed);
+		Run("frames 760");
+		Assert.Equal(2, count());
+		Run("frames 1250");
+		Assert.Equal(4, count());
+		for (int i = 0; i < 3 && first.currentHealth > 0; i++)
+			ShootAt(first.gameObject);
+		Assert.True(first.currentHealth <= 0);
+	}
+
+	[Fact]
+	public void J36_the_ambush_stops_the_car_and_killing_its_gunmen_drives_on_to_the_win()
+	{
+		StartLevel(22);
+		CarController car = UnityEngine.Object.FindObjectOfType<CarController>();
+		Until(() => Obj("Gunman2").GetComponent<PrisonerBehaviour>().enabled);
+		Assert.Equal(0f, car.MaxSpeed);
+		ShootUntilResult();
+		Assert.True(Won());
+		Assert.Equal(8f, car.MaxSpeed);
+	}
+
+	[Fact]
+	public void J36_gunmen_left_alive_shoot_the_stopped_player_dead()
+	{
+		StartLevel(22);
+		Until(() => Shown("LevelWinFail"), 3000);
+		Assert.True(Failed());
+		Assert.Equal(2, Living().Length);
+	}
+
+	[Fact]
+	public void J37_the_drone_flies_the_hoops_to_the_mode_switch_then_snipes_the_enemies()
+	{
+		StartLevel(23);
+		DroneMovementScript drone = UnityEngine.Object.FindObjectOfType<DroneMovementScript>();
+		Assert.False(Obj("DroneEnemy1").GetComponent<PrisonerBehaviour>().enabled);
+		Run("key W");
+		Until(() => Shown("StrafePrompt"), 200);
+		Until(() => !drone.enabled, 1000);
+		Run("frames 60");
+		Assert.False(Shown("Hoop1"));
+		Assert.False(Shown("Hoop2"));
+		Assert.False(drone.HoverMode);
+		Assert.True(Vector3.Distance(Obj("ShootSpot").transform.position, drone.transform.position) < 0.01f);
+		Assert.True(Obj("DroneEnemy1").GetComponent<PrisonerBehaviour>().enabled);
+		ShootUntilResult();
+		Assert.True(Won());
+	}
+
+	[Fact]
+	public void J38_the_marked_target_shot_on_its_route_wins()
+	{
+		StartLevel(24);
+		Until(() => Shown("Boss"));
+		Run("frames 10");
+		ShootUntilResult();
+		Assert.True(Won());
+		Assert.True(Obj("Hostage").GetComponent<EnemyScript>().currentHealth > 0);
+	}
+
+	[Fact]
+	public void J38_a_target_left_alone_walks_out_of_the_exit_and_fails_the_mission()
+	{
+		StartLevel(24);
+		Until(() => Shown("LevelWinFail"), 3000);
+		Assert.True(Failed());
+		Assert.False(Shown("Boss"));
+		Assert.False(Obj("Boss").GetComponent<BossBehaviour>().panic);
+	}
+
+	[Fact]
+	public void J39_the_firing_range_dummies_fall_to_hits_and_the_last_completes_the_training()
+	{
+		StartLevel(1, "TrainingLevel", "TrainingLevel1");
+		ShootAt(Obj("Dummy1"));
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		ShootAt(Obj("Dummy2"));
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		ShootAt(Obj("Dummy2"), "DummyHead");
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.True(Won());
+		Assert.Equal(2, Constants.kill_count_soldier);
+	}
+
+	// ---- the rules they rest on ----
+
+	[Fact]
+	public void The_roster_deals_each_unit_once_in_squads_or_alone_then_404_and_point_a_to_b_deals_it_again()
+	{
+		LevelData data = ScriptableObject.CreateInstance<LevelData>();
+		data.enemyCount = new int[] { 12, 2, 1, 0, 1 };
+		UnityEngine.Random.InitState(7);
+		SADLevelManager roster = new SADLevelManager(data);
+		Assert.Equal(16, roster.getTotalEnemies());
+		int[] dealt = new int[5];
+		int squads = 0;
+		for (int id = roster.generateSADEnemyId(); id != 404; id = roster.generateSADEnemyId())
 		{
-			Run("frames 50");
-			log.WriteLine(i + " remaining " + LMC.g_enemyUnitsRemaining + " spawned " + Constants.totalSpawn + " player " + GameObject.FindWithTag("Player").transform.position + " heli " + (Obj("Heli") ? Obj("Heli").transform.position.ToString() : "-"));
+			if (id == LMC.SQUAD)
+			{
+				squads++;
+				foreach (int member in roster.getEnemySquad())
+					dealt[member]++;
+			}
+			else
+				dealt[id]++;
 		}
-		log.WriteLine(Run("screen"));
+		Assert.Equal(data.enemyCount, dealt);
+		Assert.True(squads > 0);
+		Assert.NotEqual(404, roster.generatePABEnemyId());
+		Assert.Equal(LMC.BASE_HEALTH_ENEMY_T4, roster.getEnemyData(LMC.TANK).health);
+	}
+
+	[Fact]
+	public void Spawning_waits_while_the_game_is_paused()
+	{
+		StartLevel(20);
+		Until(() => Constants.totalSpawn > 0);
+		Run("click PauseButton");
+		int spawned = Constants.totalSpawn;
+		Run("frames 400");
+		Assert.Equal(spawned, Constants.totalSpawn);
+		Run("click ResumeButton");
+		Run("frames 400");
+		Assert.True(Constants.totalSpawn > spawned);
+	}
+
+	[Fact]
+	public void A_miss_makes_the_guard_kill_the_hostage_which_fails_the_mission()
+	{
+		StartLevel(24);
+		Until(() => Shown("Boss"));
+		UnityEngine.Object.FindObjectOfType<MouseLook>().transform.rotation = Quaternion.LookRotation(Vector3.up + Vector3.forward);
+		Run("key Space");
+		Run("frames 200");
+		Assert.True(Obj("Boss").GetComponent<BossBehaviour>().panic);
+		Assert.True(Obj("Hostage").GetComponent<EnemyScript>().currentHealth <= 0);
+		Assert.True(Failed());
 	}
 }

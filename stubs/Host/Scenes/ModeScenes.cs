@@ -19,7 +19,7 @@ public static partial class Scenes
 	{
 		public int sniperLevel;
 		public Dictionary<string, ModeLevel> levels;
-		public EnemyDO enemy;
+		public EnemyDO enemy, target;
 		public float[][] wavePoints, waveExits, survivalPoints, survivalTargets, gunmen, hoops, droneEnemies, waypoints, dummies;
 		public float[] heliOrigin, routeEnd, ambush, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
 		public float carSpeed, stayTime, bossDelay;
@@ -48,7 +48,7 @@ public static partial class Scenes
 		case "Survival": SurvivalScene(t); break;
 		case "Chase": ChaseScene(t, player, enemies); break;
 		case "Drone": DroneScene(t, player, enemies); break;
-		case "Target": TargetScene(t, enemies); break;
+		case "Target": handler.enemyData = t.target; TargetScene(t, enemies); break;
 		}
 	}
 
@@ -137,6 +137,16 @@ public static partial class Scenes
 		};
 	}
 
+	// The unit prefabs a level's roster doesn't use stay assets, out of the scene.
+	static void OtherUnits(EnemySpawnManager s)
+	{
+		if (!s.simpleSoldierPrefab) s.simpleSoldierPrefab = Kit.Add<EnemySoldierScript>(Kit.Prefab("Soldier"));
+		if (!s.humVPrefab) s.humVPrefab = Kit.Add<EnemyHUMVScript>(Kit.Prefab("HUMV"));
+		s.commandoPrefab = Kit.Add<EnemyCommandoScript>(Kit.Prefab("Commando"));
+		s.tankPrefab = Kit.Add<EnemyTankScript>(Kit.Prefab("Tank"));
+		s.helicopterPrefab = Kit.Add<EnemyCopterScript>(Kit.Prefab("Helicopter"));
+	}
+
 	// The wave defence: a helicopter drops the player, then the spawner sends the level's roster.
 	static void WaveScene(ModeTable t, LevelData data, PlayerScript player)
 	{
@@ -159,6 +169,7 @@ public static partial class Scenes
 			s.levelCompleteOrBossShowDelay = 1;
 			s.lvlData = data;
 			s.player = player;
+			OtherUnits(s);
 		});
 		GameObject level = Kit.Obj("Level");
 		Kit.Add<LevelSwitchHandler>(level, l => {
@@ -185,6 +196,7 @@ public static partial class Scenes
 			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", new float[0][], null) };
 			s.lvlData = data;
 			s.player = player;
+			OtherUnits(s);
 		});
 		Kit.Add<LevelSwitchHandler>(Kit.Obj("Level"), l => {
 			l.player = player;
@@ -224,14 +236,18 @@ public static partial class Scenes
 	static void ChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
 	{
 		GameObject car = Kit.Obj("PlayerCar", null, "Vehicle");
-		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 1, 0); c.size = new Vector3(2, 2, 4); });
+		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 0.5f, 0); c.size = new Vector3(2, 1, 4); });
 		Kit.Add<Rigidbody>(car, r => { r.isKinematic = true; r.useGravity = false; });
 		Kit.Add<CarController>(car, c => c.MaxSpeed = t.carSpeed);
 		Kit.Add<CarAIControl>(car, a => { a.isCarOn = true; a.SetTarget(Point("RouteEnd", null, t.routeEnd).transform); });
 		player.transform.SetParent(car.transform, false);
 		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
 		for (int i = 0; i < gunmen.Length; i++)
-			gunmen[i] = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false).GetComponent<PrisonerBehaviour>();
+		{
+			EnemySoldierScript gunman = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false);
+			gunman.isSoldier = false;
+			gunmen[i] = gunman.GetComponent<PrisonerBehaviour>();
+		}
 		EnemyEncounterScript ambush = Trigger<EnemyEncounterScript>("Ambush", t.ambush, new Vector3(10, 4, 1));
 		ambush.EnemiesToBeActivated = gunmen;
 		ambush.speedOfEncounter = 0;
@@ -286,6 +302,7 @@ public static partial class Scenes
 
 		EnemySoldierScript boss = Gunman("Boss", enemies, t.waypoints[0], false, false);
 		boss.gameObject.SetActive(false);
+		boss.isSoldier = false;
 		boss.GetComponent<PrisonerBehaviour>().IsBoss = true;
 		Kit.Add<BossBehaviour>(boss.gameObject, b => b.TargetGO = route);
 		Kit.Add<EnableBoss>(Kit.Obj("BossSpawner"), e => { e.Boss = boss.gameObject; e.SpawnAfterTime = t.bossDelay; });
