@@ -96,6 +96,12 @@ public class ModeTests : IDisposable
 		Run("frames 40");
 	}
 
+	static void Kill(GameObject enemy)
+	{
+		for (int i = 0; i < 6 && enemy.GetComponent<EnemyScript>().currentHealth > 0; i++)
+			ShootAt(enemy);
+	}
+
 	static EnemyScript[] Living()
 	{
 		return Array.FindAll(UnityEngine.Object.FindObjectsOfType<EnemyScript>(), e => e.currentHealth > 0 && !e.isCivilian);
@@ -161,21 +167,27 @@ public class ModeTests : IDisposable
 		Assert.Equal(2, count());
 		Run("frames 1250");
 		Assert.Equal(4, count());
-		for (int i = 0; i < 3 && first.currentHealth > 0; i++)
-			ShootAt(first.gameObject);
+		Kill(first.gameObject);
 		Assert.True(first.currentHealth <= 0);
 	}
 
 	[Fact]
-	public void J36_the_ambush_stops_the_car_and_killing_its_gunmen_drives_on_to_the_win()
+	public void J36_the_car_stops_for_the_ambush_then_chases_the_thief_and_killing_all_wins()
 	{
 		StartLevel(22);
 		CarController car = UnityEngine.Object.FindObjectOfType<CarController>();
 		Until(() => Obj("Gunman2").GetComponent<PrisonerBehaviour>().enabled);
 		Assert.Equal(0f, car.MaxSpeed);
+		Kill(Obj("Gunman1"));
+		Kill(Obj("Gunman2"));
+		Run("frames 5");
+		Assert.Equal(8f, car.MaxSpeed);
+		Until(() => Shown("SeatedThief"), 3000);
+		Assert.False(Shown("Thief"));
+		Assert.True(Obj("ThiefCar").GetComponent<CarAIControl>().isCarOn);
+		Assert.Equal(8f, car.MaxSpeed);
 		ShootUntilResult();
 		Assert.True(Won());
-		Assert.Equal(8f, car.MaxSpeed);
 	}
 
 	[Fact]

@@ -21,8 +21,8 @@ public static partial class Scenes
 		public Dictionary<string, ModeLevel> levels;
 		public EnemyDO enemy, target;
 		public float[][] wavePoints, waveExits, survivalPoints, survivalTargets, gunmen, hoops, droneEnemies, waypoints, dummies;
-		public float[] heliOrigin, routeEnd, ambush, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
-		public float carSpeed, stayTime, bossDelay;
+		public float[] heliOrigin, routeEnd, ambush, chaseStart, thief, thiefCar, thiefEscape, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
+		public float carSpeed, thiefCarSpeed, stayTime, bossDelay;
 	}
 
 	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")]
@@ -74,7 +74,7 @@ public static partial class Scenes
 
 	// A person with an EnemySoldierScript and a PrisonerBehaviour (off unless `behaviour`): shoots at the player in
 	// ShootMode, else the behaviour only marks it as a scripted enemy.
-	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false)
+	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false, bool walks = true)
 	{
 		GameObject go = prefab ? Kit.Prefab(name) : Kit.Obj(name, parent);
 		go.tag = "enemy";
@@ -82,7 +82,8 @@ public static partial class Scenes
 			go.transform.position = At(at);
 		Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
 		Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
-		Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
+		if (walks)
+			Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
 		GameObject head = Kit.Obj("head", go);
 		head.transform.localPosition = new Vector3(0, 2.05f, 0);
 		Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
@@ -232,7 +233,8 @@ public static partial class Scenes
 	}
 
 	// The chase: the player rides a car that an ambush stops; its gunmen wake one a second and shoot, and the car
-	// drives on once they are dead.
+	// drives on once they are dead. Further on the car stops again while a thief runs to his car, boards it and
+	// drives off; the player's car gives chase.
 	static void ChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
 	{
 		GameObject car = Kit.Obj("PlayerCar", null, "Vehicle");
@@ -251,6 +253,24 @@ public static partial class Scenes
 		EnemyEncounterScript ambush = Trigger<EnemyEncounterScript>("Ambush", t.ambush, new Vector3(10, 4, 1));
 		ambush.EnemiesToBeActivated = gunmen;
 		ambush.speedOfEncounter = 0;
+
+		GameObject thiefCar = Point("ThiefCar", enemies, t.thiefCar);
+		Kit.Add<CarController>(thiefCar, c => c.MaxSpeed = t.thiefCarSpeed);
+		CarAIControl thiefDriver = Kit.Add<CarAIControl>(thiefCar, a => a.SetTarget(Point("ThiefEscape", null, t.thiefEscape).transform));
+		EnemySoldierScript seated = Gunman("SeatedThief", thiefCar, t.thiefCar, false, false, false, false);
+		seated.isSoldier = false;
+		seated.gameObject.SetActive(false);
+		GameObject loader = Trigger<TheifLoaderOnCar>("ThiefLoader", t.thiefCar, new Vector3(10, 4, 10)).gameObject;
+		EnemySoldierScript runner = Gunman("Thief", null, t.thief, false, false);
+		runner.gameObject.tag = "SudoEnemy";
+		runner.GetComponent<PrisonerBehaviour>().enemyTarget = loader;
+		runner.GetComponent<PrisonerBehaviour>().escapePoint = loader.transform;
+		TheifCarChaseStart chase = Trigger<TheifCarChaseStart>("ChaseStart", t.chaseStart, new Vector3(10, 4, 1));
+		chase.EnemiesToBeActivated = new PrisonerBehaviour[] { runner.GetComponent<PrisonerBehaviour>() };
+		TheifLoaderOnCar load = loader.GetComponent<TheifLoaderOnCar>();
+		load.EnemiesToload = new GameObject[] { seated.gameObject };
+		load.TheifCar = thiefDriver;
+		load.policeCar = chase;
 	}
 
 	// The drone: the player flies the board through the hoops to the mode switch, which takes it to the shooting spot
