@@ -19,10 +19,10 @@ public static partial class Scenes
 	{
 		public int sniperLevel;
 		public Dictionary<string, ModeLevel> levels;
-		public EnemyDO enemy;
+		public EnemyDO enemy, target;
 		public float[][] wavePoints, waveExits, survivalPoints, survivalTargets, gunmen, hoops, droneEnemies, waypoints, dummies;
-		public float[] heliOrigin, routeEnd, ambush, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
-		public float carSpeed, stayTime, bossDelay;
+		public float[] heliOrigin, routeEnd, ambush, chaseStart, thief, thiefCar, thiefEscape, modeSwitch, shootSpot, hidePoint, exit, hostage, guard;
+		public float carSpeed, thiefCarSpeed, stayTime, bossDelay;
 	}
 
 	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")]
@@ -48,7 +48,7 @@ public static partial class Scenes
 		case "Survival": SurvivalScene(t); break;
 		case "Chase": ChaseScene(t, player, enemies); break;
 		case "Drone": DroneScene(t, player, enemies); break;
-		case "Target": TargetScene(t, enemies); break;
+		case "Target": handler.enemyData = t.target; TargetScene(t, enemies); break;
 		}
 	}
 
@@ -74,7 +74,7 @@ public static partial class Scenes
 
 	// A person with an EnemySoldierScript and a PrisonerBehaviour (off unless `behaviour`): shoots at the player in
 	// ShootMode, else the behaviour only marks it as a scripted enemy.
-	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false)
+	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false, bool walks = true)
 	{
 		GameObject go = prefab ? Kit.Prefab(name) : Kit.Obj(name, parent);
 		go.tag = "enemy";
@@ -82,7 +82,8 @@ public static partial class Scenes
 			go.transform.position = At(at);
 		Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
 		Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
-		Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
+		if (walks)
+			Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
 		GameObject head = Kit.Obj("head", go);
 		head.transform.localPosition = new Vector3(0, 2.05f, 0);
 		Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
@@ -137,6 +138,16 @@ public static partial class Scenes
 		};
 	}
 
+	// The unit prefabs a level's roster doesn't use stay assets, out of the scene.
+	static void OtherUnits(EnemySpawnManager s)
+	{
+		if (!s.simpleSoldierPrefab) s.simpleSoldierPrefab = Kit.Add<EnemySoldierScript>(Kit.Prefab("Soldier"));
+		if (!s.humVPrefab) s.humVPrefab = Kit.Add<EnemyHUMVScript>(Kit.Prefab("HUMV"));
+		s.commandoPrefab = Kit.Add<EnemyCommandoScript>(Kit.Prefab("Commando"));
+		s.tankPrefab = Kit.Add<EnemyTankScript>(Kit.Prefab("Tank"));
+		s.helicopterPrefab = Kit.Add<EnemyCopterScript>(Kit.Prefab("Helicopter"));
+	}
+
 	// The wave defence: a helicopter drops the player, then the spawner sends the level's roster.
 	static void WaveScene(ModeTable t, LevelData data, PlayerScript player)
 	{
@@ -159,6 +170,7 @@ public static partial class Scenes
 			s.levelCompleteOrBossShowDelay = 1;
 			s.lvlData = data;
 			s.player = player;
+			OtherUnits(s);
 		});
 		GameObject level = Kit.Obj("Level");
 		Kit.Add<LevelSwitchHandler>(level, l => {
@@ -185,6 +197,7 @@ public static partial class Scenes
 			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", new float[0][], null) };
 			s.lvlData = data;
 			s.player = player;
+			OtherUnits(s);
 		});
 		Kit.Add<LevelSwitchHandler>(Kit.Obj("Level"), l => {
 			l.player = player;
@@ -220,21 +233,44 @@ public static partial class Scenes
 	}
 
 	// The chase: the player rides a car that an ambush stops; its gunmen wake one a second and shoot, and the car
-	// drives on once they are dead.
+	// drives on once they are dead. Further on the car stops again while a thief runs to his car, boards it and
+	// drives off; the player's car gives chase.
 	static void ChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
 	{
 		GameObject car = Kit.Obj("PlayerCar", null, "Vehicle");
-		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 1, 0); c.size = new Vector3(2, 2, 4); });
+		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 0.5f, 0); c.size = new Vector3(2, 1, 4); });
 		Kit.Add<Rigidbody>(car, r => { r.isKinematic = true; r.useGravity = false; });
 		Kit.Add<CarController>(car, c => c.MaxSpeed = t.carSpeed);
 		Kit.Add<CarAIControl>(car, a => { a.isCarOn = true; a.SetTarget(Point("RouteEnd", null, t.routeEnd).transform); });
 		player.transform.SetParent(car.transform, false);
 		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
 		for (int i = 0; i < gunmen.Length; i++)
-			gunmen[i] = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false).GetComponent<PrisonerBehaviour>();
+		{
+			EnemySoldierScript gunman = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false);
+			gunman.isSoldier = false;
+			gunmen[i] = gunman.GetComponent<PrisonerBehaviour>();
+		}
 		EnemyEncounterScript ambush = Trigger<EnemyEncounterScript>("Ambush", t.ambush, new Vector3(10, 4, 1));
 		ambush.EnemiesToBeActivated = gunmen;
 		ambush.speedOfEncounter = 0;
+
+		GameObject thiefCar = Point("ThiefCar", enemies, t.thiefCar);
+		Kit.Add<CarController>(thiefCar, c => c.MaxSpeed = t.thiefCarSpeed);
+		CarAIControl thiefDriver = Kit.Add<CarAIControl>(thiefCar, a => a.SetTarget(Point("ThiefEscape", null, t.thiefEscape).transform));
+		EnemySoldierScript seated = Gunman("SeatedThief", thiefCar, t.thiefCar, false, false, false, false);
+		seated.isSoldier = false;
+		seated.gameObject.SetActive(false);
+		GameObject loader = Trigger<TheifLoaderOnCar>("ThiefLoader", t.thiefCar, new Vector3(10, 4, 10)).gameObject;
+		EnemySoldierScript runner = Gunman("Thief", null, t.thief, false, false);
+		runner.gameObject.tag = "SudoEnemy";
+		runner.GetComponent<PrisonerBehaviour>().enemyTarget = loader;
+		runner.GetComponent<PrisonerBehaviour>().escapePoint = loader.transform;
+		TheifCarChaseStart chase = Trigger<TheifCarChaseStart>("ChaseStart", t.chaseStart, new Vector3(10, 4, 1));
+		chase.EnemiesToBeActivated = new PrisonerBehaviour[] { runner.GetComponent<PrisonerBehaviour>() };
+		TheifLoaderOnCar load = loader.GetComponent<TheifLoaderOnCar>();
+		load.EnemiesToload = new GameObject[] { seated.gameObject };
+		load.TheifCar = thiefDriver;
+		load.policeCar = chase;
 	}
 
 	// The drone: the player flies the board through the hoops to the mode switch, which takes it to the shooting spot
@@ -286,6 +322,7 @@ public static partial class Scenes
 
 		EnemySoldierScript boss = Gunman("Boss", enemies, t.waypoints[0], false, false);
 		boss.gameObject.SetActive(false);
+		boss.isSoldier = false;
 		boss.GetComponent<PrisonerBehaviour>().IsBoss = true;
 		Kit.Add<BossBehaviour>(boss.gameObject, b => b.TargetGO = route);
 		Kit.Add<EnableBoss>(Kit.Obj("BossSpawner"), e => { e.Boss = boss.gameObject; e.SpawnAfterTime = t.bossDelay; });
