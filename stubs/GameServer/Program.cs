@@ -106,7 +106,9 @@ public static class GameServer
 			HttpListenerContext context;
 			try { context = own.GetContext(); }
 			catch (Exception) { return; }
-			string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+			string body;
+			try { body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(); }
+			catch (Exception) { continue; }
 			string page = context.Request.Url.AbsolutePath.TrimStart('/');
 			string reply;
 			try
@@ -120,10 +122,14 @@ public static class GameServer
 				reply = Reply("Failure", "Bad request: " + e.Message, null).ToString(Formatting.None);
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(reply);
-			context.Response.ContentType = "application/json";
-			context.Response.ContentLength64 = bytes.Length;
-			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			context.Response.Close();
+			try
+			{
+				context.Response.ContentType = "application/json";
+				context.Response.ContentLength64 = bytes.Length;
+				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				context.Response.Close();
+			}
+			catch (Exception) { }
 		}
 	}
 
