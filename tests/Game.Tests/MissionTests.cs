@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -9,23 +7,13 @@ using Xunit;
 // they rest on (damage and headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "mission-tests-" + Guid.NewGuid().ToString("N"));
-
-	public MissionTests()
-	{
-		Directory.CreateDirectory(dir);
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer.Start(port, Path.Combine(dir, "server.json"));
-		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
-	}
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
 
 	public void Dispose()
 	{
-		GameServer.Stop();
-		Directory.Delete(dir, true);
+		server.Dispose();
+		File.Delete(prefs);
 	}
 
 	static string Run(string line) { return HostRunner.Command(line); }
@@ -45,11 +33,10 @@ public class MissionTests : IDisposable
 		Assert.True(done(), "timed out");
 	}
 
-	// Boots with a fresh account; with the tutorials done the menu's level pane plays the level after `latest`,
-	// else Play goes to the first tutorial mission. Ends on the briefing.
+	// Boots with the tutorials done or not and registers a new gang; on the menu, the level pane plays the level after
+	// `latest`, or Play goes to the first tutorial mission. Ends on the briefing.
 	void StartMission(int latest = 5, bool tutorialsDone = true)
 	{
-		string prefs = Path.Combine(dir, "prefs.json");
 		PlayerPrefs.FilePath = prefs;
 		PlayerPrefs.Reload();
 		PreferenceManager.setLatestLevel(latest);
@@ -59,10 +46,16 @@ public class MissionTests : IDisposable
 		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(tutorialsDone);
 		PlayerPrefs.Save();
 		HostRunner.Boot(prefs);
-		Until(() => Application.loadedLevelName == "Menu");
+		LocalServer.Until(() => GameObject.Find("RegisterScreen") != null && GameObject.Find("RegisterScreen").transform.localPosition == Vector3.zero);
+		Run("frames 40");
+		Run("type Snipers");
+		Run("click ConfirmButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Run("frames 60");
+		Run("click RefillHealthButton");
+		LocalServer.Until(() => HealthManager.HealthPercentage >= 1);
 		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
-		Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
+		LocalServer.Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
 		Run("frames 80");
 	}
 
@@ -140,7 +133,7 @@ public class MissionTests : IDisposable
 		StartMission();
 		Begin();
 		Shoot();
-		Assert.True(Enemy("Enemy1").currentHealth <= 0);
+		Assert.Equal(-10f, Enemy("Enemy1").currentHealth); // 110 - 2 x 60: a headshot doubles the gun's damage
 		Assert.Equal(1, Constants.HeadShots);
 		Turn(250);
 		Shoot();
@@ -158,6 +151,22 @@ public class MissionTests : IDisposable
 		Run("key Space");
 		Assert.True(Constants.KillShotActive);
 		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Shown("WinTitle"));
+	}
+
+	[Fact]
+	public void J21_a_sticky_bullet_sticks_a_light_to_the_enemy_that_then_explodes()
+	{
+		StartMission();
+		Begin();
+		Run("send MainCamera onDownSticky");
+		Run("frames 1");
+		Run("send MainCamera onUp");
+		StickyBulletLight light = Obj("Enemy1").GetComponentInChildren<StickyBulletLight>();
+		Assert.True(light.GetComponent<Light>().enabled);
+		Assert.True(Enemy("Enemy1").currentHealth <= 0);
+		Run("frames 95");
+		Assert.False(light.GetComponent<Light>().enabled);
 	}
 
 	[Fact]
@@ -241,6 +250,18 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void J25_the_boss_running_off_at_the_first_shot_fails_the_mission()
+	{
+		StartMission(10);
+		Begin();
+		Shoot();
+		Assert.True(Obj("Boss").GetComponent<BossBehaviour>().panic);
+		Until(() => Shown("LevelWinFail"), 300);
+		Assert.False(Obj("Boss").activeSelf);
+		Assert.True(Shown("LoseTitle"));
+	}
+
+	[Fact]
 	public void J26_winning_shows_the_rewards_and_the_server_gang_gains_them()
 	{
 		StartMission();
@@ -248,7 +269,7 @@ public class MissionTests : IDisposable
 		Begin();
 		KillEveryone();
 		Assert.True(Shown("WinTitle"));
-		Run("frames 400");
+		LocalServer.Until(() => GameServer.State.gangs[0].CashInHand != cash);
 		int reward = int.Parse(Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.True(reward > 0);
 		Assert.Equal(cash + reward, GameServer.State.gangs[0].CashInHand);
@@ -263,12 +284,13 @@ public class MissionTests : IDisposable
 		KillEveryone();
 		Run("frames 400");
 		Run("click RetryButton");
-		Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		LocalServer.Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		Run("frames 80");
 		Begin();
 		KillEveryone();
 		Run("frames 400");
 		Run("click MenuButton");
-		Until(() => Application.loadedLevelName == "Menu");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 	}
 
 	[Fact]
@@ -300,7 +322,7 @@ public class MissionTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 6000);
 		Run("frames 400");
 		Run("click NextButton");
-		Until(() => Application.loadedLevelName == "Level1");
+		LocalServer.Until(() => Application.loadedLevelName == "Level1");
 	}
 
 	// ---- the rules the jobs rest on ----
@@ -322,21 +344,6 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void Rule_a_target_reaching_an_exit_fails_the_mission()
-	{
-		StartMission();
-		Begin();
-		GameObject exit = new GameObject("Exit");
-		exit.transform.position = Obj("Enemy1").transform.position;
-		exit.AddComponent<BoxCollider>().isTrigger = true;
-		exit.AddComponent<ExitBehavior>();
-		Run("frames 5");
-		Assert.False(Obj("Enemy1").activeSelf);
-		Until(() => Shown("LevelWinFail"), 300);
-		Assert.True(Shown("LoseTitle"));
-	}
-
-	[Fact]
 	public void Rule_pause_waits_for_Begin()
 	{
 		StartMission();
@@ -354,7 +361,6 @@ public class MissionTests : IDisposable
 		float health = HealthManager.HealthValue;
 		Run("frames 300");
 		Assert.Equal(health, HealthManager.HealthValue);
-		Turn(500);
 		Shoot();
 		Run("frames 200");
 		Assert.True(HealthManager.HealthValue < health);
@@ -373,5 +379,6 @@ public class MissionTests : IDisposable
 		Run("frames 120");
 		Run("key Space");
 		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Shown("WinTitle"));
 	}
 }
