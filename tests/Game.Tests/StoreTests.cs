@@ -71,7 +71,7 @@ public class StoreTests : IDisposable
 		ToStore(4000);
 		MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 80");
 		Assert.Equal(500, ServerPreference.GetCash());
-		Assert.Equal("500", MenuRun.Text("StoreCash"));
+		Assert.Equal("500", MenuRun.Text("PlayerCash"));
 		Assert.True(Constants.getIsGunUnLocked(2));
 		Assert.True(MenuRun.Active("ButtonEquipGun") && !MenuRun.Active("ButtonBuyGun"));
 		LocalServer.Until(() => GameServer.State.gangs[0].weapons.Contains(3));

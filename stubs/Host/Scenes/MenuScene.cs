@@ -140,20 +140,24 @@ public static partial class Scenes
 		Kit.Add<Button>(iapManager.CashButton.gameObject).onClick.AddListener(iapManager.onGetCash);
 		MButton("IAPBack", iap.gameObject, iapManager.onBACK);
 
-		// The gun store
+		// The gun store: its texts and gun buttons (labelled with the gun names) sit on its upgrade section panel
 		GameObject storeObj = Kit.Obj("Store", null, "Store");
+		AnimateTweenUsingPositionArray section = MPanel("CategoryScreenUpgrdaesection", storeObj);
+		GameObject shop = section.gameObject;
+		GameObject[] gunButtons = new GameObject[12];
 		GameObject guns = Kit.Obj("GunsModel", storeObj);
-		GameObject buyGun = Kit.Obj("ButtonBuyGun", storeObj);
+		GameObject buyGun = Kit.Obj("ButtonBuyGun", shop);
 		Kit.Obj("Gold", buyGun);
 		Kit.Obj("Cash", buyGun);
-		GameObject levelNeeded = Kit.Obj("LevelNeeded", storeObj);
+		GameObject levelNeeded = Kit.Obj("LevelNeeded", shop);
 		MMesh("LvlNumber", levelNeeded);
 		NewStoreScript store = Kit.Add<NewStoreScript>(storeObj, s => {
-			s.txtPlayerCoins = MLabel("StoreCoins", storeObj, "0");
-			s.txtPlayerCash = MLabel("StoreCash", storeObj, "0");
+			// the store counts its balances down on the top bar's counters
+			s.txtPlayerCoins = top._PlayerCoins;
+			s.txtPlayerCash = top._PlayerCash;
 			s.LevelNeededGO = levelNeeded;
 			s.MachineBottomBar = MPanel("MachineBottomBar", storeObj);
-			s.CategoryScreenUpgrdaesection = MPanel("CategoryScreenUpgrdaesection", storeObj);
+			s.CategoryScreenUpgrdaesection = section;
 			s.GunsModel = Kit.Add<AnimateTweenUsingPositionArray>(guns, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
 			s.ButtonsCategorySection = MPanel("ButtonsCategorySection", storeObj);
 			s.LevelScreen = levelsEpisode;
@@ -163,20 +167,21 @@ public static partial class Scenes
 			for (int i = 0; i < 12; i++)
 			{
 				s.Guns[i] = Kit.Obj("GunModel" + (i + 1), guns);
-				s.GunNames[i] = MLabel("GunName" + (i + 1), storeObj);
+				gunButtons[i] = Kit.Obj("Gun" + (i + 1), shop);
+				s.GunNames[i] = MLabel("GunName" + (i + 1), gunButtons[i]);
 			}
 			s.ButtonBuyGun = buyGun;
-			s.ButtonquipGun = Kit.Obj("ButtonEquipGun", storeObj);
-			s.EquippedTag = Kit.Add<Text>(Kit.Obj("EquippedTag", storeObj), t => t.text = "EQUIPPED").gameObject;
+			s.ButtonquipGun = Kit.Obj("ButtonEquipGun", shop);
+			s.EquippedTag = Kit.Add<Text>(Kit.Obj("EquippedTag", shop), t => t.text = "EQUIPPED").gameObject;
 			s.DamageBar = MBar("DamageBar", storeObj);
 			s.StabilityBar = MBar("StabilityBar", storeObj);
 			s.ZoomBar = MBar("ZoomBar", storeObj);
 			s.ClipSizeBar = MBar("ClipSizeBar", storeObj);
-			s.DamageText = MLabel("DamageText", storeObj);
-			s.StabilityText = MLabel("StabilityText", storeObj);
-			s.ZoomText = MLabel("ZoomText", storeObj);
-			s.ClipSize = MLabel("ClipSizeText", storeObj);
-			s.GunPrice = MLabel("GunPrice", storeObj);
+			s.DamageText = MLabel("DamageText", shop);
+			s.StabilityText = MLabel("StabilityText", shop);
+			s.ZoomText = MLabel("ZoomText", shop);
+			s.ClipSize = MLabel("ClipSizeText", shop);
+			s.GunPrice = MLabel("GunPrice", shop);
 			s.IAPScreen = iap;
 			s.gunBuySound = Kit.Add<AudioSource>(storeObj);
 			s.SniperGunSection = Kit.Obj("SniperGunSection", storeObj).transform;
@@ -186,7 +191,7 @@ public static partial class Scenes
 		for (int i = 1; i <= 12; i++)
 		{
 			int id = i;
-			MButton("Gun" + id, storeObj, () => store.onSniperButton(id));
+			Kit.Add<Button>(gunButtons[id - 1]).onClick.AddListener(() => store.onSniperButton(id));
 		}
 		MSend("StorePlayButton", storeObj, storeObj, "onPlayPressed");
 		MSend("StoreBackButton", storeObj, storeObj, "onBackPressed");
