@@ -295,6 +295,16 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void RateUsIsNotAskedAgainOnceRated()
+	{
+		ToMenuPastTutorial(6);
+		PreferenceManager.HasRatedUs = true;
+		BackFromAMission();
+		MenuRun.Do("frames 200");
+		Assert.False(MenuRun.Shown("RateUs"));
+	}
+
+	[Fact]
 	public void RateUsIsNotAskedBeforeLevelSix()
 	{
 		ToMenuPastTutorial();
