@@ -12,6 +12,8 @@ public class MissionTests : IDisposable
 
 	public void Dispose()
 	{
+		// A mission's last server call may still be on its way; the server finishes it before it stops.
+		System.Threading.Thread.Sleep(300);
 		server.Dispose();
 		File.Delete(prefs);
 	}
