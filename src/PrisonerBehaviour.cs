@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A scripted person with an EnemyScript. After Begin it shoots at the player in ShootMode, or
-/// goes for its enemyTarget and kills it; when it panics it runs for its escape point, hands its
-/// CarryItem over, and walks to its ride when that arrives.
+/// goes for its enemyTarget (a person) and kills it. When it panics it runs for its escape point;
+/// as a giver it hands its CarryItem over; it walks to its ride when that arrives.
 /// </summary>
 public class PrisonerBehaviour : MonoBehaviour
 {
