@@ -12,7 +12,16 @@ namespace UnityEngine
 		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
 		public float distance { get { return m_Distance; } set { m_Distance = value; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
+		// The transform of the rigidbody the collider belongs to, else the collider's own.
+		public Transform transform
+		{
+			get
+			{
+				if (m_Collider == null) return null;
+				Rigidbody body = m_Collider.attachedRigidbody;
+				return body != null ? body.transform : m_Collider.transform;
+			}
+		}
 		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 	}
 }
