@@ -282,10 +282,9 @@ public static partial class Scenes
 		BoxCollider hoverCollider = Kit.Add<BoxCollider>(drone);
 		Kit.Add<DroneMovementScript>(drone);
 		Trigger<MovementTutorialTriggersHandler>("MovementTutorial", t.hoops[0], new Vector3(6, 6, 1)).id = 1;
-		GameObject next = null;
 		SwitchMode modeSwitch = Trigger<SwitchMode>("ModeSwitch", t.modeSwitch, new Vector3(6, 6, 2), null, false);
 		modeSwitch.gameObject.tag = "ModeSwitch";
-		next = modeSwitch.gameObject;
+		GameObject next = modeSwitch.gameObject;
 		for (int i = t.hoops.Length - 1; i >= 0; i--)
 		{
 			HoopScript hoop = Trigger<HoopScript>("Hoop" + (i + 1), t.hoops[i], new Vector3(6, 6, 1), null, i == 0);
