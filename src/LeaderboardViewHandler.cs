@@ -210,14 +210,39 @@ public class LeaderboardViewHandler : MonoBehaviour
 
 	public void OnDailyPressed()
 	{
+		LoadBoard(1);
 	}
 
 	public void OnWeeklyPressed()
 	{
+		LoadBoard(2);
 	}
 
 	public void OnMonthlyPressed()
 	{
+		LoadBoard(3);
+	}
+
+	// Marks the type's button (1 daily, 2 weekly, 3 monthly) and shows the server's board for it; a failure shows the error screen, whose retry loads again.
+	private void LoadBoard(int type)
+	{
+		ResetSprites();
+		buttons[type - 1].SetSprite(selectedSprite);
+		buttons[type - 1].GetComponent<Collider>().enabled = false;
+		ServerCallHandler.LoadLeaderboard(this, type, (code, msg, board, news) => {
+			if (code != ResponceStatusCodes.Success)
+			{
+				errorScreen.ShowErrorScreen(msg, () => LoadBoard(type));
+				return;
+			}
+			if (type == 3)
+				SetupLeaderboard(board, board.MonthlyRemainingSeconds, board.MonthlyRewardLeaderBoard, type, news);
+			else if (type == 2)
+				SetupLeaderboard(board, board.WeeklyRemainingSeconds, board.WeeklyRewardLeaderBoard, type, news);
+			else
+				SetupLeaderboard(board, board.dailyRemainingSeconds, board.dilyRewardLeaderBoard, type, news);
+			mainMenu.reloadCash();
+		});
 	}
 
 	private void OnGWPlacementPressed()

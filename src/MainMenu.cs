@@ -522,6 +522,9 @@ public class MainMenu : MonoBehaviour
 	}
 	void LoadLeaderboard()
 	{
+		isLeaderboardView = true;
+		Leaderboard.MoveToPostion(0, false, 0f);
+		Leaderboard.GetComponent<LeaderboardViewHandler>().OnDailyPressed();
 	}
 
 	public void ItemSelected()

@@ -93,6 +93,21 @@ public static class ServerCallHandler
 		Send(caller, RequestBuilder.GetInAppVerifyRequestObject(1, purchaseData, signature, purchase.orderId), (code, msg, reply) => callback(code, msg, purchase.productId));
 	}
 
+	/// <summary>
+	/// The gang's standing in the tournament of the type (1 daily, 2 weekly, 3 monthly) and its unsent reward news;
+	/// on failure the board is null and the news empty.
+	/// </summary>
+	public static void LoadLeaderboard(MonoBehaviour caller, int leaderboardType, Action<ResponceStatusCodes, string, LeaderBoard, List<LeaderBoardNewsBo>> callback)
+	{
+		Send(caller, RequestBuilder.GetLoadLeaderboardRequestObject(leaderboardType), (code, msg, reply) => {
+			string board, news;
+			if (code == ResponceStatusCodes.Success && reply.Response.TryGetValue("LeaderBoard", out board) && reply.Response.TryGetValue("LeaderBoardNews", out news))
+				callback(code, msg, JsonConvert.DeserializeObject<LeaderBoard>(board), JsonConvert.DeserializeObject<List<LeaderBoardNewsBo>>(news));
+			else
+				callback(code == ResponceStatusCodes.Success ? ResponceStatusCodes.Failure : code, msg, null, new List<LeaderBoardNewsBo>());
+		});
+	}
+
 	public static void PrintMessageInLog(string message)
 	{
 		Debug.Log("[Server] " + message);

@@ -41,6 +41,46 @@ public class ServerState
 	public int nextGangId = 1;
 	public List<Gang> gangs = new List<Gang>();
 	public List<string> orders = new List<string>();
+	public List<ScoreEntry> scores = new List<ScoreEntry>();
+	public List<NewsEntry> news = new List<NewsEntry>();
+	// Tournaments already rewarded, as "type:start date".
+	public List<string> settled = new List<string>();
+	public int nextNewsId = 1;
+}
+
+// Kill points one mission completion sent, kept with its time for the tournament periods.
+public class ScoreEntry
+{
+	public int GangId;
+	public DateTime time;
+	public int points;
+}
+
+// A gang's news (the game's LeaderBoardNewsBo); its reward (gold, cash, a gun) is granted when the news is sent.
+public class NewsEntry
+{
+	public int id;
+	public int gangid;
+	public int sent;
+	public string news;
+	public DateTime datetime;
+	public int gold;
+	public double cash;
+	public double newscategory;
+	public string newsTitle;
+	public int itemid;
+}
+
+// The reward for a place in a tournament (the game's LeaderboarRewardBO); leaderboardType 1 daily, 2 weekly, 3 monthly.
+public class RewardEntry
+{
+	public int leaderboardType;
+	public int position;
+	public int Category;
+	public int gold;
+	public double cash;
+	public int itemid;
+	public string discription;
 }
 
 // One entry of the weapons list (weapons.json beside the program).
@@ -203,10 +243,15 @@ public static class GameServer
 				gang.gold += Int(call, "GoldGained");
 				gang.CashInHand += Int(call, "CashGained");
 				gang.missionID = 0;
+				State.scores.Add(new ScoreEntry { GangId = gang.GangId, time = DateTime.UtcNow, points = Int(call, "KillPointsGained") });
 				Save();
 				return Ok("Mission " + Int(call, "missionID") + " completed.", gang);
 			case "gw3d_LeadersBoard.aspx":
-				return Ok("Leaderboard", null, "LeaderBoard", Leaders(gang, Int(call, "leaderBoardCategory")));
+				Settle(DateTime.UtcNow);
+				List<NewsEntry> news = Deliver(gang);
+				JObject board = Ok("Leaderboard", gang, "LeaderBoard", Leaders(gang, Int(call, "leaderBoardCategory"), DateTime.UtcNow));
+				board["ServerResponse"]["Response"]["LeaderBoardNews"] = JsonConvert.SerializeObject(news);
+				return board;
 		}
 		return Reply("Failure", "Unknown page " + page + ".", null);
 	}
@@ -327,21 +372,93 @@ public static class GameServer
 		return Reply("Success", "Order " + order + " (" + (string)purchase["productId"] + ") verified.", null);
 	}
 
-	// Ranked by kill points; count is the asking gang's points, TopNPercent the points needed to be in the top N%.
-	static JObject Leaders(Gang gang, int category)
+	public static readonly RewardEntry[] Rewards = {
+		new RewardEntry { leaderboardType = 1, position = 1, Category = 1, gold = 5, cash = 200, discription = "Daily winner" },
+		new RewardEntry { leaderboardType = 1, position = 2, Category = 1, cash = 100, discription = "Daily runner-up" },
+		new RewardEntry { leaderboardType = 2, position = 1, Category = 1, gold = 20, cash = 500, itemid = 4, discription = "Weekly winner" },
+		new RewardEntry { leaderboardType = 2, position = 2, Category = 1, gold = 10, discription = "Weekly runner-up" },
+		new RewardEntry { leaderboardType = 3, position = 1, Category = 1, gold = 50, cash = 1000, itemid = 6, discription = "Monthly winner" },
+		new RewardEntry { leaderboardType = 3, position = 2, Category = 1, gold = 20, cash = 500, discription = "Monthly runner-up" } };
+
+	static readonly string[] PeriodNames = { "", "daily", "weekly", "monthly" };
+
+	// Tournaments: a day, a week from Sunday, a calendar month (UTC); any other type counts as daily.
+	public static DateTime PeriodStart(int type, DateTime time)
 	{
-		List<Gang> ranked = State.gangs.OrderByDescending(g => g.killPoints).ThenBy(g => g.GangId).ToList();
-		Func<int, int> top = percent => ranked[Math.Max(0, (int)Math.Ceiling(ranked.Count * percent / 100.0) - 1)].killPoints;
-		JArray list = new JArray(ranked.Take(10).Select(g => new JObject(new JProperty("GangId", g.GangId), new JProperty("name", g.name),
-			new JProperty("killPoints", g.killPoints), new JProperty("experiencePoints", g.experiencePoints))));
-		DateTime now = DateTime.UtcNow;
-		DateTime day = now.Date.AddDays(1);
-		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("count", gang.killPoints), new JProperty("UserPosition", ranked.IndexOf(gang) + 1),
+		DateTime day = time.Date;
+		if (type == 2)
+			return day.AddDays(-(int)day.DayOfWeek);
+		if (type == 3)
+			return new DateTime(day.Year, day.Month, 1);
+		return day;
+	}
+
+	static DateTime PeriodEnd(int type, DateTime start)
+	{
+		return type == 2 ? start.AddDays(7) : type == 3 ? start.AddMonths(1) : start.AddDays(1);
+	}
+
+	// Every gang with the kill points its missions sent in [from, to), best first (the older gang first on a tie).
+	static List<KeyValuePair<Gang, int>> Ranked(DateTime from, DateTime to)
+	{
+		return State.gangs.Select(g => new KeyValuePair<Gang, int>(g, State.scores.Where(s => s.GangId == g.GangId && s.time >= from && s.time < to).Sum(s => s.points)))
+			.OrderByDescending(p => p.Value).ThenBy(p => p.Key.GangId).ToList();
+	}
+
+	// Once the previous day, week or month is over, its placed gangs (with points) get their reward as news.
+	static void Settle(DateTime now)
+	{
+		for (int type = 1; type <= 3; type++)
+		{
+			DateTime end = PeriodStart(type, now);
+			DateTime start = PeriodStart(type, end.AddDays(-1));
+			string key = type + ":" + start.ToString("yyyy-MM-dd");
+			if (State.settled.Contains(key))
+				continue;
+			State.settled.Add(key);
+			List<KeyValuePair<Gang, int>> ranked = Ranked(start, end).Where(p => p.Value > 0).ToList();
+			foreach (RewardEntry r in Rewards.Where(r => r.leaderboardType == type && r.position <= ranked.Count))
+			{
+				KeyValuePair<Gang, int> placed = ranked[r.position - 1];
+				State.news.Add(new NewsEntry { id = State.nextNewsId++, gangid = placed.Key.GangId, datetime = now, gold = r.gold, cash = r.cash, itemid = r.itemid, newscategory = r.Category,
+					newsTitle = PeriodNames[type].ToUpper() + " TOURNAMENT", news = placed.Key.name + " placed #" + r.position + " in the " + PeriodNames[type] + " tournament with " + placed.Value + " kill points." });
+			}
+		}
+		Save();
+	}
+
+	// The gang's unsent news, marked sent; each grants its reward now, so a reward reaches the gang once.
+	static List<NewsEntry> Deliver(Gang gang)
+	{
+		List<NewsEntry> news = State.news.Where(n => n.gangid == gang.GangId && n.sent == 0).ToList();
+		foreach (NewsEntry n in news)
+		{
+			n.sent = 1;
+			gang.gold += n.gold;
+			gang.CashInHand += (int)n.cash;
+			if (n.itemid > 0 && !gang.weapons.Contains(n.itemid))
+				gang.weapons.Add(n.itemid);
+		}
+		Save();
+		return news;
+	}
+
+	// The asking gang's standing in the current tournament of the type: count is its points, TopNPercent the points needed to be in the top N%.
+	static JObject Leaders(Gang gang, int category, DateTime now)
+	{
+		DateTime start = PeriodStart(category, now);
+		List<KeyValuePair<Gang, int>> ranked = Ranked(start, PeriodEnd(category, start));
+		Func<int, int> top = percent => ranked[Math.Max(0, (int)Math.Ceiling(ranked.Count * percent / 100.0) - 1)].Value;
+		JArray list = new JArray(ranked.Take(10).Select(p => new JObject(new JProperty("GangId", p.Key.GangId), new JProperty("name", p.Key.name),
+			new JProperty("killPoints", p.Value), new JProperty("experiencePoints", p.Key.experiencePoints))));
+		Func<int, double> left = type => (PeriodEnd(type, PeriodStart(type, now)) - now).TotalSeconds;
+		Func<int, JArray> rewards = type => JArray.FromObject(Rewards.Where(r => r.leaderboardType == type));
+		return new JObject(new JProperty("leaderBoardCategory", category), new JProperty("name", PeriodNames[Math.Max(1, Math.Min(3, category))]),
+			new JProperty("count", ranked.First(p => p.Key == gang).Value), new JProperty("UserPosition", ranked.FindIndex(p => p.Key == gang) + 1),
 			new JProperty("TotalUserCount", ranked.Count), new JProperty("Top1Percent", top(1)), new JProperty("Top5Percent", top(5)),
 			new JProperty("Top20Percent", top(20)), new JProperty("Top50Percent", top(50)), new JProperty("ListGang", list),
-			new JProperty("dailyRemainingSeconds", (day - now).TotalSeconds),
-			new JProperty("WeeklyRemainingSeconds", (day.AddDays((7 - (int)day.DayOfWeek) % 7) - now).TotalSeconds),
-			new JProperty("MonthlyRemainingSeconds", (new DateTime(now.Year, now.Month, 1).AddMonths(1) - now).TotalSeconds));
+			new JProperty("dailyRemainingSeconds", left(1)), new JProperty("WeeklyRemainingSeconds", left(2)), new JProperty("MonthlyRemainingSeconds", left(3)),
+			new JProperty("dilyRewardLeaderBoard", rewards(1)), new JProperty("WeeklyRewardLeaderBoard", rewards(2)), new JProperty("MonthlyRewardLeaderBoard", rewards(3)));
 	}
 
 	static void Save()

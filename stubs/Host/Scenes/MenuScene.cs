@@ -312,5 +312,87 @@ public static partial class Scenes
 		MSend("PromoBuyButton", promo.gameObject, promo.gameObject, "OnBuyPressed");
 		MSend("PromoCloseButton", promo.gameObject, promo.gameObject, "Hide");
 		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
+
+		// The tournament leaderboard: period buttons, clock, participants, the bars of the top 1/5/20/50 % and the rest, reward screens, reward news
+		void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+		}
+		AnimateTweenUsingPositionArray board = MPanel("Leaderboard");
+		menu.Leaderboard = board;
+		MSend("LeaderboardButton", mainMenuObj, mainMenuObj, "LoadLeaderboard");
+		string[] periods = { "Daily", "Weekly", "Monthly" };
+		string[] places = { "TOP 1%", "TOP 5%", "TOP 20%", "TOP 50%", "REST" };
+		AnimateTweenUsingPositionArray popup = MPanel("RewardPopup");
+		Kit.Add<LeaderboardViewHandler>(board.gameObject, v => {
+			Set(v, "timer", MMesh("LeaderboardTimer", board.gameObject));
+			Set(v, "participants", MMesh("LeaderboardParticipants", board.gameObject));
+			Set(v, "defaultSprite", "tab");
+			Set(v, "selectedSprite", "tab_selected");
+			tk2dSprite[] tabs = new tk2dSprite[3];
+			GameObject[] rewardScreens = new GameObject[3];
+			Transform[] bars = new Transform[6];
+			Set(v, "buttons", tabs);
+			Set(v, "rewardScreens", rewardScreens);
+			Set(v, "positionBars", bars);
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject tab = Kit.Obj(periods[i] + "Button", board.gameObject);
+				tabs[i] = Kit.Add<tk2dSprite>(tab);
+				Kit.Add<BoxCollider>(tab);
+				Kit.Add<tk2dButton>(tab, b => { b.targetObject = board.gameObject; b.messageName = "On" + periods[i] + "Pressed"; });
+				rewardScreens[i] = Kit.Obj(periods[i] + "Rewards", board.gameObject, null, false);
+				Kit.Add<TextMesh>(rewardScreens[i], t => t.text = periods[i].ToUpper() + " REWARDS");
+			}
+			for (int i = 0; i < 6; i++)
+			{
+				bars[i] = Kit.Obj("Bar" + i, board.gameObject).transform;
+				bars[i].localPosition = new Vector3(0, -20 * i, 0);
+				if (i == 0) continue;
+				GameObject self = Kit.Obj("Self", bars[i].gameObject);
+				Kit.Add<TextMesh>(Kit.Obj("Label", self), t => t.text = "YOUR GANG");
+				MMesh("KillVal", self);
+				GameObject other = Kit.Obj("Other", bars[i].gameObject);
+				Kit.Add<TextMesh>(Kit.Obj("Label", other), t => t.text = places[i - 1]);
+				MMesh("KillVal", other);
+			}
+			RewardPopupHandler news = Kit.Add<RewardPopupHandler>(popup.gameObject);
+			Set(v, "rewardPopUp", news);
+			Set(news, "Title", MMesh("RewardTitle", popup.gameObject));
+			Set(news, "Message", MMesh("RewardMessage", popup.gameObject));
+			string[] shows = { "CashGoldGun", "CashGold", "Cash", "RP" };
+			string[][] amounts = { new[] { "Gold", "Cash" }, new[] { "Gold", "Cash" }, new[] { "Cash" }, new[] { "RP" } };
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject show = Kit.Obj(shows[i], popup.gameObject, null, false);
+				Set(news, shows[i], show.transform);
+				foreach (string amount in amounts[i])
+					MMesh(amount, show);
+			}
+			Kit.Add<TextMesh>(Kit.Obj("Gun", popup.transform.Find("CashGoldGun").gameObject), t => t.text = "NEW GUN UNLOCKED");
+			Set(v, "mainMenu", menu);
+			Set(v, "errorScreen", errorScreen);
+		});
+		MSend("RewardOKButton", popup.gameObject, popup.gameObject, "OnOKPressed");
+
+		// The Google Play leaderboard: its native board, and its top rows shown in the game
+		MButton("GooglePlayButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.OnShowLeaderBoard());
+		MButton("GoogleRanksButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.GetPlayerScore());
+		GameObject googleBody = Kit.Obj("GoogleRanks", board.gameObject);
+		Kit.Add<LeaderBoardData>(board.gameObject, d => {
+			d.LoadingLB = MLabel("GoogleLoading", board.gameObject);
+			d.LeaderBoardBody = googleBody;
+			d.dataRows = new RankData[5];
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject row = Kit.Obj("GoogleRow" + (i + 1), googleBody);
+				d.dataRows[i] = Kit.Add<RankData>(row, r => {
+					r.RankNumber = MLabel("Rank", row);
+					r.Name = MLabel("Name", row);
+					r.Score = MLabel("Score", row);
+					r.playerColor = Color.yellow;
+				});
+			}
+		});
 	}
 }

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ServerConstants;
+using UnityEngine;
+using Xunit;
+
+// J29 (Google Play leaderboard), J30 (the server's tournament boards and reward news) through the host, and the ranking and reward rules.
+public class LeaderboardTests : IDisposable
+{
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
+
+	public void Dispose()
+	{
+		server.Dispose();
+		File.Delete(prefs);
+	}
+
+	static Gang AddGang(string name)
+	{
+		Gang gang = new Gang { GangId = GameServer.State.nextGangId++, name = name, imei = name, gold = 20, CashInHand = 500 };
+		GameServer.State.gangs.Add(gang);
+		return gang;
+	}
+
+	static void Score(Gang gang, DateTime time, int points)
+	{
+		GameServer.State.scores.Add(new ScoreEntry { GangId = gang.GangId, time = time, points = points });
+	}
+
+	// The bar (1 top 1% .. 5 the rest) that shows the player's gang, and its points.
+	static string Standing()
+	{
+		for (int i = 1; i <= 5; i++)
+		{
+			Transform self = GameObject.Find("Bar" + i).transform.Find("Self");
+			if (self.gameObject.activeSelf)
+				return i + ":" + self.Find("KillVal").GetComponent<TextMesh>().text;
+		}
+		return "none";
+	}
+
+	static string TopOnePercent() { return GameObject.Find("Bar1").transform.Find("Other/KillVal").GetComponent<TextMesh>().text; }
+
+	[Fact]
+	public void J29_GooglePlayRowsShowTheReportedScore()
+	{
+		MenuRun.ToMenu(prefs);
+		SingeltonBase<LeaderBoardManager>.Instance.OnAddScoreToLeaderBorad(1234);
+		MenuRun.Do("click LeaderboardButton", "click GoogleRanksButton", "frames 60");
+		Assert.Equal("Loading.", MenuRun.Text("GoogleLoading"));
+		MenuRun.Do("frames 100");
+		Assert.Equal("1. Player 1234", string.Join(" ", new[] { "Rank", "Name", "Score" }.Select(n => GameObject.Find("GoogleRow1").transform.Find(n).GetComponent<UnityEngine.UI.Text>().text)));
+		Assert.Contains("ShowLeaderboardUI YOUR_LEADERBOARD_ID", MenuRun.Do("click GooglePlayButton"));
+	}
+
+	[Fact]
+	public void J30_TournamentRanksBothGangsPerPeriodPaysNewsOnceAndRetriesAfterAnError()
+	{
+		MenuRun.ToMenu(prefs);
+		DateTime now = DateTime.UtcNow;
+		Gang wolves = GameServer.State.gangs[0];
+		Gang sharks = AddGang("Sharks");
+		Score(sharks, now, 800);
+		Score(wolves, now.Date.AddDays(-1).AddHours(12), 1000);
+		bool sent = false;
+		ServerCallHandler.SyncMissionComplete(UnityEngine.Object.FindObjectOfType<MainMenu>(), 80f, 100f, 3, 500, 0, 0, 0, 1, 1, (code, msg) => sent = true);
+		LocalServer.Until(() => sent);
+		int gold = Constants.getPlayerCoins();
+
+		string o = MenuRun.Do("click LeaderboardButton", "frames 60", "screen");
+		Assert.True(MenuRun.Shown("Leaderboard"), o);
+		Assert.Equal("2 PARTICIPANTS", MenuRun.Mesh("LeaderboardParticipants"));
+		Assert.Equal("5:500", Standing());
+		Assert.Equal("800", TopOnePercent());
+		Assert.True(MenuRun.Shown("RewardPopup"));
+		Assert.Equal("DAILY TOURNAMENT", MenuRun.Mesh("RewardTitle"));
+		List<NewsEntry> news = GameServer.State.news.FindAll(n => n.gangid == wolves.GangId);
+		for (int i = 0; i < news.Count; i++)
+			MenuRun.Do("click RewardOKButton", "frames 60");
+		Assert.False(MenuRun.Shown("RewardPopup"));
+		Assert.Equal(gold + news.Sum(n => n.gold), Constants.getPlayerCoins());
+
+		foreach (int type in new[] { 2, 3 })
+		{
+			int points = 500 + (now.Date.AddDays(-1) >= GameServer.PeriodStart(type, now) ? 1000 : 0);
+			MenuRun.Do("click " + (type == 2 ? "Weekly" : "Monthly") + "Button", "frames 60");
+			Assert.Equal(points > 800 ? "1:" + points.ToString("N0") : "5:500", Standing());
+			Assert.True(GameObject.Find((type == 2 ? "Weekly" : "Monthly") + "Rewards") != null);
+		}
+
+		GameServer.Stop();
+		MenuRun.Do("click DailyButton");
+		LocalServer.Until(() => MenuRun.Shown("ErrorScreen"));
+		server.Restart();
+		MenuRun.Do("click ErrorRetryButton", "frames 60");
+		Assert.False(MenuRun.Shown("ErrorScreen"));
+		Assert.Equal("5:500", Standing());
+		Assert.False(MenuRun.Shown("RewardPopup"));
+		Assert.Equal(gold + news.Sum(n => n.gold), Constants.getPlayerCoins());
+	}
+}
