@@ -9,6 +9,8 @@ using Xunit;
 // J29 (Google Play leaderboard), J30 (the server's tournament boards and reward news) through the host, and the ranking and reward rules.
 public class LeaderboardTests : IDisposable
 {
+	class Caller : MonoBehaviour { }
+
 	readonly LocalServer server = new LocalServer();
 	readonly string prefs = Path.GetTempFileName();
 
@@ -94,11 +96,69 @@ public class LeaderboardTests : IDisposable
 		GameServer.Stop();
 		MenuRun.Do("click DailyButton");
 		LocalServer.Until(() => MenuRun.Shown("ErrorScreen"));
+		Assert.NotEqual("", MenuRun.Mesh("ErrorMessage"));
 		server.Restart();
 		MenuRun.Do("click ErrorRetryButton", "frames 60");
 		Assert.False(MenuRun.Shown("ErrorScreen"));
 		Assert.Equal("5:500", Standing());
 		Assert.False(MenuRun.Shown("RewardPopup"));
 		Assert.Equal(gold + news.Sum(n => n.gold), Constants.getPlayerCoins());
+	}
+
+	[Fact]
+	public void Rule_TheEndedDayRewardsItsPlacesOnceAndTodayRanksTiesByAge()
+	{
+		Engine.Reset();
+		MonoBehaviour caller = new GameObject("caller").AddComponent<Caller>();
+		bool done = false;
+		ServerCallHandler.RegisterUser(caller, "", "Wolves", (code, msg) => done = true);
+		LocalServer.Until(() => done);
+		Gang wolves = GameServer.State.gangs[0], sharks = AddGang("Sharks");
+		AddGang("Bears");
+		DateTime yesterday = DateTime.UtcNow.Date.AddHours(-12);
+		Score(wolves, yesterday, 100);
+		Score(sharks, yesterday, 300);
+		Score(wolves, DateTime.UtcNow, 200);
+		Score(sharks, DateTime.UtcNow, 200);
+
+		LeaderBoard board = null;
+		List<LeaderBoardNewsBo> news = null;
+		Action load = () => {
+			board = null;
+			ServerCallHandler.LoadLeaderboard(caller, 1, (code, msg, b, n) => { board = b; news = n; });
+			LocalServer.Until(() => board != null);
+		};
+		int cash = ServerPreference.GetCash();
+		load();
+		LeaderBoardNewsBo daily = news.Single(n => n.newsTitle == "DAILY TOURNAMENT");
+		Assert.Equal(100, daily.cash);
+		Assert.Contains("#2", daily.news);
+		Assert.Equal(cash + (int)news.Sum(n => n.cash), ServerPreference.GetCash());
+		Assert.Contains(GameServer.State.news, n => n.gangid == sharks.GangId && n.newsTitle == "DAILY TOURNAMENT" && n.gold == 5 && n.sent == 0);
+		Assert.Equal(2, GameServer.State.news.Count(n => n.newsTitle == "DAILY TOURNAMENT"));
+		Assert.Equal(1, board.UserPosition);
+		Assert.Equal(200, board.count);
+		Assert.Equal(3, board.TotalUserCount);
+		Assert.Equal(new[] { "Wolves", "Sharks", "Bears" }, board.ListGang.Select(g => g.name));
+
+		cash = ServerPreference.GetCash();
+		load();
+		Assert.Empty(news);
+		Assert.Equal(cash, ServerPreference.GetCash());
+	}
+
+	[Fact]
+	public void Rule_AGunRewardUnlocksTheGunHereAndOnTheServer()
+	{
+		MenuRun.ToMenu(prefs);
+		Gang wolves = GameServer.State.gangs[0];
+		GameServer.State.news.Add(new NewsEntry { id = 99, gangid = wolves.GangId, newsTitle = "WEEKLY TOURNAMENT", news = "Wolves placed #1.", gold = 20, cash = 500, itemid = 4, newscategory = 1 });
+		MenuRun.Do("click LeaderboardButton", "frames 60");
+		Assert.Equal("NEW GUN UNLOCKED", MenuRun.Mesh("Gun"));
+		Assert.Equal("20", GameObject.Find("CashGoldGun").transform.Find("Gold").GetComponent<TextMesh>().text);
+		Assert.True(Constants.getIsGunUnLocked(4));
+		Assert.True(SingeltonBase<LoadGunData>.Instance.GunDataList[4].isUnlocked);
+		Assert.Contains(4, wolves.weapons);
+		Assert.Equal(40, Constants.getPlayerCoins());
 	}
 }

@@ -37,6 +37,11 @@ public static partial class Scenes
 		{
 			return Kit.Obj(name, parent, null, false);
 		}
+		// Sets a component's private serialized field.
+		void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+		}
 		// A tk2d-era button: sends its message to the target.
 		void MSend(string name, GameObject parent, GameObject target, string method)
 		{
@@ -209,8 +214,8 @@ public static partial class Scenes
 			t.playGuide = MHidden("SquadPlayGuide", squadTutorial);
 		});
 		AnimateTweenUsingPositionArray errorPanel = MPanel("ErrorScreen");
-		MMesh("ErrorMessage", errorPanel.gameObject);
-		ErrorScreenHandler errorScreen = Kit.Add<ErrorScreenHandler>(errorPanel.gameObject);
+		TextMesh errorMessage = MMesh("ErrorMessage", errorPanel.gameObject);
+		ErrorScreenHandler errorScreen = Kit.Add<ErrorScreenHandler>(errorPanel.gameObject, e => Set(e, "Message", errorMessage));
 		MSend("ErrorRetryButton", errorPanel.gameObject, errorPanel.gameObject, "OnRetryPressed");
 
 		// The panels the manager drives (most also register themselves as they start)
@@ -314,10 +319,6 @@ public static partial class Scenes
 		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
 
 		// The tournament leaderboard: period buttons, clock, participants, the bars of the top 1/5/20/50 % and the rest, reward screens, reward news
-		void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-		}
 		AnimateTweenUsingPositionArray board = MPanel("Leaderboard");
 		menu.Leaderboard = board;
 		MSend("LeaderboardButton", mainMenuObj, mainMenuObj, "LoadLeaderboard");
