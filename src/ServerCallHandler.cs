@@ -11,7 +11,7 @@ using UnityEngine;
 /// ServerURL + page) from a coroutine on the caller, reads the FinalServerResponse, keeps the gang
 /// and weapons it returns and calls back with the status code and the server's message.
 /// The gang a reply carries is adopted only where the caller leaves the change to the server
-/// (sign-in, weapons list, energy refill, mission completion); the others apply it themselves.
+/// (sign-in, weapons list, energy refill, mission completion, leaderboard rewards); the others apply it themselves.
 /// </summary>
 public static class ServerCallHandler
 {
@@ -112,7 +112,7 @@ public static class ServerCallHandler
 				callback(code, msg, JsonConvert.DeserializeObject<LeaderBoard>(board), JsonConvert.DeserializeObject<List<LeaderBoardNewsBo>>(news));
 			else
 				callback(code == ResponceStatusCodes.Success ? ResponceStatusCodes.Failure : code, msg, null, new List<LeaderBoardNewsBo>());
-		});
+		}, true);
 	}
 
 	public static void PrintMessageInLog(string message)
