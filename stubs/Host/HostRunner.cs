@@ -181,6 +181,8 @@ public static class HostRunner
 				string text = p.GetValue(c) as string;
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine(go.name + ": " + text.Replace("\n", " "));
 			}
+			UnityEngine.UI.Image bar = go.GetComponent<UnityEngine.UI.Image>();
+			if (bar != null && bar.enabled && bar.isBar) sb.AppendLine(go.name + ": bar " + Mathf.RoundToInt(bar.fillAmount * 100f) + "%");
 		}
 		Console.Write(sb.ToString());
 	}

@@ -21,7 +21,8 @@ namespace UnityEngine.UI
 		float m_FillAmount = 1f;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-		// The part of the image shown, from 0 to 1.
-		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+		// The part of the image shown, from 0 to 1; an image whose fill is set is a bar.
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); isBar = true; } }
+		public bool isBar { get; private set; }
 	}
 }
