@@ -50,7 +50,7 @@ public class EnemyScript : MonoBehaviour
     public bool targetIsMoving = false;
     public float targetDistanceThreshold = 4f;
 
-    protected EnemyDO myData = new EnemyDO();
+    [SerializeField] protected EnemyDO myData = new EnemyDO();
     private Bullet hitBullet;
 
     private PlayerScript playerScript;

@@ -22,8 +22,8 @@ public class Sniper3DLevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// EpNum is 1-based. Levels are numbered on from the episodes before it; a level is locked while it
-	/// is beyond the one after the latest level.
+	/// EpNum is 1-based. Levels are numbered on from the episodes of the same type before it; a level is
+	/// locked while it is beyond the one after the latest level.
 	/// </summary>
 	public void GenerateLevelsPanelForEpisode(int EpNum)
 	{
@@ -32,18 +32,20 @@ public class Sniper3DLevelManager : MonoBehaviour
 		_Windows.Clear();
 
 		int firstLevel = 1;
+		Sniper3DLevelWindow.LevelType type = _EpisodeInfo._EpisodeData[EpNum - 1].LevelType;
 		for (int e = 0; e < EpNum - 1; e++)
-			firstLevel += _EpisodeInfo._EpisodeData[e]._LevelData.Length;
+			if (_EpisodeInfo._EpisodeData[e].LevelType == type)
+				firstLevel += _EpisodeInfo._EpisodeData[e]._LevelData.Length;
 		Sniper3DLevelData[] levels = _EpisodeInfo._EpisodeData[EpNum - 1]._LevelData;
 		int latestLevel = GetLatestLevel();
 		for (int i = 0; i < levels.Length; i++)
 		{
 			int levelNumber = firstLevel + i;
 			GameObject go = (GameObject)Instantiate(LevelWindowPrefab);
-			go.name = "LevelWindow" + levelNumber;
+			go.name = type + "Window" + levelNumber;
 			go.transform.SetParent(LevelsContent, false);
 			Sniper3DLevelWindow window = go.GetComponent<Sniper3DLevelWindow>();
-			window.Initialize(levelNumber, levels[i], levelNumber > latestLevel + 1);
+			window.Initialize(levelNumber, type, levels[i], levelNumber > latestLevel + 1);
 			_Windows.Add(window);
 		}
 	}
@@ -66,13 +68,13 @@ public class Sniper3DLevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// i is 0-based: LevelSelected(0) picks level 1, which plays scene Level0.
+	/// i is 0-based: LevelSelected(0) picks level 1, which plays scene Level0 (TrainingLevel0 for a training level).
 	/// </summary>
-	public void LevelSelected(int i)
+	public void LevelSelected(int i, Sniper3DLevelWindow.LevelType type = Sniper3DLevelWindow.LevelType.Level)
 	{
 		Constants.IsLevelSelected = true;
 		Constants.Selected_Level = i + 1;
-		Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
+		Constants.LevelType = type.ToString();
 	}
 
 	/// <summary>

@@ -4,24 +4,28 @@ using UnityEngine.UI;
 namespace Sniper3D.LevelWindow
 {
 	/// <summary>
-	/// One level's window in the episode's level list. Clicking an unlocked window selects its level.
+	/// One level's window in the episode's level list. Clicking an unlocked window selects its level and its type:
+	/// the menu plays scene Type + (LevelNumber - 1), or SurvivalLevel.
 	/// </summary>
 	public class Sniper3DLevelWindow : MonoBehaviour
 	{
 		public enum LevelType
 		{
 			Level,
-			Survival
+			Survival,
+			TrainingLevel
 		}
 
 		public Text Title;
 		public GameObject LockedPanel;
 		public int LevelNumber;
 		public bool isLocked;
+		public LevelType Type;
 
-		public void Initialize(int levelNumber, Sniper3DLevelData data, bool locked)
+		public void Initialize(int levelNumber, LevelType type, Sniper3DLevelData data, bool locked)
 		{
 			LevelNumber = levelNumber;
+			Type = type;
 			isLocked = locked;
 			Title.text = data.Title;
 			LockedPanel.SetActive(locked);
@@ -31,7 +35,7 @@ namespace Sniper3D.LevelWindow
 		public void OnSelect()
 		{
 			if (!isLocked)
-				FindObjectOfType<Sniper3DLevelManager>().LevelSelected(LevelNumber - 1);
+				FindObjectOfType<Sniper3DLevelManager>().LevelSelected(LevelNumber - 1, Type);
 		}
 	}
 }

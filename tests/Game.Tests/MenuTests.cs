@@ -88,7 +88,7 @@ public class MenuTests : IDisposable
 	{
 		ToMenuPastTutorial();
 		EpisodePanelData[] episodes = GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>();
-		Assert.Equal(2, episodes.Length);
+		Assert.Equal(4, episodes.Length);
 		Assert.True(episodes[0].ActivePanel.activeSelf);
 		Assert.False(episodes[1].ActivePanel.activeSelf);
 		MenuRun.Do("click PlayButton", "frames 60", "send LevelModes OnEpisode 1", "frames 60");

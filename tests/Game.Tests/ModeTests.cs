@@ -46,8 +46,8 @@ public class ModeTests : IDisposable
 	}
 
 	// Boots with a fresh account whose latest level is `latest` and registers it; the menu's Play then plays scene
-	// "Level<latest>". With a level type, the menu's loadGameplayScene plays that type's scene instead.
-	void StartLevel(int latest, string levelType = null, string scene = null)
+	// "Level<latest>". With an episode, its level window is picked and the menu's mission Play plays `scene`.
+	void StartLevel(int latest, int episode = 0, string window = null, string scene = null)
 	{
 		string prefs = Path.Combine(dir, "prefs.json");
 		PlayerPrefs.FilePath = prefs;
@@ -69,16 +69,19 @@ public class ModeTests : IDisposable
 		}
 		Run("frames 60");
 		Run("send HealthManager FillHealthLocal");
-		if (levelType == null)
+		if (episode == 0)
 		{
 			Run("click LevelPlayButton");
 			scene = "Level" + latest;
 		}
 		else
 		{
-			Constants.LevelType = levelType;
-			Constants.Selected_Level = latest + 1;
-			Run("send MainMenu loadGameplayScene");
+			Run("click PlayButton");
+			Run("frames 60");
+			Run("send LevelModes OnEpisode " + episode);
+			Run("frames 60");
+			Run("click " + window);
+			Run("send MainMenu OnPlayButtonPressed");
 		}
 		Until(() => Application.loadedLevelName == scene && Shown("Begin"));
 		Run("frames 80");
@@ -155,9 +158,9 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J35_survival_sends_growing_waves_from_the_spawn_points()
+	public void J35_survival_sends_growing_waves_until_they_shoot_the_player_dead()
 	{
-		StartLevel(19, "Survival", "SurvivalLevel");
+		StartLevel(19, 4, "SurvivalWindow1", "SurvivalLevel");
 		Func<int> count = () => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length;
 		Until(() => count() == 1);
 		EnemySoldierScript first = UnityEngine.Object.FindObjectOfType<EnemySoldierScript>();
@@ -167,8 +170,10 @@ public class ModeTests : IDisposable
 		Assert.Equal(2, count());
 		Run("frames 1250");
 		Assert.Equal(4, count());
-		Kill(first.gameObject);
-		Assert.True(first.currentHealth <= 0);
+		ShootAt(first.gameObject);
+		Until(() => Shown("LevelWinFail"), 6000);
+		Assert.True(Failed());
+		Assert.True(UnityEngine.Object.FindObjectOfType<PlayerScript>().isPlayerDead());
 	}
 
 	[Fact]
@@ -242,7 +247,7 @@ public class ModeTests : IDisposable
 	[Fact]
 	public void J39_the_firing_range_dummies_fall_to_hits_and_the_last_completes_the_training()
 	{
-		StartLevel(1, "TrainingLevel", "TrainingLevel1");
+		StartLevel(1, 3, "TrainingLevelWindow1", "TrainingLevel0");
 		ShootAt(Obj("Dummy1"));
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
 		ShootAt(Obj("Dummy2"));
@@ -252,6 +257,7 @@ public class ModeTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 300);
 		Assert.True(Won());
 		Assert.Equal(2, Constants.kill_count_soldier);
+		Assert.Equal(1, GameServer.State.gangs[0].killPoints);
 	}
 
 	// ---- the rules they rest on ----

@@ -80,7 +80,7 @@ public static partial class Scenes
 			e.InActivePanel = Kit.Obj("Locked", episodePanel);
 			e.ActiveImage = MBar("ActiveImage", e.ActivePanel);
 			e.InactiveImage = MBar("InactiveImage", e.InActivePanel);
-			e._EpisodeImages = new Sprite[] { new Sprite(), new Sprite() };
+			e._EpisodeImages = new Sprite[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
 		});
 		Kit.Add<GameModes>(levelModes.gameObject, g => { g.ContentPanel = episodeContent; g.EpisodePanelPrefab = episodePanel; });
 

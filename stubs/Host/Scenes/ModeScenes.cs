@@ -26,7 +26,7 @@ public static partial class Scenes
 	}
 
 	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")]
-	[Scene("SurvivalLevel")] [Scene("TrainingLevel1")]
+	[Scene("SurvivalLevel")] [Scene("TrainingLevel0")]
 	static void ModeLevelScene(string name)
 	{
 		ModeTable t = Kit.Data(new ModeTable(), "ModeLevels");
@@ -217,10 +217,13 @@ public static partial class Scenes
 		}
 	}
 
-	// Survival: waves of soldiers from rotating spawn points toward the player's position.
+	// Survival: waves of soldiers from rotating spawn points toward the player's position. The soldier prefab carries
+	// the level's enemy stats (its serialized EnemyDO, as set in the editor); the spawner sets health and speed.
 	static void SurvivalScene(ModeTable t)
 	{
-		GameObject prefab = Gunman("SurvivalSoldier", null, null, true, true, true).gameObject;
+		EnemySoldierScript soldier = Gunman("SurvivalSoldier", null, null, true, true, true);
+		typeof(EnemyScript).GetField("myData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(soldier, t.enemy);
+		GameObject prefab = soldier.gameObject;
 		Kit.Add<SurvivalSpawner>(Kit.Obj("SurvivalSpawner"), s => {
 			s.EnemyPrefabs = new GameObject[] { prefab };
 			s.SpawnPoints = new Transform[t.survivalPoints.Length];
