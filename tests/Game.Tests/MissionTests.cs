@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 // The in-mission jobs J17-J27 and J40, each played from the start through the host's typed commands, then the rules
 // they rest on (damage and headshots, clip and reload, win and fail, rewards).
@@ -18,35 +19,11 @@ public class MissionTests : IDisposable
 		File.Delete(prefs);
 	}
 
-	static string Run(string line) { return HostRunner.Command(line); }
-
-	static GameObject Obj(string name)
-	{
-		foreach (GameObject go in Engine.Objects())
-			if (go.name == name) return go;
-		return null;
-	}
-
-	static bool Shown(string name) { GameObject go = Obj(name); return go != null && go.activeInHierarchy; }
-
-	static void Until(Func<bool> done, int maxFrames = 3000)
-	{
-		for (int i = 0; i < maxFrames && !done(); i++) Run("frames 1");
-		Assert.True(done(), "timed out");
-	}
-
 	// Boots with the tutorials done or not and registers a new gang; on the menu, the level pane plays the level after
 	// `latest`, or Play goes to the first tutorial mission. Ends on the briefing.
 	void StartMission(int latest = 5, bool tutorialsDone = true)
 	{
-		PlayerPrefs.FilePath = prefs;
-		PlayerPrefs.Reload();
-		PreferenceManager.setLatestLevel(latest);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(tutorialsDone);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(tutorialsDone);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(tutorialsDone);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(tutorialsDone);
-		PlayerPrefs.Save();
+		Play.Progress(prefs, latest, tutorialsDone);
 		HostRunner.Boot(prefs);
 		LocalServer.Until(() => GameObject.Find("RegisterScreen") != null && GameObject.Find("RegisterScreen").transform.localPosition == Vector3.zero);
 		Run("frames 40");

@@ -1,63 +1,28 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
+using static Play;
 
 // The other mission types (J34-J39), each played from the start through the host's typed commands, then the rules
 // they rest on (spawning, waves, escape, the chase's triggers).
 public class ModeTests : IDisposable
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "mode-tests-" + Guid.NewGuid().ToString("N"));
-	public ModeTests()
-	{
-		Directory.CreateDirectory(dir);
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer.Start(port, Path.Combine(dir, "server.json"));
-		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
-	}
+	readonly LocalServer server = new LocalServer();
+	readonly string prefs = Path.GetTempFileName();
 
 	public void Dispose()
 	{
-		GameServer.Stop();
-		Directory.Delete(dir, true);
-	}
-
-	static string Run(string line) { return HostRunner.Command(line); }
-
-	static GameObject Obj(string name)
-	{
-		foreach (GameObject go in Engine.Objects())
-			if (go.name == name) return go;
-		return null;
-	}
-
-	static bool Shown(string name) { GameObject go = Obj(name); return go != null && go.activeInHierarchy; }
-
-	static void Until(Func<bool> done, int maxFrames = 3000)
-	{
-		for (int i = 0; i < maxFrames && !done(); i++) Run("frames 1");
-		Assert.True(done(), "timed out");
+		server.Dispose();
+		File.Delete(prefs);
 	}
 
 	// Boots with a fresh account whose latest level is `latest` and registers it; the menu's Play then plays scene
 	// "Level<latest>". With an episode, its level window is picked and the menu's mission Play plays `scene`.
 	void StartLevel(int latest, int episode = 0, string window = null, string scene = null)
 	{
-		string prefs = Path.Combine(dir, "prefs.json");
-		PlayerPrefs.FilePath = prefs;
-		PlayerPrefs.Reload();
-		PreferenceManager.setLatestLevel(latest);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(true);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
-		PlayerPrefs.Save();
+		Play.Progress(prefs, latest, true);
 		HostRunner.Boot(prefs);
 		Until(() => Application.loadedLevelName == "Menu" || (Obj("RegisterScreen") && Obj("RegisterScreen").transform.localPosition == Vector3.zero));
 		if (Application.loadedLevelName != "Menu")
