@@ -300,43 +300,20 @@ public static partial class Scenes
 		Kit.Add<Sniper3DEnemyHandler>(enemies, h => h.enemyData = layout.enemy);
 		GameObject Person(string name, float[] at, bool civilian, bool shoots = true)
 		{
+			if (!civilian)
+			{
+				EnemySoldierScript soldier = Gunman(name, enemies, at, shoots, true, false, false);
+				soldier.GetComponent<PrisonerBehaviour>().IsBoss = !shoots;
+				return soldier.gameObject;
+			}
 			GameObject go = Kit.Obj(name, enemies, "enemy");
 			go.transform.position = Pos(at);
-			Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
-			Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
-			GameObject head = Kit.Obj("head", go);
-			head.transform.localPosition = new Vector3(0, 2.05f, 0);
-			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
-			GameObject model = Kit.Obj("Model", go);
-			Animator animator = Kit.Add<Animator>(model);
-			Kit.Add<DummyScript>(Kit.Obj("Dummy", go));
-			GameObject healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
-			if (civilian)
-			{
-				Kit.Add<EnemyScript>(go, e => {
-					e.isCivilian = true;
-					e.MAX_HEALTH = layout.civilianHealth;
-					e.healthBar = healthBar;
-				});
-			}
-			else
-			{
-				Kit.Add<ModelAnimatorScript>(go, m => m.animator = animator);
-				Kit.Add<EnemySoldierScript>(go, e => {
-					e.isSoldier = true;
-					e.animScript = go.GetComponent<ModelAnimatorScript>();
-					e.HeadArea = head;
-					e.OriginalModel = model;
-					e.healthBar = healthBar;
-					e.fireSound = Sound("FireSound", go);
-					e.stepsSound = Sound("StepsSound", go);
-					e.deathSound = Sound("DeathSound", go);
-					e.randomSoldierSounds = new AudioSource[] { Sound("Shout", go) };
-					e.gunObject = Kit.Obj("Gun", model);
-				});
-				Kit.Add<bloodSpillScript>(go, b => b.bloodPool = Kit.Obj("BloodPool", go, null, false));
-				Kit.Add<PrisonerBehaviour>(go, p => { p.ShootMode = shoots; p.IsBoss = !shoots; p.animator = animator; });
-			}
+			Body(go, out GameObject head, out Animator animator, out GameObject healthBar);
+			Kit.Add<EnemyScript>(go, e => {
+				e.isCivilian = true;
+				e.MAX_HEALTH = layout.civilianHealth;
+				e.healthBar = healthBar;
+			});
 			return go;
 		}
 		for (int i = 0; i < layout.enemies.Length; i++)

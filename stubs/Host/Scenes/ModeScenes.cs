@@ -72,6 +72,21 @@ public static partial class Scenes
 		return Kit.Add<T>(go);
 	}
 
+	// A person's body as a shot meets it: body and head boxes, the model with its animator, the hit dummy, the health bar.
+	static GameObject Body(GameObject go, out GameObject head, out Animator animator, out GameObject healthBar)
+	{
+		Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
+		Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
+		head = Kit.Obj("head", go);
+		head.transform.localPosition = new Vector3(0, 2.05f, 0);
+		Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
+		GameObject model = Kit.Obj("Model", go);
+		animator = Kit.Add<Animator>(model);
+		Kit.Add<DummyScript>(Kit.Obj("Dummy", go));
+		healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
+		return model;
+	}
+
 	// A person with an EnemySoldierScript and a PrisonerBehaviour (off unless `behaviour`): shoots at the player in
 	// ShootMode, else the behaviour only marks it as a scripted enemy.
 	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false, bool walks = true)
@@ -80,17 +95,9 @@ public static partial class Scenes
 		go.tag = "enemy";
 		if (at != null)
 			go.transform.position = At(at);
-		Kit.Add<BoxCollider>(go, c => { c.center = new Vector3(0, 0.9f, 0); c.size = new Vector3(1, 1.8f, 1); });
-		Kit.Add<Rigidbody>(go, r => { r.isKinematic = true; r.useGravity = false; });
 		if (walks)
 			Kit.Add<NavMeshAgent>(go, a => a.speed = 2);
-		GameObject head = Kit.Obj("head", go);
-		head.transform.localPosition = new Vector3(0, 2.05f, 0);
-		Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.6f, 0.5f, 0.6f));
-		GameObject model = Kit.Obj("Model", go);
-		Animator animator = Kit.Add<Animator>(model);
-		Kit.Add<DummyScript>(Kit.Obj("Dummy", go));
-		GameObject healthBar = Kit.Obj("HealthBar", Kit.Obj("HealthBarRoot", go));
+		GameObject model = Body(go, out GameObject head, out Animator animator, out GameObject healthBar);
 		ModelAnimatorScript anim = Kit.Add<ModelAnimatorScript>(go, m => m.animator = animator);
 		EnemySoldierScript soldier = Kit.Add<EnemySoldierScript>(go, e => {
 			e.isSoldier = true;
