@@ -65,6 +65,27 @@ public static class Kit
 
 	public static GameObject Prefab(string name) { return Engine.Prefab(name); }
 
+	// A panel slides between its place (0) and away (1); it starts away unless shown.
+	public static AnimateTweenUsingPositionArray Panel(string name, GameObject parent = null, bool shown = false)
+	{
+		GameObject go = Obj(name, parent);
+		go.transform.localPosition = shown ? Vector3.zero : new Vector3(0, 2000, 0);
+		return Add<AnimateTweenUsingPositionArray>(go, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
+	}
+
+	public static GameObject Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick, string text = null)
+	{
+		GameObject go = Obj(name, parent);
+		Add<UnityEngine.UI.Button>(go).onClick.AddListener(onClick);
+		if (text != null) Add<UnityEngine.UI.Text>(go, t => t.text = text);
+		return go;
+	}
+
+	public static UnityEngine.UI.Text Text(string name, GameObject parent, string text = "", bool active = true)
+	{
+		return Add<UnityEngine.UI.Text>(Obj(name, parent, null, active), t => t.text = text);
+	}
+
 	public static string DataPath(string file) { return Path.Combine(AppContext.BaseDirectory, "Data", file + ".json"); }
 
 	public static T Data<T>(T target, string file)

@@ -32,23 +32,6 @@ public static partial class Scenes
 		int number = int.Parse(name.Substring("Level".Length));
 		LevelLayout layout = Kit.Data(new LevelTable(), "Levels").levels[number];
 
-		Text Label(string name, GameObject parent, string text, bool active = true)
-		{
-			return Kit.Add<Text>(Kit.Obj(name, parent, null, active), t => t.text = text);
-		}
-		GameObject Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick, string text = null)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			Kit.Add<Button>(go).onClick.AddListener(onClick);
-			if (text != null) Kit.Add<Text>(go, t => t.text = text);
-			return go;
-		}
-		AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			go.transform.localPosition = new Vector3(0, 2000, 0);
-			return Kit.Add<AnimateTweenUsingPositionArray>(go, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
-		}
 		AudioSource Sound(string name, GameObject parent)
 		{
 			return Kit.Add<AudioSource>(Kit.Obj(name, parent));
@@ -112,16 +95,16 @@ public static partial class Scenes
 		// The briefing with its Begin button
 		GameObject briefing = Kit.Obj("Briefing", hudObj);
 		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(Kit.Obj("EpisodeInfo")), "Sniper3dEpisodeInfo");
-		Label("MissionTitle", briefing, episodes._EpisodeData[number / 10]._LevelData[number % 10].Title);
-		Label("Objective", briefing, "Eliminate every enemy. Don't shoot civilians.");
+		Kit.Text("MissionTitle", briefing, episodes._EpisodeData[number / 10]._LevelData[number % 10].Title);
+		Kit.Text("Objective", briefing, "Eliminate every enemy. Don't shoot civilians.");
 
 		MouseLook look = Kit.Add<MouseLook>(cam, m => {
 			m._SniperAnimator = sniperAnimator;
 			m.Guns = guns;
 			m.GunsSection = gunSections;
 			m.gunSounds = gunSounds;
-			m.gunCapacity = Label("GunCapacity", gameItems, "");
-			m.gunBullets = Label("GunBullets", gameItems, "");
+			m.gunCapacity = Kit.Text("GunCapacity", gameItems, "");
+			m.gunBullets = Kit.Text("GunBullets", gameItems, "");
 			m.drag = drag;
 			m.bulletCastPoint = castPoint.transform;
 			m.shellTransform = guns.transform;
@@ -148,7 +131,7 @@ public static partial class Scenes
 		});
 		ScopeZoomScript zoomSlider = Kit.Add<ScopeZoomScript>(slider, s => s.look = look);
 		look.scopeSlider = zoomSlider;
-		Button("Begin", briefing, look.OnBeginPressed, "BEGIN");
+		Kit.Button("Begin", briefing, look.OnBeginPressed, "BEGIN");
 
 		// The squad: four sniper positions and the camera that glides between them
 		GameObject squadObj = Kit.Obj("SquadSwitcher");
@@ -169,60 +152,60 @@ public static partial class Scenes
 		// The result screen: inactive until the HUD shows it
 		GameObject result = Kit.Obj("LevelWinFail", null, null, false);
 		LevelWinFail winFail = Kit.Add<LevelWinFail>(result, w => {
-			w.MainScreen = Panel("MainScreen", result);
-			w.BottomArea = Panel("BottomArea", result);
-			w.MissionCash = Panel("MissionCash", result);
-			w.TimeBonusCash = Panel("TimeBonusCash", result);
-			w.AccuracyCash = Panel("AccuracyCash", result);
-			w.HeadShotCash = Panel("HeadShotCash", result);
-			w.retryOnlyDialouge = Panel("RetryOnlyDialog", result);
+			w.MainScreen = Kit.Panel("MainScreen", result);
+			w.BottomArea = Kit.Panel("BottomArea", result);
+			w.MissionCash = Kit.Panel("MissionCash", result);
+			w.TimeBonusCash = Kit.Panel("TimeBonusCash", result);
+			w.AccuracyCash = Kit.Panel("AccuracyCash", result);
+			w.HeadShotCash = Kit.Panel("HeadShotCash", result);
+			w.retryOnlyDialouge = Kit.Panel("RetryOnlyDialog", result);
 			w.bgscreenWin = Kit.Obj("WinBackground", result, null, false);
 			w.bgscreenFail = Kit.Obj("FailBackground", result, null, false);
-			w.WinTitle = Label("WinTitle", result, "MISSION COMPLETE", false).gameObject;
-			w.LoseTitle = Label("LoseTitle", result, "MISSION FAILED", false).gameObject;
-			w.CashReward = Label("CashReward", result, "0");
-			w.TimeBonusText = Label("TimeBonus", result, "0");
-			w.AccuracyText = Label("Accuracy", result, "0");
-			w.HeadShots = Label("HeadShots", result, "0");
-			w.TotalReward = Label("TotalReward", result, "0");
-			w.TotalRewardGems = Label("TotalRewardGems", result, "0");
+			w.WinTitle = Kit.Text("WinTitle", result, "MISSION COMPLETE", false).gameObject;
+			w.LoseTitle = Kit.Text("LoseTitle", result, "MISSION FAILED", false).gameObject;
+			w.CashReward = Kit.Text("CashReward", result, "0");
+			w.TimeBonusText = Kit.Text("TimeBonus", result, "0");
+			w.AccuracyText = Kit.Text("Accuracy", result, "0");
+			w.HeadShots = Kit.Text("HeadShots", result, "0");
+			w.TotalReward = Kit.Text("TotalReward", result, "0");
+			w.TotalRewardGems = Kit.Text("TotalRewardGems", result, "0");
 			w.HudItems = hudItems;
 			w.GameItems = gameItems;
 			w.ControlScript = look;
 		});
-		Button("NextButton", result, winFail.OnNext, "NEXT");
-		Button("RetryButton", result, winFail.OnRetry, "RETRY");
-		winFail.MenuButton = Button("MenuButton", result, winFail.OnMainMenu, "MENU");
+		Kit.Button("NextButton", result, winFail.OnNext, "NEXT");
+		Kit.Button("RetryButton", result, winFail.OnRetry, "RETRY");
+		winFail.MenuButton = Kit.Button("MenuButton", result, winFail.OnMainMenu, "MENU");
 
 		GameObject pausePanel = Kit.Obj("PausePanel", hudObj, null, false);
 		Kit.Add<Text>(pausePanel, t => t.text = "PAUSED");
-		Button("ResumeButton", pausePanel, Kit.Add<PauseScript>(pausePanel).OnResume, "RESUME");
+		Kit.Button("ResumeButton", pausePanel, Kit.Add<PauseScript>(pausePanel).OnResume, "RESUME");
 
 		HudScript hud = Kit.Add<HudScript>(hudObj, h => {
 			h.hudItems = hudItems;
 			h.gameItems = gameItems;
 			h.TutorialPanel = Kit.Obj("TutorialPanel", hudObj, null, false);
 			h.pausePanel = pausePanel;
-			h.missionDetailDialog = Label("MissionDetailDialog", hudObj, "Mission details", false).gameObject;
+			h.missionDetailDialog = Kit.Text("MissionDetailDialog", hudObj, "Mission details", false).gameObject;
 			h.levelWinFail = result;
 			h.healthBar = Kit.Add<Image>(Kit.Obj("HealthBar", hudItems));
 			h.BreatherBar = Kit.Add<Image>(Kit.Obj("BreathBar", hudItems));
-			h.enemiesLeft = Label("EnemiesLeft", hudItems, "");
-			h.headShotBanner = Label("HeadShotBanner", hudItems, "HEADSHOT!", false).gameObject;
-			h.distanceShotBanner = Label("DistanceShotBanner", hudItems, "DISTANCE SHOT!", false).gameObject;
-			h.civilianWarning = Label("CivilianWarning", hudItems, "CIVILIAN! DON'T SHOOT", false).gameObject;
+			h.enemiesLeft = Kit.Text("EnemiesLeft", hudItems, "");
+			h.headShotBanner = Kit.Text("HeadShotBanner", hudItems, "HEADSHOT!", false).gameObject;
+			h.distanceShotBanner = Kit.Text("DistanceShotBanner", hudItems, "DISTANCE SHOT!", false).gameObject;
+			h.civilianWarning = Kit.Text("CivilianWarning", hudItems, "CIVILIAN! DON'T SHOOT", false).gameObject;
 			h.stickyButton = Kit.Add<Image>(Kit.Obj("StickyButton", gameItems));
 			h.stickyPressedSprite = new Sprite();
 			h.stickyUpSprite = new Sprite();
 			h.scope = scope.transform;
 		});
-		Button("PauseButton", hudItems, hud.OnPausePressed, "PAUSE");
-		Button("ZoomButton", gameItems, hud.ToggleZoom, "ZOOM");
-		hud.sloMoButton = Button("SloMoButton", gameItems, hud.OnSloMoPressed, "SLOW-MO");
+		Kit.Button("PauseButton", hudItems, hud.OnPausePressed, "PAUSE");
+		Kit.Button("ZoomButton", gameItems, hud.ToggleZoom, "ZOOM");
+		hud.sloMoButton = Kit.Button("SloMoButton", gameItems, hud.OnSloMoPressed, "SLOW-MO");
 		UnityEngine.Events.UnityAction[] toggles = { switcher.ToggleToSquadMember1, switcher.ToggleToSquadMember2, switcher.ToggleToSquadMember3, switcher.ToggleToSquadMember4 };
 		hud._squadButtons = new RectTransform[4];
 		for (int i = 0; i < 4; i++)
-			hud._squadButtons[i] = (RectTransform)Button("Squad" + (i + 1), gameItems, toggles[i], "SQUAD " + (i + 1)).transform;
+			hud._squadButtons[i] = (RectTransform)Kit.Button("Squad" + (i + 1), gameItems, toggles[i], "SQUAD " + (i + 1)).transform;
 
 		// The special powers: an air strike by a jet, a ring of mines, a shield
 		GameObject jet = Kit.Obj("Jet", null, null, false);
@@ -249,8 +232,8 @@ public static partial class Scenes
 		GameObject shield = Kit.Obj("Shield", player);
 		shield.tag = "PlayerSheild";
 		shield.transform.localScale = Vector3.zero;
-		Button("AirStrikeButton", gameItems, airStrike.launchStrike, "AIR STRIKE");
-		Button("MinesButton", gameItems, mines.deployMines, "MINES");
+		Kit.Button("AirStrikeButton", gameItems, airStrike.launchStrike, "AIR STRIKE");
+		Kit.Button("MinesButton", gameItems, mines.deployMines, "MINES");
 
 		PlayerScript playerScript = Kit.Add<PlayerScript>(player, p => {
 			p.shield = shield;
@@ -262,22 +245,22 @@ public static partial class Scenes
 			p.GameItems = gameItems;
 			p.hitSprite = Kit.Add<Image>(Kit.Obj("HitSprite", hudObj, null, false));
 		});
-		Button("ShieldButton", gameItems, playerScript.enableShield, "SHIELD");
+		Kit.Button("ShieldButton", gameItems, playerScript.enableShield, "SHIELD");
 
 		// The tutorial prompts, each shown alone when its step is forced
 		GameObject tutorial = Kit.Obj("Tutorial", hudObj);
 		Kit.Add<Sniper3DGameplayTutorialManager>(tutorial, t => {
-			t.Drag = Label("DragPrompt", tutorial, "Drag to look around").gameObject;
-			t.ZoomButton = Label("ZoomPrompt", tutorial, "Tap ZOOM").gameObject;
-			t.ZoomScope = Label("ZoomScopePrompt", tutorial, "Slide to zoom the scope").gameObject;
-			t.FireButton = Label("FirePrompt", tutorial, "Tap FIRE").gameObject;
-			t.Elimination = Label("EliminationPrompt", tutorial, "Eliminate the target").gameObject;
-			t.SlowMO = Label("SlowMoPrompt", tutorial, "Use SLOW-MO").gameObject;
-			t.EnemyEscaped = Label("EnemyEscapedPrompt", tutorial, "The target escaped").gameObject;
-			t.SquadMemberChange = Label("SquadPrompt", tutorial, "Switch to SQUAD 2").gameObject;
-			t.Strafe = Label("StrafePrompt", tutorial, "Strafe").gameObject;
-			t.Rotate = Label("RotatePrompt", tutorial, "Rotate").gameObject;
-			t.MoveForward = Label("MoveForwardPrompt", tutorial, "Move forward").gameObject;
+			t.Drag = Kit.Text("DragPrompt", tutorial, "Drag to look around").gameObject;
+			t.ZoomButton = Kit.Text("ZoomPrompt", tutorial, "Tap ZOOM").gameObject;
+			t.ZoomScope = Kit.Text("ZoomScopePrompt", tutorial, "Slide to zoom the scope").gameObject;
+			t.FireButton = Kit.Text("FirePrompt", tutorial, "Tap FIRE").gameObject;
+			t.Elimination = Kit.Text("EliminationPrompt", tutorial, "Eliminate the target").gameObject;
+			t.SlowMO = Kit.Text("SlowMoPrompt", tutorial, "Use SLOW-MO").gameObject;
+			t.EnemyEscaped = Kit.Text("EnemyEscapedPrompt", tutorial, "The target escaped").gameObject;
+			t.SquadMemberChange = Kit.Text("SquadPrompt", tutorial, "Switch to SQUAD 2").gameObject;
+			t.Strafe = Kit.Text("StrafePrompt", tutorial, "Strafe").gameObject;
+			t.Rotate = Kit.Text("RotatePrompt", tutorial, "Rotate").gameObject;
+			t.MoveForward = Kit.Text("MoveForwardPrompt", tutorial, "Move forward").gameObject;
 		});
 
 		// Sounds, pools

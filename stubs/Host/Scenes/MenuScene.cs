@@ -8,23 +8,6 @@ public static partial class Scenes
 	[Scene("Menu")]
 	static void Menu()
 	{
-		// A panel slides between its in (0) and out (1) positions; it starts out unless shown.
-		AnimateTweenUsingPositionArray MPanel(string name, GameObject parent = null, bool shown = false)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			go.transform.localPosition = shown ? Vector3.zero : new Vector3(0, 2000, 0);
-			return Kit.Add<AnimateTweenUsingPositionArray>(go, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
-		}
-		GameObject MButton(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			Kit.Add<Button>(go).onClick.AddListener(onClick);
-			return go;
-		}
-		Text MLabel(string name, GameObject parent, string text = "")
-		{
-			return Kit.Add<Text>(Kit.Obj(name, parent), t => t.text = text);
-		}
 		TextMesh MMesh(string name, GameObject parent)
 		{
 			return Kit.Add<TextMesh>(Kit.Obj(name, parent));
@@ -52,35 +35,35 @@ public static partial class Scenes
 		MainMenuManager manager = Kit.Add<MainMenuManager>(Kit.Obj("MainMenuManager"));
 
 		// Top and bottom bars, back button
-		AnimateTweenUsingPositionArray topBar = MPanel("TopBar");
+		AnimateTweenUsingPositionArray topBar = Kit.Panel("TopBar");
 		TopBarScript top = Kit.Add<TopBarScript>(topBar.gameObject, t => {
-			t._PlayerCoins = MLabel("PlayerCoins", topBar.gameObject);
-			t._PlayerCash = MLabel("PlayerCash", topBar.gameObject);
-			t._LevelupValue = MLabel("LevelupValue", topBar.gameObject);
+			t._PlayerCoins = Kit.Text("PlayerCoins", topBar.gameObject);
+			t._PlayerCash = Kit.Text("PlayerCash", topBar.gameObject);
+			t._LevelupValue = Kit.Text("LevelupValue", topBar.gameObject);
 			t._LevelupBar = MBar("LevelupBar", topBar.gameObject);
 			t._EnergyBar = MBar("EnergyBar", topBar.gameObject);
 			t.energyConsumedSound = Kit.Add<AudioSource>(topBar.gameObject);
 		});
-		MButton("EnergyButton", topBar.gameObject, top.OnEnergyPressed);
-		MButton("AddCoinsButton", topBar.gameObject, top.OnAddCoinsButtonPressed);
+		Kit.Button("EnergyButton", topBar.gameObject, top.OnEnergyPressed);
+		Kit.Button("AddCoinsButton", topBar.gameObject, top.OnAddCoinsButtonPressed);
 
-		AnimateTweenUsingPositionArray bottomBar = MPanel("MainMenuBottomBar");
+		AnimateTweenUsingPositionArray bottomBar = Kit.Panel("MainMenuBottomBar");
 		BottomBarScript bottom = Kit.Add<BottomBarScript>(bottomBar.gameObject);
-		MButton("PlayButton", bottomBar.gameObject, bottom.onPlay);
+		Kit.Button("PlayButton", bottomBar.gameObject, bottom.onPlay);
 
-		AnimateTweenUsingPositionArray backButton = MPanel("BackButton");
+		AnimateTweenUsingPositionArray backButton = Kit.Panel("BackButton");
 		Kit.Add<Button>(backButton.gameObject).onClick.AddListener(Kit.Add<BackButtonScript>(backButton.gameObject).OnBack);
 
-		AnimateTweenUsingPositionArray bg = MPanel("BG", null, true);
+		AnimateTweenUsingPositionArray bg = Kit.Panel("BG", null, true);
 		Kit.Add<AudioSource>(bg.gameObject);
 
 		// Episodes: one panel per episode of the level manager's episode info
-		AnimateTweenUsingPositionArray levelModes = MPanel("LevelModes");
+		AnimateTweenUsingPositionArray levelModes = Kit.Panel("LevelModes");
 		GameObject episodeContent = Kit.Obj("EpisodeContent", levelModes.gameObject);
 		GameObject episodePanel = Kit.Prefab("EpisodePanel");
 		Kit.Add<Button>(episodePanel);
 		Kit.Add<EpisodePanelData>(episodePanel, e => {
-			e.Title = MLabel("Title", episodePanel);
+			e.Title = Kit.Text("Title", episodePanel);
 			e.ActivePanel = MHidden("Active", episodePanel);
 			e.InActivePanel = Kit.Obj("Locked", episodePanel);
 			e.ActiveImage = MBar("ActiveImage", e.ActivePanel);
@@ -90,64 +73,64 @@ public static partial class Scenes
 		Kit.Add<GameModes>(levelModes.gameObject, g => { g.ContentPanel = episodeContent; g.EpisodePanelPrefab = episodePanel; });
 
 		// The episode's level list, its play pane and bottom bar
-		AnimateTweenUsingPositionArray levelsEpisode = MPanel("LevelsEpisode");
+		AnimateTweenUsingPositionArray levelsEpisode = Kit.Panel("LevelsEpisode");
 		GameObject levelsContent = Kit.Obj("LevelsContent", levelsEpisode.gameObject);
 		GameObject levelWindow = Kit.Prefab("LevelWindow");
 		Kit.Add<Button>(levelWindow);
-		Kit.Add<Sniper3DLevelWindow>(levelWindow, w => { w.Title = MLabel("Title", levelWindow); w.LockedPanel = Kit.Obj("Locked", levelWindow); });
+		Kit.Add<Sniper3DLevelWindow>(levelWindow, w => { w.Title = Kit.Text("Title", levelWindow); w.LockedPanel = Kit.Obj("Locked", levelWindow); });
 		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(levelsEpisode.gameObject), "Sniper3dEpisodeInfo");
 		Kit.Add<Sniper3DLevelManager>(levelsEpisode.gameObject, m => {
 			m._EpisodeInfo = episodes;
 			m.LevelWindowPrefab = levelWindow;
 			m.LevelsContent = (RectTransform)levelsContent.transform;
 		});
-		MButton("LevelPlayButton", levelsEpisode.gameObject, Kit.Add<LevelPlayScript>(levelsEpisode.gameObject).OnLevelPlay);
-		AnimateTweenUsingPositionArray levelBottomBar = MPanel("LevelScreenBottomBar");
-		MButton("StoreButton", levelBottomBar.gameObject, Kit.Add<LevelScreenBottomBarScript>(levelBottomBar.gameObject).OnStoreButton);
+		Kit.Button("LevelPlayButton", levelsEpisode.gameObject, Kit.Add<LevelPlayScript>(levelsEpisode.gameObject).OnLevelPlay);
+		AnimateTweenUsingPositionArray levelBottomBar = Kit.Panel("LevelScreenBottomBar");
+		Kit.Button("StoreButton", levelBottomBar.gameObject, Kit.Add<LevelScreenBottomBarScript>(levelBottomBar.gameObject).OnStoreButton);
 
 		// Energy, level-up and rate-us panels
-		AnimateTweenUsingPositionArray energy = MPanel("Energy");
+		AnimateTweenUsingPositionArray energy = Kit.Panel("Energy");
 		GetMoreEnergyScript getEnergy = Kit.Add<GetMoreEnergyScript>(energy.gameObject, e => {
-			e.energy_req = MLabel("EnergyTime", energy.gameObject);
+			e.energy_req = Kit.Text("EnergyTime", energy.gameObject);
 			e.EnergyFilledText = Kit.Add<Text>(MHidden("EnergyFull", energy.gameObject), t => t.text = "Energy is full").gameObject;
 			e.EnergyNotFilledText = Kit.Add<Text>(MHidden("EnergyNotFull", energy.gameObject), t => t.text = "Refill energy for 10 gold").gameObject;
 			e.energyRefillSound = Kit.Add<AudioSource>(energy.gameObject);
 		});
-		MButton("RefillEnergyButton", energy.gameObject, getEnergy.OnEnergyRefillPressed);
-		MButton("CancelEnergyButton", energy.gameObject, getEnergy.OnCancel);
+		Kit.Button("RefillEnergyButton", energy.gameObject, getEnergy.OnEnergyRefillPressed);
+		Kit.Button("CancelEnergyButton", energy.gameObject, getEnergy.OnCancel);
 
-		AnimateTweenUsingPositionArray levelUp = MPanel("LevelUp");
+		AnimateTweenUsingPositionArray levelUp = Kit.Panel("LevelUp");
 		LevelUpScript levelUpScript = Kit.Add<LevelUpScript>(levelUp.gameObject, l => {
-			l._LevelNo = MLabel("LevelNo", levelUp.gameObject);
-			l.levelUpReward = MLabel("LevelUpReward", levelUp.gameObject);
+			l._LevelNo = Kit.Text("LevelNo", levelUp.gameObject);
+			l.levelUpReward = Kit.Text("LevelUpReward", levelUp.gameObject);
 			l.levelUpSound = Kit.Add<AudioSource>(levelUp.gameObject);
 		});
-		MButton("ProceedButton", levelUp.gameObject, levelUpScript.OnProceed);
+		Kit.Button("ProceedButton", levelUp.gameObject, levelUpScript.OnProceed);
 
-		AnimateTweenUsingPositionArray rateUs = MPanel("RateUs");
+		AnimateTweenUsingPositionArray rateUs = Kit.Panel("RateUs");
 		Kit.Add<AudioSource>(rateUs.gameObject);
 		RateUsScript rate = Kit.Add<RateUsScript>(rateUs.gameObject, r => r.self = rateUs);
-		MButton("RateYes", rateUs.gameObject, rate.OnYes);
-		MButton("RateMayBe", rateUs.gameObject, rate.OnMayBe);
-		MButton("RateDontShow", rateUs.gameObject, rate.OnDontShow);
+		Kit.Button("RateYes", rateUs.gameObject, rate.OnYes);
+		Kit.Button("RateMayBe", rateUs.gameObject, rate.OnMayBe);
+		Kit.Button("RateDontShow", rateUs.gameObject, rate.OnDontShow);
 
 		// In-app purchase screen: coins and cash tabs
-		AnimateTweenUsingPositionArray iap = MPanel("IAPScreen");
+		AnimateTweenUsingPositionArray iap = Kit.Panel("IAPScreen");
 		IAPScreenManager iapManager = Kit.Add<IAPScreenManager>(iap.gameObject, m => {
 			m.IAPScreen = iap;
-			m.CoinsPanel = MPanel("CoinsPanel", iap.gameObject);
-			m.CashPanel = MPanel("CashPanel", iap.gameObject);
-			m.CoinsButton = MPanel("CoinsButton", iap.gameObject, true);
-			m.CashButton = MPanel("CashButton", iap.gameObject, true);
+			m.CoinsPanel = Kit.Panel("CoinsPanel", iap.gameObject);
+			m.CashPanel = Kit.Panel("CashPanel", iap.gameObject);
+			m.CoinsButton = Kit.Panel("CoinsButton", iap.gameObject, true);
+			m.CashButton = Kit.Panel("CashButton", iap.gameObject, true);
 			m.inAppPrices = new IAPScreenManager.InappProduct[0];
 		});
 		Kit.Add<Button>(iapManager.CoinsButton.gameObject).onClick.AddListener(iapManager.onGetCoins);
 		Kit.Add<Button>(iapManager.CashButton.gameObject).onClick.AddListener(iapManager.onGetCash);
-		MButton("IAPBack", iap.gameObject, iapManager.onBACK);
+		Kit.Button("IAPBack", iap.gameObject, iapManager.onBACK);
 
 		// The gun store: its texts and gun buttons (labelled with the gun names) sit on its upgrade section panel
 		GameObject storeObj = Kit.Obj("Store", null, "Store");
-		AnimateTweenUsingPositionArray section = MPanel("CategoryScreenUpgrdaesection", storeObj);
+		AnimateTweenUsingPositionArray section = Kit.Panel("CategoryScreenUpgrdaesection", storeObj);
 		GameObject shop = section.gameObject;
 		GameObject[] gunButtons = new GameObject[12];
 		GameObject guns = Kit.Obj("GunsModel", storeObj);
@@ -161,10 +144,10 @@ public static partial class Scenes
 			s.txtPlayerCoins = top._PlayerCoins;
 			s.txtPlayerCash = top._PlayerCash;
 			s.LevelNeededGO = levelNeeded;
-			s.MachineBottomBar = MPanel("MachineBottomBar", storeObj);
+			s.MachineBottomBar = Kit.Panel("MachineBottomBar", storeObj);
 			s.CategoryScreenUpgrdaesection = section;
 			s.GunsModel = Kit.Add<AnimateTweenUsingPositionArray>(guns, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
-			s.ButtonsCategorySection = MPanel("ButtonsCategorySection", storeObj);
+			s.ButtonsCategorySection = Kit.Panel("ButtonsCategorySection", storeObj);
 			s.LevelScreen = levelsEpisode;
 			s.LevelScreen2 = levelModes;
 			s.Guns = new GameObject[12];
@@ -173,7 +156,7 @@ public static partial class Scenes
 			{
 				s.Guns[i] = Kit.Obj("GunModel" + (i + 1), guns);
 				gunButtons[i] = Kit.Obj("Gun" + (i + 1), shop);
-				s.GunNames[i] = MLabel("GunName" + (i + 1), gunButtons[i]);
+				s.GunNames[i] = Kit.Text("GunName" + (i + 1), gunButtons[i]);
 			}
 			s.ButtonBuyGun = buyGun;
 			s.ButtonquipGun = Kit.Obj("ButtonEquipGun", shop);
@@ -182,11 +165,11 @@ public static partial class Scenes
 			s.StabilityBar = MBar("StabilityBar", storeObj);
 			s.ZoomBar = MBar("ZoomBar", storeObj);
 			s.ClipSizeBar = MBar("ClipSizeBar", storeObj);
-			s.DamageText = MLabel("DamageText", shop);
-			s.StabilityText = MLabel("StabilityText", shop);
-			s.ZoomText = MLabel("ZoomText", shop);
-			s.ClipSize = MLabel("ClipSizeText", shop);
-			s.GunPrice = MLabel("GunPrice", shop);
+			s.DamageText = Kit.Text("DamageText", shop);
+			s.StabilityText = Kit.Text("StabilityText", shop);
+			s.ZoomText = Kit.Text("ZoomText", shop);
+			s.ClipSize = Kit.Text("ClipSizeText", shop);
+			s.GunPrice = Kit.Text("GunPrice", shop);
 			s.IAPScreen = iap;
 			s.gunBuySound = Kit.Add<AudioSource>(storeObj);
 			s.SniperGunSection = Kit.Obj("SniperGunSection", storeObj).transform;
@@ -218,7 +201,7 @@ public static partial class Scenes
 			t.memberSelectionGuide = MHidden("SquadMemberGuide", squadTutorial);
 			t.playGuide = MHidden("SquadPlayGuide", squadTutorial);
 		});
-		AnimateTweenUsingPositionArray errorPanel = MPanel("ErrorScreen");
+		AnimateTweenUsingPositionArray errorPanel = Kit.Panel("ErrorScreen");
 		TextMesh errorMessage = MMesh("ErrorMessage", errorPanel.gameObject);
 		ErrorScreenHandler errorScreen = Kit.Add<ErrorScreenHandler>(errorPanel.gameObject, e => Set(e, "Message", errorMessage));
 		MSend("ErrorRetryButton", errorPanel.gameObject, errorPanel.gameObject, "OnRetryPressed");
@@ -240,7 +223,7 @@ public static partial class Scenes
 
 		// The older menu controller: health refill, squad, options
 		GameObject mainMenuObj = Kit.Obj("MainMenu");
-		GameObject squadSelect = MPanel("SquadSelectScreen", mainMenuObj).gameObject;
+		GameObject squadSelect = Kit.Panel("SquadSelectScreen", mainMenuObj).gameObject;
 		MainMenu menu = Kit.Data(Kit.Add<MainMenu>(mainMenuObj, m => {
 			m.TopBar = topBar;
 			m.MainMenuBottomBar = bottomBar;
@@ -253,8 +236,8 @@ public static partial class Scenes
 			m.IAPScreen = iap;
 			m.StorePrefab = store;
 			m.errorScreen = errorScreen;
-			m.Health = MPanel("Health", mainMenuObj);
-			m.OptionsMenu = MPanel("OptionsMenu", mainMenuObj);
+			m.Health = Kit.Panel("Health", mainMenuObj);
+			m.OptionsMenu = Kit.Panel("OptionsMenu", mainMenuObj);
 			m.environmentCamera = Kit.Obj("EnvironmentCamera").transform;
 			m.soundLabel = MMesh("SoundLabel", m.OptionsMenu.gameObject);
 			m.musicLabel = MMesh("MusicLabel", m.OptionsMenu.gameObject);
@@ -265,8 +248,8 @@ public static partial class Scenes
 			Kit.Add<ScaleAnimation>(m.SwapOutBtn);
 			m.EnergyBar = Kit.Obj("MenuEnergyBar", mainMenuObj).transform;
 			Kit.Add<Animation>(Kit.Obj("EnergyBarGlow", m.EnergyBar.gameObject));
-			m.SquadScreen = MPanel("SquadScreen", mainMenuObj);
-			m.SquadCharactersScreen = MPanel("SquadCharactersScreen", mainMenuObj);
+			m.SquadScreen = Kit.Panel("SquadScreen", mainMenuObj);
+			m.SquadCharactersScreen = Kit.Panel("SquadCharactersScreen", mainMenuObj);
 			m.SquadSelectScreen = squadSelect.GetComponent<AnimateTweenUsingPositionArray>();
 			m.SelectScreenHpBar = Kit.Obj("SquadHpBar", squadSelect);
 			m.SelectScreenAccuracyBar = Kit.Obj("SquadAccuracyBar", squadSelect);
@@ -281,31 +264,31 @@ public static partial class Scenes
 		for (int i = 0; i < menu.squadDetails.Length; i++)
 			menu.squadDetails[i].SquadMember = MHidden("SquadMember" + (i + 1), squadSelect);
 		Kit.Add<Button>(menu.squadBuy).onClick.AddListener(menu.onBuyButton);
-		MButton("SquadButton", mainMenuObj, menu.OnSquadButton);
-		MButton("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
-		MButton("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
-		MButton("SquadCharacter3", mainMenuObj, menu.onSquadCharacter3);
-		MButton("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
-		MButton("HealthButton", mainMenuObj, menu.OnHealthPressed);
-		MButton("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
-		MButton("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
-		MButton("MusicButton", menu.OptionsMenu.gameObject, menu.OnMusicPressed);
-		MButton("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
-		MButton("FBLikeButton", menu.OptionsMenu.gameObject, menu.OnFBLikePressed);
-		MButton("RestoreButton", menu.OptionsMenu.gameObject, menu.OnRestorePressed);
+		Kit.Button("SquadButton", mainMenuObj, menu.OnSquadButton);
+		Kit.Button("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
+		Kit.Button("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
+		Kit.Button("SquadCharacter3", mainMenuObj, menu.onSquadCharacter3);
+		Kit.Button("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
+		Kit.Button("HealthButton", mainMenuObj, menu.OnHealthPressed);
+		Kit.Button("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
+		Kit.Button("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
+		Kit.Button("MusicButton", menu.OptionsMenu.gameObject, menu.OnMusicPressed);
+		Kit.Button("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
+		Kit.Button("FBLikeButton", menu.OptionsMenu.gameObject, menu.OnFBLikePressed);
+		Kit.Button("RestoreButton", menu.OptionsMenu.gameObject, menu.OnRestorePressed);
 		MSend("OptionsButton", mainMenuObj, mainMenuObj, "OnOptionsPressed");
 		MSend("RemoveAdsButton", menu.OptionsMenu.gameObject, mainMenuObj, "OnRemoveAdsPressed");
 
 		// The discounted gun offer
-		AnimateTweenUsingPositionArray promo = MPanel("Promo");
+		AnimateTweenUsingPositionArray promo = Kit.Panel("Promo");
 		GameObject promoButton = MHidden("PromoButton", promo.gameObject);
 		MMesh("PromoTimer", promoButton);
 		Kit.Add<tk2dButton>(promoButton, b => { b.targetObject = promo.gameObject; b.messageName = "PromoButtonPressed"; });
-		AnimateTweenUsingPositionArray promoConfirm = MPanel("PromoConfirm", promo.gameObject);
+		AnimateTweenUsingPositionArray promoConfirm = Kit.Panel("PromoConfirm", promo.gameObject);
 		Kit.Add<PromoScreenScript>(promo.gameObject, p => {
 			p.self = promo;
 			p.confirmDialogue = promoConfirm;
-			p.promo2Dialouge = MPanel("PromoDialogue2", promo.gameObject);
+			p.promo2Dialouge = Kit.Panel("PromoDialogue2", promo.gameObject);
 			p.mainmenu = menu;
 			p.store = store;
 			p.orignalCost = MMesh("PromoOriginalCost", promo.gameObject);
@@ -324,12 +307,12 @@ public static partial class Scenes
 		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
 
 		// The tournament leaderboard: period buttons, clock, participants, the bars of the top 1/5/20/50 % and the rest, reward screens, reward news
-		AnimateTweenUsingPositionArray board = MPanel("Leaderboard");
+		AnimateTweenUsingPositionArray board = Kit.Panel("Leaderboard");
 		menu.Leaderboard = board;
 		MSend("LeaderboardButton", mainMenuObj, mainMenuObj, "LoadLeaderboard");
 		string[] periods = { "Daily", "Weekly", "Monthly" };
 		string[] places = { "TOP 1%", "TOP 5%", "TOP 20%", "TOP 50%", "REST" };
-		AnimateTweenUsingPositionArray popup = MPanel("RewardPopup");
+		AnimateTweenUsingPositionArray popup = Kit.Panel("RewardPopup");
 		Kit.Add<LeaderboardViewHandler>(board.gameObject, v => {
 			Set(v, "timer", MMesh("LeaderboardTimer", board.gameObject));
 			Set(v, "participants", MMesh("LeaderboardParticipants", board.gameObject));
@@ -382,20 +365,20 @@ public static partial class Scenes
 		MSend("RewardOKButton", popup.gameObject, popup.gameObject, "OnOKPressed");
 
 		// The Google Play leaderboard: its native board, and its top rows shown in the game
-		MButton("GooglePlayButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.OnShowLeaderBoard());
-		MButton("GoogleRanksButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.GetPlayerScore());
+		Kit.Button("GooglePlayButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.OnShowLeaderBoard());
+		Kit.Button("GoogleRanksButton", board.gameObject, () => SingeltonBase<LeaderBoardManager>.Instance.GetPlayerScore());
 		GameObject googleBody = Kit.Obj("GoogleRanks", board.gameObject);
 		Kit.Add<LeaderBoardData>(board.gameObject, d => {
-			d.LoadingLB = MLabel("GoogleLoading", board.gameObject);
+			d.LoadingLB = Kit.Text("GoogleLoading", board.gameObject);
 			d.LeaderBoardBody = googleBody;
 			d.dataRows = new RankData[5];
 			for (int i = 0; i < 5; i++)
 			{
 				GameObject row = Kit.Obj("GoogleRow" + (i + 1), googleBody);
 				d.dataRows[i] = Kit.Add<RankData>(row, r => {
-					r.RankNumber = MLabel("Rank", row);
-					r.Name = MLabel("Name", row);
-					r.Score = MLabel("Score", row);
+					r.RankNumber = Kit.Text("Rank", row);
+					r.Name = Kit.Text("Name", row);
+					r.Score = Kit.Text("Score", row);
 					r.playerColor = Color.yellow;
 				});
 			}
