@@ -523,7 +523,10 @@ public class MainMenu : MonoBehaviour
 	void LoadLeaderboard()
 	{
 		isLeaderboardView = true;
-		Leaderboard.MoveToPostion(0, false, 0f);
+		Leaderboard.InAnimation();
+		MenuAct pop = new MenuAct();
+		pop.MenuPop += () => { isLeaderboardView = false; Leaderboard.OutAnimation(); };
+		PushMenuAct(pop);
 		Leaderboard.GetComponent<LeaderboardViewHandler>().OnDailyPressed();
 	}
 

@@ -103,6 +103,8 @@ public class LeaderboardTests : IDisposable
 		Assert.Equal("5:500", Standing());
 		Assert.False(MenuRun.Shown("RewardPopup"));
 		Assert.Equal(gold + news.Sum(n => n.gold), Constants.getPlayerCoins());
+		MenuRun.Do("click LeaderboardBackButton", "frames 60");
+		Assert.False(MenuRun.Shown("Leaderboard"));
 	}
 
 	[Fact]

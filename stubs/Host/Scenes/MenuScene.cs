@@ -310,6 +310,7 @@ public static partial class Scenes
 		AnimateTweenUsingPositionArray board = Kit.Panel("Leaderboard");
 		menu.Leaderboard = board;
 		MSend("LeaderboardButton", mainMenuObj, mainMenuObj, "LoadLeaderboard");
+		MSend("LeaderboardBackButton", mainMenuObj, mainMenuObj, "OnBackButtonPressed");
 		string[] periods = { "Daily", "Weekly", "Monthly" };
 		string[] places = { "TOP 1%", "TOP 5%", "TOP 20%", "TOP 50%", "REST" };
 		AnimateTweenUsingPositionArray popup = Kit.Panel("RewardPopup");
