@@ -18,8 +18,6 @@ public static partial class Scenes
 {
 	static Dictionary<string, MethodInfo> all;
 
-	public static bool Has(string name) { Load(); return all.ContainsKey(name); }
-
 	static void Load()
 	{
 		if (all != null) return;
@@ -86,11 +84,9 @@ public static class Kit
 		return Add<UnityEngine.UI.Text>(Obj(name, parent, null, active), t => t.text = text);
 	}
 
-	public static string DataPath(string file) { return Path.Combine(AppContext.BaseDirectory, "Data", file + ".json"); }
-
 	public static T Data<T>(T target, string file)
 	{
-		JsonConvert.PopulateObject(File.ReadAllText(DataPath(file)), target, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
+		JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file + ".json")), target, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 		return target;
 	}
 

@@ -13,9 +13,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.SceneName(index)); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false); }
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(Engine.SceneName(index)); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
-		public static void LoadLevelAdditive(int index) { LoadLevelAdditive(Engine.SceneName(index)); }
 
 		public static void OpenURL(string url) { Console.WriteLine("[app] OpenURL " + url); }
 

@@ -11,11 +11,10 @@ namespace UnityEngine
 	{
 		public static Action<string> SceneBuilder;
 		public static bool QuitRequested;
-		public static readonly List<string> SceneOrder = new List<string>();
+		static readonly List<string> SceneOrder = new List<string>();
 
 		internal static int frame;
 		internal static bool inEndOfFrame;
-		internal static float levelLoadTime;
 		static int deferDepth;
 		static bool cloning;
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -44,7 +43,7 @@ namespace UnityEngine
 			objects.Clear(); deferred.Clear(); coroutines.Clear(); invokes.Clear();
 			pendingDestroy.Clear(); delayedDestroy.Clear();
 			pendingLoads.Clear(); pendingOps.Clear(); deferDepth = 0;
-			frame = 0; levelLoadTime = 0f; QuitRequested = false;
+			frame = 0; QuitRequested = false;
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Time.Reset();
 			Input.NextFrame();
@@ -318,11 +317,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Exists(i => i.target == (object)target && (method == null || i.method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry i in invokes.ToArray())
@@ -431,7 +425,6 @@ namespace UnityEngine
 					if (!root.keepOnLoad && !root.destroyed) DestroyNow(root);
 				Application.loadedLevelName = name;
 				Application.loadedLevel = SceneIndex(name);
-				levelLoadTime = Time.time;
 			}
 			deferDepth++;
 			try { SceneBuilder?.Invoke(name); }
@@ -494,7 +487,7 @@ namespace UnityEngine
 			Transform st = src.transform, dt = go.transform;
 			map[st] = dt;
 			dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale;
-			if (st is RectTransform sr && dt is RectTransform dr) { dr.sizeDelta = sr.sizeDelta; dr.pivot = sr.pivot; dr.anchorMin = sr.anchorMin; dr.anchorMax = sr.anchorMax; }
+			if (st is RectTransform sr && dt is RectTransform dr) { dr.sizeDelta = sr.sizeDelta; dr.pivot = sr.pivot; }
 			foreach (Component c in src.components)
 			{
 				if (c is Transform || c.destroyed) continue;

@@ -78,7 +78,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindAll(type)).ToArray(); }
 	}
 
 	// An asset that is not a scene object: e.g. a per-level data asset.

@@ -10,12 +10,9 @@ namespace UnityEngine
 		public static float unscaledTime { get; internal set; }
 		public static float fixedTime { get; internal set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
 		public static float deltaTime { get { return Step * scale; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get { return Step; } }
 		public static float fixedDeltaTime { get { return Step; } set { } }
-		public static int frameCount { get { return Engine.frame; } }
 
 		public static float timeScale
 		{
