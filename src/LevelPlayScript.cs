@@ -26,8 +26,8 @@ public class LevelPlayScript : MonoBehaviour {
 						EnergyManager.UseEnergy ();	
 						SingeltonBase<GAManager>.Instance.LogDesignEvent("Level"+Constants.Selected_Level);
 						if (Constants.IsLevelSelected) {
-								// Scene names are zero-based, so selected level 3 loads Level2.
-								SwitchScreenScript.Target = "Level" + (Constants.Selected_Level - 1);
+								// Scene names are zero-based, so selected level 3 loads Level2 (of the selected type).
+								SwitchScreenScript.Target = Constants.LevelType == Sniper3D.LevelWindow.Sniper3DLevelWindow.LevelType.Survival.ToString () ? "SurvivalLevel" : Constants.LevelType + (Constants.Selected_Level - 1);
 						} else {
 								// With no level picked, the next one is played. A latest level of
 								// 4 gives Selected_Level 5 and scene Level4.

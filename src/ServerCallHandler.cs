@@ -12,6 +12,7 @@ using UnityEngine;
 /// and weapons it returns and calls back with the status code and the server's message.
 /// The gang a reply carries is adopted only where the caller leaves the change to the server
 /// (sign-in, weapons list, energy refill, mission completion, leaderboard rewards); the others apply it themselves.
+/// The adopted gang's health goes to the HealthManager.
 /// </summary>
 public static class ServerCallHandler
 {
@@ -128,24 +129,36 @@ public static class ServerCallHandler
 	{
 		if (Constants.CachedServerData_GangBO == null)
 			return;
+		Syncer().pending = true;
+	}
+
+	static GangSync syncer;
+
+	static GangSync Syncer()
+	{
 		if (syncer == null)
 		{
 			GameObject go = new GameObject("ServerSync");
 			UnityEngine.Object.DontDestroyOnLoad(go);
 			syncer = go.AddComponent<GangSync>();
 		}
-		syncer.pending = true;
+		return syncer;
 	}
-
-	static GangSync syncer;
 
 	class GangSync : MonoBehaviour
 	{
 		public bool pending;
+		// The gang's health the server keeps, handed to the HealthManager once it has started (-1: none to hand).
+		public int health = -1;
 		bool sending;
 
 		void Update()
 		{
+			if (health >= 0 && FindObjectOfType<HealthManager>() != null)
+			{
+				HealthManager.SetHealthValues(health);
+				health = -1;
+			}
 			if (!pending || sending || Constants.CachedServerData_GangBO == null)
 				return;
 			pending = false;
@@ -186,7 +199,10 @@ public static class ServerCallHandler
 			code = ResponceStatusCodes.Failure;
 		string gang;
 		if (adoptGang && reply.ServerResponse.Response.TryGetValue("GangBO", out gang))
+		{
 			Constants.CachedServerData_GangBO = JsonConvert.DeserializeObject<gangBO>(gang);
+			Syncer().health = Constants.CachedServerData_GangBO.health;
+		}
 		done(code, string.Join("\n", reply.ServerResponse.Status.info.Values), reply.ServerResponse);
 	}
 }

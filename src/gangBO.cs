@@ -19,5 +19,7 @@ public class gangBO
 
 	public int TP;
 
+	public int health;
+
 	public List<int> weapons = new List<int>();
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -120,9 +121,16 @@ public static class HostRunner
 		return found;
 	}
 
+	// `click NAME N` clicks the N-th (from 1) active object of that name, such as one of several same-named cards.
 	static void Click(string name)
 	{
 		GameObject go = Named(name);
+		int space = name.LastIndexOf(' ');
+		if (go == null && space > 0 && int.TryParse(name.Substring(space + 1), out int nth))
+		{
+			string card = name.Substring(0, space);
+			go = Engine.Objects().FindAll(g => g.name == card && g.activeInHierarchy).ElementAtOrDefault(nth - 1);
+		}
 		if (go == null || !go.activeInHierarchy) { Console.WriteLine("[host] nothing to click named " + name); return; }
 		bool any = false;
 		foreach (Component c in go.GetComponents<Component>())

@@ -91,7 +91,7 @@ public class MenuTests : IDisposable
 		Assert.Equal(4, episodes.Length);
 		Assert.True(episodes[0].ActivePanel.activeSelf);
 		Assert.False(episodes[1].ActivePanel.activeSelf);
-		MenuRun.Do("click PlayButton", "frames 60", "send LevelModes OnEpisode 1", "frames 60");
+		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60");
 		Assert.True(MenuRun.Shown("LevelsEpisode") && MenuRun.Shown("LevelScreenBottomBar"));
 		Assert.Equal(1, Constants.CURRENT_EPISODE);
 		Assert.False(GameObject.Find("LevelWindow2").GetComponent<Sniper3D.LevelWindow.Sniper3DLevelWindow>().isLocked);
@@ -103,7 +103,7 @@ public class MenuTests : IDisposable
 	{
 		ToMenuPastTutorial(10);
 		Assert.True(GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>()[1].ActivePanel.activeSelf);
-		MenuRun.Do("send LevelModes OnEpisode 2", "frames 60");
+		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 2", "frames 60");
 		Assert.NotNull(GameObject.Find("LevelWindow11"));
 		Assert.Null(GameObject.Find("LevelWindow1"));
 	}
@@ -125,7 +125,7 @@ public class MenuTests : IDisposable
 	public void ChosenLevelWindowIsTheLevelPlayed()
 	{
 		ToMenuPastTutorial(3);
-		MenuRun.Do("send LevelModes OnEpisode 1", "frames 60", "click LevelWindow3", "click LevelPlayButton");
+		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60", "click LevelWindow3", "click LevelPlayButton");
 		Assert.Equal("Level2", SwitchScreenScript.Target);
 		Assert.Equal(3, Constants.Selected_Level);
 	}
@@ -134,7 +134,7 @@ public class MenuTests : IDisposable
 	public void LockedLevelWindowSelectsNothing()
 	{
 		ToMenuPastTutorial();
-		MenuRun.Do("send LevelModes OnEpisode 1", "frames 60", "click LevelWindow5");
+		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60", "click LevelWindow5");
 		Assert.False(Constants.IsLevelSelected);
 	}
 
@@ -200,6 +200,8 @@ public class MenuTests : IDisposable
 	public void J8_HealthRefillIsBoughtFromTheServer()
 	{
 		ToMenuPastTutorial();
+		Assert.Equal(1f, HealthManager.HealthPercentage);
+		HealthManager.SetHealthValues(40);
 		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
 		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
 		Assert.Equal(10, GameServer.State.gangs[0].gold);
@@ -210,6 +212,7 @@ public class MenuTests : IDisposable
 	public void HealthRefillErrorShowsTheMessageAndRetries()
 	{
 		ToMenuPastTutorial();
+		HealthManager.SetHealthValues(40);
 		GameServer.Stop();
 		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
 		LocalServer.Until(() => MenuRun.Shown("ErrorScreen"));

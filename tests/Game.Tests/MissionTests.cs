@@ -31,8 +31,6 @@ public class MissionTests : IDisposable
 		Run("click ConfirmButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Run("frames 60");
-		Run("click RefillHealthButton");
-		LocalServer.Until(() => HealthManager.HealthPercentage >= 1);
 		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
 		LocalServer.Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
 		Run("frames 80");

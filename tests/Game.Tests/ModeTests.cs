@@ -33,7 +33,6 @@ public class ModeTests : IDisposable
 			Until(() => Application.loadedLevelName == "Menu");
 		}
 		Run("frames 60");
-		Run("send HealthManager FillHealthLocal");
 		if (episode == 0)
 		{
 			Run("click LevelPlayButton");
@@ -43,10 +42,10 @@ public class ModeTests : IDisposable
 		{
 			Run("click PlayButton");
 			Run("frames 60");
-			Run("send LevelModes OnEpisode " + episode);
+			Run("click EpisodePanel(Clone) " + episode);
 			Run("frames 60");
 			Run("click " + window);
-			Run("send MainMenu OnPlayButtonPressed");
+			Run("click LevelPlayButton");
 		}
 		Until(() => Application.loadedLevelName == scene && Shown("Begin"));
 		Run("frames 80");
