@@ -507,9 +507,15 @@ public class EnemyScript : MonoBehaviour
             StartCoroutine("startFire");
         }
     }
+	// An air-strike bomb's blast or a mine that catches the enemy harms it; a mine goes off once.
 	void OnTriggerEnter (Collider collider)
 	{
-
+		if (collider.name == Constants.N_A_EXPLOSION) {
+			setDamage (Constants.AIRSTRIKE_DAMAGE, collider.transform.position);
+		} else if (collider.name == Constants.N_MINE && collider.enabled) {
+			setDamage (collider.GetComponent<MineItemScript> ().Damage, collider.transform.position);
+			collider.GetComponent<MineItemScript> ().onRecycle ();
+		}
 	}
 
 	private void PABRecycle()

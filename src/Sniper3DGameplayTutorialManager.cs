@@ -84,7 +84,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After the squad change the camera turns to the nearest live enemy; the squad-change step is done.
+	/// After the squad change the camera turns to the nearest live enemy (civilians aside); the squad-change step is done.
 	/// </summary>
 	public void followEnemy(bool follow)
 	{
@@ -98,7 +98,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy"))
 		{
 			EnemyScript es = enemy.GetComponent<EnemyScript>();
-			if (es && es.IsAlive && (nearest == null || Vector3.Distance(enemy.transform.position, look.transform.position) < Vector3.Distance(nearest.transform.position, look.transform.position)))
+			if (es && es.IsAlive && !es.isCivilian && (nearest == null || Vector3.Distance(enemy.transform.position, look.transform.position) < Vector3.Distance(nearest.transform.position, look.transform.position)))
 			{
 				nearest = enemy;
 			}

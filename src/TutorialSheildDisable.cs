@@ -18,8 +18,7 @@ public class TutorialSheildDisable : MonoBehaviour {
 		{
 			FindObjectOfType<HudScript>().ToggleZoom();
 			GetComponent<Collider>().enabled = false;
-			// With Selected_Level at 4, the level check passes.
-			if(Constants.Selected_Level -1 == 3 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial())
+			if(Constants.Selected_Level -1 == 4 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial())
 				FindObjectOfType<Sniper3DGameplayTutorialManager>().ForceSquadMemberChangeButton();
 		}
 	}

@@ -92,10 +92,10 @@ namespace GooglePlayGames
 		}
 	}
 
-	// The one player of this device; signing in always succeeds.
+	// The one player of this device (the setting GAME_PLAYER names it); signing in always succeeds.
 	public class PlayGamesLocalUser : ILocalUser
 	{
-		public string id { get { return "local"; } }
+		public string id { get { return SystemInfo.Player ?? "local"; } }
 		public string userName { get { return "Player"; } }
 		public bool authenticated { get; set; }
 		public bool underage { get { return false; } }

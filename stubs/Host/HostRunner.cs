@@ -75,8 +75,12 @@ public static class HostRunner
 				Engine.Frame();
 				break;
 			case "drag":
-				string[] d = rest.Split(' ');
+				string[] d = rest.Split(new[] { ' ' }, 3);
+				tk2dUIItem held = d.Length > 2 ? Named(d[2])?.GetComponent<tk2dUIItem>() : null;
+				if (d.Length > 2 && held == null) { Console.WriteLine("[host] nothing to hold named " + d[2]); break; }
+				held?.SimulatePress(true);
 				Plugin("FingerGestures", "Drag", new Vector2(Num(d[0]), Num(d[1])));
+				held?.SimulatePress(false);
 				break;
 			case "tap":
 				string[] p = rest.Split(' ');
@@ -136,6 +140,14 @@ public static class HostRunner
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is UnityEngine.UI.Button b) { b.onClick.Invoke(); any = true; continue; }
+			if (c is tk2dUIItem item)
+			{
+				item.SimulatePress(true);
+				Engine.Frame();
+				item.SimulatePress(false);
+				any = true;
+				continue;
+			}
 			MethodInfo m = c.GetType().GetMethod("SimulateClick", Type.EmptyTypes);
 			if (m != null) { m.Invoke(c, null); any = true; }
 		}
@@ -191,6 +203,13 @@ public static class HostRunner
 			}
 			UnityEngine.UI.Image bar = go.GetComponent<UnityEngine.UI.Image>();
 			if (bar != null && bar.enabled && bar.isBar) sb.AppendLine(go.name + ": bar " + Mathf.RoundToInt(bar.fillAmount * 100f) + "%");
+		}
+		GUI.Drawn = new List<string>();
+		try { Engine.GuiPass(); }
+		finally
+		{
+			foreach (string drawn in GUI.Drawn) sb.AppendLine("drawn: " + drawn);
+			GUI.Drawn = null;
 		}
 		Console.Write(sb.ToString());
 	}

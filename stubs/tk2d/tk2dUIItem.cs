@@ -13,14 +13,18 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnUp;
 	public event Action OnClick;
 
-	// What a tap does: down, up, then click, each raising its event and sending its message. Only an active item
-	// whose collider (if it has one) is on can be tapped.
-	public void SimulateClick()
+	// A finger on the item: pressed (down), then lifted (up, then click), each raising its event and sending its
+	// message. Only an active item whose collider (if it has one) is on can be touched; the host's click holds it a frame.
+	public void SimulatePress(bool down)
 	{
 		if (!tk2dTap.Reaches(this)) return;
-		Fire(OnDown, SendMessageOnDownMethodName);
-		Fire(OnUp, SendMessageOnUpMethodName);
-		Fire(OnClick, SendMessageOnClickMethodName);
+		if (down)
+			Fire(OnDown, SendMessageOnDownMethodName);
+		else
+		{
+			Fire(OnUp, SendMessageOnUpMethodName);
+			Fire(OnClick, SendMessageOnClickMethodName);
+		}
 	}
 
 	void Fire(Action handler, string message)

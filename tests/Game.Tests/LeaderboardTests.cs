@@ -61,10 +61,19 @@ public class LeaderboardTests : IDisposable
 	[Fact]
 	public void J30_TournamentRanksBothGangsPerPeriodPaysNewsOnceAndRetriesAfterAnError()
 	{
+		// The other gang registers from this machine as another player (the setting GAME_PLAYER)
+		string other = Path.GetTempFileName();
+		Environment.SetEnvironmentVariable("GAME_PLAYER", "sharks-player");
+		try { MenuRun.ToMenu(other, null, "Sharks"); }
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_PLAYER", null);
+			File.Delete(other);
+		}
 		MenuRun.ToMenu(prefs);
 		DateTime now = DateTime.UtcNow;
-		Gang wolves = GameServer.State.gangs[0];
-		Gang sharks = AddGang("Sharks");
+		Gang sharks = GameServer.State.gangs[0];
+		Gang wolves = GameServer.State.gangs[1];
 		Score(sharks, now, 800);
 		Score(wolves, now.Date.AddDays(-1).AddHours(12), 1000);
 		bool sent = false;

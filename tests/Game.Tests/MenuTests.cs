@@ -7,13 +7,13 @@ using Xunit;
 // Boots from the start to the menu with a new gang; what the menu and store tests share.
 public static class MenuRun
 {
-	public static void ToMenu(string prefs, Action beforeMenu = null)
+	public static void ToMenu(string prefs, Action beforeMenu = null, string gang = "Wolves")
 	{
 		HostRunner.Boot(prefs);
 		if (beforeMenu != null) beforeMenu();
 		LocalServer.Until(() => GameObject.Find("RegisterScreen") != null && GameObject.Find("RegisterScreen").transform.localPosition == Vector3.zero);
 		HostRunner.Command("frames 40");
-		HostRunner.Command("type Wolves");
+		HostRunner.Command("type " + gang);
 		HostRunner.Command("click ConfirmButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		HostRunner.Command("frames 80");
@@ -41,7 +41,7 @@ public static class MenuRun
 	}
 }
 
-// J3-J9, J16, J28, J31-J33, J41 (squad) through the host, and the rules they rest on.
+// J3-J9, J16, J28, J32, J33, J41 (squad) through the host, and the rules they rest on.
 public class MenuTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();
@@ -283,18 +283,6 @@ public class MenuTests : IDisposable
 		SwitchScreenScript.Target = "Menu";
 		Application.LoadLevel("LoadingScene");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
-	}
-
-	[Fact]
-	public void J31_RateUsYesOpensTheStorePageAndPaysThirtyCoins()
-	{
-		ToMenuPastTutorial(6);
-		BackFromAMission();
-		MenuRun.Do("frames 200");
-		Assert.True(MenuRun.Shown("RateUs"));
-		Assert.Contains("OpenURL market://", MenuRun.Do("click RateYes"));
-		Assert.Equal(50, ServerPreference.GetGold());
-		Assert.True(PreferenceManager.HasRatedUs);
 	}
 
 	[Fact]

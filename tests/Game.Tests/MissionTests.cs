@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The in-mission jobs J17-J27 and J40, each played from the start through the host's typed commands, then the rules
+// The in-mission jobs J17-J27, J31 (rate-us on the return) and J40, each played from the start through the host's typed commands, then the rules
 // they rest on (damage and headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable
 {
@@ -52,7 +52,7 @@ public class MissionTests : IDisposable
 
 	static void Shoot()
 	{
-		Run("key Space");
+		Run("click FireButton");
 		Run("frames 60");
 	}
 
@@ -81,6 +81,8 @@ public class MissionTests : IDisposable
 		Begin();
 		Transform cam = Look().transform;
 		Assert.Equal("head", Physics.Raycast(cam.position, cam.forward, out RaycastHit first) ? first.collider.name.ToLower() : "");
+		Run("frames 60");
+		Assert.Equal(3, Run("screen").Split("drawn: EnemyArrow").Length - 1);
 		Turn(250);
 		Assert.Equal(3f, cam.localEulerAngles.y, 1);
 		Assert.True(Physics.Raycast(cam.position, cam.forward, out RaycastHit hit));
@@ -98,6 +100,10 @@ public class MissionTests : IDisposable
 		Assert.True(Look().isZoomed);
 		Assert.True(Shown("Scope"));
 		Assert.True(camera.fieldOfView < 40);
+		float fov = camera.fieldOfView;
+		Run("drag 0 3000 ZoomSlider");
+		Run("frames 50");
+		Assert.True(camera.fieldOfView < fov - 10);
 		Run("click ZoomButton");
 		Assert.False(Look().isZoomed);
 		Assert.False(Shown("Scope"));
@@ -125,7 +131,7 @@ public class MissionTests : IDisposable
 		Assert.Equal(50f, Enemy("Enemy3").currentHealth);
 		Run("frames 120");
 		Assert.Equal("4", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
-		Run("key Space");
+		Run("click FireButton");
 		Assert.True(Constants.KillShotActive);
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Shown("WinTitle"));
@@ -136,9 +142,7 @@ public class MissionTests : IDisposable
 	{
 		StartMission();
 		Begin();
-		Run("send MainCamera onDownSticky");
-		Run("frames 1");
-		Run("send MainCamera onUp");
+		Run("click StickyButton");
 		StickyBulletLight light = Obj("Enemy1").GetComponentInChildren<StickyBulletLight>();
 		Assert.True(light.GetComponent<Light>().enabled);
 		Assert.True(Enemy("Enemy1").currentHealth <= 0);
@@ -271,6 +275,22 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void J31_back_from_a_mission_past_level_5_rate_us_asks_and_yes_pays_thirty_gold()
+	{
+		StartMission();
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		Run("click NextButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		Until(() => MenuRun.Shown("RateUs"), 400);
+		int gold = ServerPreference.GetGold();
+		Assert.Contains("OpenURL market://", Run("click RateYes"));
+		Assert.Equal(gold + 30, ServerPreference.GetGold());
+		Assert.True(PreferenceManager.HasRatedUs);
+	}
+
+	[Fact]
 	public void J17_a_squad_button_moves_the_sniper_to_that_member()
 	{
 		StartMission();
@@ -295,11 +315,30 @@ public class MissionTests : IDisposable
 		Run("click ZoomButton");
 		Run("frames 40");
 		Assert.True(Shown("FirePrompt"));
-		Run("key Space");
+		Run("click FireButton");
 		Until(() => Shown("LevelWinFail"), 6000);
 		Run("frames 400");
 		Run("click NextButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Level1");
+	}
+
+	[Fact]
+	public void J40_in_the_fifth_mission_the_raised_shield_asks_for_squad_2_which_turns_to_an_enemy()
+	{
+		StartMission(4);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(false);
+		Begin();
+		Assert.False(Shown("SquadPrompt"));
+		Run("click ShieldButton");
+		Until(() => Shown("SquadPrompt"), 200);
+		Obj("Civilian1").transform.position = new Vector3(1, 0, 12); // the nearest person is a civilian
+		Run("click Squad2");
+		Run("frames 120");
+		Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial());
+		Transform cam = Look().transform;
+		EnemyScript[] people = UnityEngine.Object.FindObjectsOfType<EnemyScript>();
+		Array.Sort(people, (a, b) => Vector3.Angle(cam.forward, a.transform.position - cam.position).CompareTo(Vector3.Angle(cam.forward, b.transform.position - cam.position)));
+		Assert.False(people[0].isCivilian);
 	}
 
 	// ---- the rules the jobs rest on ----

@@ -41,16 +41,33 @@ public class StartTests : IDisposable
 	{
 		BootToRegistration();
 		Assert.Equal("Menu", Register("Wolves"));
+		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
+		GameServer.State.gangs[0].health = 40;
 		HostRunner.Boot(prefs);
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Assert.Equal(12, LoadGunData.Instance.GunDataList.Count);
 		Assert.False(Shown("RegisterScreen"));
+		LocalServer.Until(() => HealthManager.HealthValue > 0);
+		Assert.Equal(0.4f, HealthManager.HealthPercentage, 2);
 	}
 
 	[Fact]
 	public void J2_RegistrationShowsTheCodesMessagesAndGoesOn()
 	{
-		GameServer.State.gangs.Add(new Gang { GangId = 99, name = "Bears", eid = "other", imei = "other" });
+		string other = Path.GetTempFileName();
+		Environment.SetEnvironmentVariable("GAME_PLAYER", "other-player");
+		try
+		{
+			HostRunner.Boot(other);
+			LocalServer.Until(() => Shown("RegisterScreen"));
+			HostRunner.Command("frames 40");
+			Assert.Equal("Menu", Register("Bears"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_PLAYER", null);
+			File.Delete(other);
+		}
 		BootToRegistration();
 		Assert.Equal("Gang Name is invalid.", Register("!?"));
 		HostRunner.Command("frames 40");

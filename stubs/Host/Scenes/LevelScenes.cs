@@ -131,6 +131,11 @@ public static partial class Scenes
 		});
 		ScopeZoomScript zoomSlider = Kit.Add<ScopeZoomScript>(slider, s => s.look = look);
 		look.scopeSlider = zoomSlider;
+		// The zoom slider is held while it is dragged; the FIRE and sticky buttons fire on press and stop on release.
+		Kit.Add<tk2dUIItem>(slider, i => { i.sendMessageTarget = slider; i.SendMessageOnDownMethodName = "ButtonDown"; i.SendMessageOnUpMethodName = "ButtonUp"; });
+		GameObject fire = Kit.Obj("FireButton", gameItems);
+		Kit.Add<Text>(fire, t => t.text = "FIRE");
+		Kit.Add<tk2dUIItem>(fire, i => { i.sendMessageTarget = cam; i.SendMessageOnDownMethodName = "onDown"; i.SendMessageOnUpMethodName = "onUp"; });
 		Kit.Button("Begin", briefing, look.OnBeginPressed, "BEGIN");
 
 		// The squad: four sniper positions and the camera that glides between them
@@ -195,6 +200,7 @@ public static partial class Scenes
 			h.distanceShotBanner = Kit.Text("DistanceShotBanner", hudItems, "DISTANCE SHOT!", false).gameObject;
 			h.civilianWarning = Kit.Text("CivilianWarning", hudItems, "CIVILIAN! DON'T SHOOT", false).gameObject;
 			h.stickyButton = Kit.Add<Image>(Kit.Obj("StickyButton", gameItems));
+			Kit.Add<tk2dUIItem>(h.stickyButton.gameObject, i => { i.sendMessageTarget = cam; i.SendMessageOnDownMethodName = "onDownSticky"; i.SendMessageOnUpMethodName = "onUp"; });
 			h.stickyPressedSprite = new Sprite();
 			h.stickyUpSprite = new Sprite();
 			h.scope = scope.transform;
@@ -213,7 +219,7 @@ public static partial class Scenes
 		GameObject bomb = Kit.Prefab("Bomb");
 		Kit.Add<MeshRenderer>(bomb);
 		Kit.Add<AudioSource>(bomb);
-		GameObject blast = Kit.Obj("Blast", bomb);
+		GameObject blast = Kit.Obj(Constants.N_A_EXPLOSION, bomb);
 		Kit.Add<SphereCollider>(blast, c => { c.radius = 5; c.isTrigger = true; c.enabled = false; });
 		AirStrikeScript airStrike = Kit.Add<AirStrikeScript>(Kit.Obj("AirStrike"), a => {
 			a.player = player;
@@ -232,6 +238,16 @@ public static partial class Scenes
 		GameObject shield = Kit.Obj("Shield", player);
 		shield.tag = "PlayerSheild";
 		shield.transform.localScale = Vector3.zero;
+		Kit.Add<SphereCollider>(shield, c => { c.radius = 1.5f; c.isTrigger = true; });
+		Kit.Add<Rigidbody>(shield, r => { r.isKinematic = true; r.useGravity = false; });
+		// The squad-change mission: the raised shield reaches this trigger beside the sniper, which asks for squad 2
+		if (number == 4)
+		{
+			GameObject squadCue = Kit.Obj("SquadChangeCue", player);
+			squadCue.transform.localPosition = new Vector3(0, 1, 1.2f);
+			Kit.Add<BoxCollider>(squadCue, c => { c.size = new Vector3(2, 2, 0.4f); c.isTrigger = true; });
+			Kit.Add<TutorialSheildDisable>(squadCue);
+		}
 		Kit.Button("AirStrikeButton", gameItems, airStrike.launchStrike, "AIR STRIKE");
 		Kit.Button("MinesButton", gameItems, mines.deployMines, "MINES");
 
@@ -280,6 +296,7 @@ public static partial class Scenes
 
 		// The placed people: enemies that shoot back, the civilian, and the first mission's aim marker
 		GameObject enemies = Kit.Obj("Enemies");
+		Texture2D arrow = new Texture2D(32, 32) { name = "EnemyArrow" };
 		Kit.Add<Sniper3DEnemyHandler>(enemies, h => h.enemyData = layout.enemy);
 		GameObject Person(string name, float[] at, bool civilian, bool shoots = true)
 		{
@@ -287,6 +304,9 @@ public static partial class Scenes
 			{
 				EnemySoldierScript soldier = Gunman(name, enemies, at, shoots, true, false, false);
 				soldier.GetComponent<PrisonerBehaviour>().IsBoss = !shoots;
+				// The arrow that points the sniper to this enemy, at its head
+				Kit.Obj("PointerTargetTag", soldier.gameObject).transform.localPosition = new Vector3(0, EyeHeight, 0);
+				Kit.Add<EnemyIndicator>(soldier.gameObject, i => { i.Indicator = arrow; i.IndicatorDimension = new Vector2(32, 32); });
 				return soldier.gameObject;
 			}
 			GameObject go = Kit.Obj(name, enemies, "enemy");

@@ -12,7 +12,8 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.SceneName(index)); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false); }
+		// An async load takes a second of real time, as the loading screen does on a device.
+		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false, 1f); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
 
 		public static void OpenURL(string url) { Console.WriteLine("[app] OpenURL " + url); }

@@ -27,6 +27,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
+		internal float readyAt;
 		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 

@@ -397,16 +397,17 @@ namespace UnityEngine
 
 		internal static string SceneName(int index) { return index >= 0 && index < SceneOrder.Count ? SceneOrder[index] : ""; }
 
-		internal static AsyncOperation RequestLoad(string name, bool additive)
+		// Loads run in the order asked, each once its load time (real time) has passed.
+		internal static AsyncOperation RequestLoad(string name, bool additive, float loadSeconds = 0f)
 		{
 			pendingLoads.Add(new KeyValuePair<string, bool>(name, additive));
-			pendingOps.Add(new AsyncOperation());
+			pendingOps.Add(new AsyncOperation { readyAt = Time.unscaledTime + loadSeconds });
 			return pendingOps[pendingOps.Count - 1];
 		}
 
 		static void ProcessLoad()
 		{
-			while (pendingLoads.Count > 0)
+			while (pendingLoads.Count > 0 && pendingOps[0].readyAt <= Time.unscaledTime)
 			{
 				string name = pendingLoads[0].Key;
 				bool additive = pendingLoads[0].Value;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's immediate-mode GUI and Gizmos: nothing is drawn; a text field can receive the host's typed text.
+// Stand-in for UnityEngine's immediate-mode GUI and Gizmos: textures drawn are listed for the host's `screen`; a text field can receive the host's typed text.
 namespace UnityEngine
 {
 	public static class GUI
@@ -8,7 +8,10 @@ namespace UnityEngine
 
 		public static GUISkin skin = new GUISkin();
 
-		public static void DrawTexture(Rect position, Texture image) { }
+		/// <summary>Host: while non-null, each texture drawn is listed here (the `screen` command's GUI pass).</summary>
+		public static System.Collections.Generic.List<string> Drawn;
+
+		public static void DrawTexture(Rect position, Texture image) { if (Drawn != null && image != null) Drawn.Add(image.name + " at " + position.center); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { }
 		public static void Box(Rect position, string text) { }
 		public static void Label(Rect position, string text) { }

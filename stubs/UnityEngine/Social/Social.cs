@@ -45,7 +45,7 @@ namespace UnityEngine.SocialPlatforms
 		public void Authenticate(Action<bool> callback)
 		{
 			Console.WriteLine("[social] Authenticate: signed in as local player");
-			id = "local";
+			id = SystemInfo.Player ?? "local";
 			userName = "Player";
 			authenticated = true;
 			if (callback != null) callback(true);
