@@ -239,7 +239,7 @@ public class NewStoreScript : MonoBehaviour
 		gunMoveCounter = 0;
 		ButtonsCategorySection.MoveToPostion(0, false, 0.65f);
 		CategoryScreenUpgrdaesection.MoveToPostion(0, false, 0.7f);
-		onSniperButton(id-1);
+		onSniperButton(id+1);
 	}
 
 	private int StepCountDamage()

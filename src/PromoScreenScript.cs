@@ -24,6 +24,7 @@ public class PromoScreenScript : MonoBehaviour {
 	// Use this for initialization
 	IEnumerator Start () {
 		yield return new WaitForFixedUpdate();
+		StartInit();
 	}
 	
 	private void StartInit()

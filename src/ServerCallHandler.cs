@@ -51,7 +51,10 @@ public static class ServerCallHandler
 					{
 						guns.Add(new GunData { id = (int)info.id, name = info.name, currency = info.cash_god, price = (int)info.buyingAmount, isUnlocked = info.count > 0 });
 						if (info.discount > 0)
+						{
 							Constants.discountedWeaponInfo = info;
+							Constants.shouldShowPromoWeapon = true;
+						}
 					}
 				}
 				Constants.CachedServerData_Weapons = guns;

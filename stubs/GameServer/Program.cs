@@ -271,7 +271,7 @@ public static class GameServer
 		if (State.gangs.Any(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) || (imei.Length > 0 && g.imei == imei)))
 			return Reply("DuplicateValues_EMAIL_IMEI_NAME", "The gang name or device is already registered.", null);
 		Gang gang = new Gang { GangId = State.nextGangId++, name = name, eid = eid, imei = imei, gold = State.startGold, CashInHand = State.startCash, TP = State.startTP, energy = 100, health = 100 };
-		gang.weapons.Add(1);
+		gang.weapons.Add(2);
 		State.gangs.Add(gang);
 		Save();
 		return Ok("Gang " + name + " registered.", gang);

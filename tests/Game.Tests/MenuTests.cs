@@ -202,6 +202,10 @@ public class MenuTests : IDisposable
 		ToMenuPastTutorial();
 		Assert.Equal(1f, HealthManager.HealthPercentage);
 		HealthManager.SetHealthValues(40);
+		MenuRun.Do("click HealthButton", "frames 60");
+		Assert.True(MenuRun.Shown("Health"));
+		MenuRun.Do("click CloseHealthButton", "frames 60");
+		Assert.False(MenuRun.Shown("Health"));
 		MenuRun.Do("click HealthButton", "frames 60", "click RefillHealthButton");
 		LocalServer.Until(() => HealthManager.HealthPercentage == 1f);
 		Assert.Equal(10, GameServer.State.gangs[0].gold);
@@ -240,7 +244,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J16_SquadMemberIsHiredForItsPrice()
+	public void J16_SquadMemberIsHiredForItsPriceThenSelected()
 	{
 		ToMenuPastTutorial();
 		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter2", "frames 60");
@@ -252,6 +256,9 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click SquadCharacter2");
 		Assert.True(MenuRun.Active("SquadSelect"));
 		Assert.False(MenuRun.Active("SquadBuy"));
+		MenuRun.Do("click SquadSelect", "frames 60");
+		Assert.False(MenuRun.Shown("SquadSelectScreen"));
+		Assert.True(MenuRun.Shown("SquadCharactersScreen"));
 	}
 
 	[Fact]
@@ -334,12 +341,12 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J33_MenuCrossPromotionShowsUntilThePlayerMovesOn()
+	public void J33_MenuCrossPromotionIsTappedAndStaysClosed()
 	{
 		ToMenuPastTutorial();
 		NORRELIATapdaqHandler ads = UnityEngine.Object.FindObjectOfType<NORRELIATapdaqHandler>();
 		Assert.True(ads.mainMenuCPObject.activeSelf);
-		MenuRun.Do("click PlayButton");
+		Assert.Contains("CrosspromotionAction GetItNow", MenuRun.Do("click MainMenuAd"));
 		Assert.False(ads.mainMenuCPObject.activeSelf);
 		ads.ShowOverAllMainMenu();
 		Assert.False(ads.mainMenuCPObject.activeSelf);

@@ -93,8 +93,8 @@ public class ServerTests : IDisposable
 		Assert.Equal("Wolves", Constants.CachedServerData_GangBO.name);
 		Assert.Equal(ResponceStatusCodes.Success, Call(cb => ServerCallHandler.GetWeapons(caller, cb)));
 		Assert.Equal(12, Constants.CachedServerData_Weapons.Count);
-		Assert.True(Constants.CachedServerData_Weapons[0].isUnlocked);
-		Assert.False(Constants.CachedServerData_Weapons[1].isUnlocked);
+		Assert.False(Constants.CachedServerData_Weapons[0].isUnlocked);
+		Assert.True(Constants.CachedServerData_Weapons[1].isUnlocked);
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ using Xunit;
 // J10-J15 and the guided first gun purchase (J41) through the host, and the rules they rest on.
 public class StoreTests : IDisposable
 {
-	// Billing that takes the money: each purchase comes back paid and awaiting the server's verification.
+	// Billing that takes the money: each purchase comes back paid and awaiting the server's verification; pack n is priced $n.99.
 	class PaidBilling : IGoogleBilling
 	{
 		public readonly List<string> owned = new List<string>();
@@ -23,7 +23,7 @@ public class StoreTests : IDisposable
 		public void queryInventory(string[] skus)
 		{
 			List<GooglePurchase> purchases = owned.ConvertAll(sku => new GooglePurchase { productId = sku, originalJson = Receipt(sku), signature = "signed" });
-			GoogleIABManager.RaiseQueryInventorySucceeded(purchases, new List<GoogleSkuInfo>());
+			GoogleIABManager.RaiseQueryInventorySucceeded(purchases, new List<string>(skus).ConvertAll(sku => new GoogleSkuInfo { productId = sku, price = "$" + sku[sku.Length - 1] + ".99" }));
 		}
 
 		public void consumeProduct(string sku) { }
@@ -37,6 +37,7 @@ public class StoreTests : IDisposable
 	public void Dispose()
 	{
 		GoogleIAB.Billing = new UnpaidBilling();
+		Constants.InApp_PriceList.Clear();
 		server.Dispose();
 		File.Delete(prefs);
 	}
@@ -100,27 +101,52 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_PromoGunIsBoughtAtItsDiscountThroughTheServer()
+	public void J13_PromoOpensAfterAMissionAndItsBuyButtonPaysTheDiscountOnTheServer()
 	{
-		GameServer.State.startGold = 40;
+		Play.Progress(prefs, 5, true);
 		MenuRun.ToMenu(prefs);
+		Assert.False(MenuRun.Shown("Promo"));
+		MenuRun.Do("click LevelPlayButton");
+		LocalServer.Until(() => Play.Shown("Begin"));
+		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 250 0", "tap 0 0", "drag 250 0", "tap 0 0", "frames 10", "key Space");
+		Play.Until(() => Play.Shown("LevelWinFail"), 300);
+		MenuRun.Do("frames 400", "click MenuButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		MenuRun.Do("frames 80");
 		WeaponInfo promo = Constants.discountedWeaponInfo;
-		MenuRun.Do("send Promo PromoButtonPressed", "frames 60");
 		Assert.True(MenuRun.Shown("Promo"));
 		Assert.Equal(promo.discountedbuyingAmount.ToString(), MenuRun.Mesh("PromoNewCost"));
-		MenuRun.Do("send Promo OnBuyPressed_Old");
+		int gold = ServerPreference.GetGold();
+		MenuRun.Do("click PromoBuyButton");
 		LocalServer.Until(() => Constants.getIsGunUnLocked((int)promo.id));
-		Assert.Equal(40 - (int)promo.discountedbuyingAmount, GameServer.State.gangs[0].gold);
-		Assert.Equal(GameServer.State.gangs[0].gold, ServerPreference.GetGold());
+		LocalServer.Until(() => GameServer.State.gangs[0].gold == ServerPreference.GetGold());
+		Assert.Equal(gold - (int)promo.discountedbuyingAmount, GameServer.State.gangs[0].gold);
 		Assert.Contains((int)promo.id, GameServer.State.gangs[0].weapons);
 	}
 
 	[Fact]
-	public void J14_PaidGoldPackIsCreditedOnceTheServerVerifiesIt()
+	public void PromoBuyShortOfGoldOffersGoldThenOpensTheStoreAtThePromoGun()
 	{
-		MenuRun.ToMenu(prefs);
-		GoogleIAB.Billing = new PaidBilling();
-		MenuRun.Do("send IAPScreen GoldOfferSelected 1");
+		GameServer.State.startGold = 5;
+		MenuRun.ToMenu(prefs, () => PreferenceManager.setPromoTimer(DateTime.Now.AddHours(1)));
+		MenuRun.Do("click PromoButton", "frames 60", "click PromoBuyButton");
+		LocalServer.Until(() => MenuRun.Shown("CategoryScreenUpgrdaesection"));
+		MenuRun.Do("frames 60");
+		Assert.True(MenuRun.Shown("IAPScreen") && MenuRun.Shown("CoinsPanel"));
+		Assert.True(MenuRun.Active("GunModel4") && MenuRun.Active("Gold"));
+		Assert.Equal("40", MenuRun.Text("GunPrice"));
+		Assert.Equal(5, GameServer.State.gangs[0].gold);
+		Assert.DoesNotContain(4, GameServer.State.gangs[0].weapons);
+	}
+
+	[Fact]
+	public void J14_GoldPackShowsItsStorePriceAndIsCreditedOnceTheServerVerifiesIt()
+	{
+		MenuRun.ToMenu(prefs, () => GoogleIAB.Billing = new PaidBilling());
+		MenuRun.Do("click AddCoinsButton", "frames 60", "click CoinsButton", "frames 60");
+		Assert.True(MenuRun.Shown("CoinsPanel"));
+		Assert.Equal("$2.99", MenuRun.Mesh("GoldPrice2"));
+		MenuRun.Do("click GoldPack2");
 		LocalServer.Until(() => ServerPreference.GetGold() == 60);
 		Assert.Equal("60", MenuRun.Text("PlayerCoins"));
 		Assert.Single(GameServer.State.orders);
@@ -130,7 +156,9 @@ public class StoreTests : IDisposable
 	public void UnpaidPurchaseCreditsNothing()
 	{
 		MenuRun.ToMenu(prefs);
-		Assert.Contains("purchase failed", MenuRun.Do("send IAPScreen CashOfferSelected 0", "frames 100"));
+		MenuRun.Do("click AddCoinsButton", "frames 60", "click CashButton", "frames 60");
+		Assert.Equal("BUY", MenuRun.Mesh("CashPrice1"));
+		Assert.Contains("purchase failed", MenuRun.Do("click CashPack1", "frames 100"));
 		Assert.Equal(500, ServerPreference.GetCash());
 		Assert.Empty(GameServer.State.orders);
 	}
@@ -160,7 +188,6 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void J41_GunBuyTutorialGuidesTheFirstPurchaseAfterLevelThree()
 	{
-		GameServer.State.startCash = 2000;
 		MenuRun.ToMenu(prefs, () => PreferenceManager.setLatestLevel(3));
 		Constants.isComingFromGameplay = true;
 		SwitchScreenScript.Target = "Menu";
@@ -168,16 +195,19 @@ public class StoreTests : IDisposable
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		MenuRun.Do("frames 80");
 		Assert.True(MenuRun.Active("GunWelcomeGuide"));
-		MenuRun.Do("send Store ForceStore", "frames 80");
+		MenuRun.Do("click GunWelcomeStoreButton", "frames 80");
 		Assert.True(MenuRun.Active("GunSelectionGuide") && MenuRun.Active("WeaponSwipeGuide"));
 		MenuRun.Do("click Gun1");
 		Assert.True(MenuRun.Active("GunBuyGuide"));
 		MenuRun.Do("click ButtonBuyGun");
 		Assert.True(MenuRun.Active("GunEquipGuide"));
+		Assert.Equal(0, ServerPreference.GetCash());
 		MenuRun.Do("click ButtonEquipGun");
 		Assert.True(MenuRun.Active("GunBuyConfirmationGuide"));
-		MenuRun.Do("send Store GunBuyTutorialComplete");
+		MenuRun.Do("click GunBuyDoneButton");
 		Assert.True(MenuRun.Active("GunPlayGuide"));
 		Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
+		MenuRun.Do("frames 60", "click LevelPlayButton");
+		Assert.Equal("Level3", SwitchScreenScript.Target);
 	}
 }

@@ -114,7 +114,12 @@ public static partial class Scenes
 		Kit.Button("RateMayBe", rateUs.gameObject, rate.OnMayBe);
 		Kit.Button("RateDontShow", rateUs.gameObject, rate.OnDontShow);
 
-		// In-app purchase screen: coins and cash tabs
+		// In-app purchase screen: coins and cash tabs, each with eight packs: a button labelled with the amount, and a price text that the store's prices replace
+		IAPScreenManager.InappProduct MPack(string currency, int i, AnimateTweenUsingPositionArray panel, int amount, string productId, UnityEngine.Events.UnityAction onClick)
+		{
+			GameObject pack = Kit.Button(currency + "Pack" + (i + 1), panel.gameObject, onClick, amount.ToString());
+			return new IAPScreenManager.InappProduct { productId = productId, priceText = Kit.Add<TextMesh>(Kit.Obj(currency + "Price" + (i + 1), pack), t => t.text = "BUY").gameObject };
+		}
 		AnimateTweenUsingPositionArray iap = Kit.Panel("IAPScreen");
 		IAPScreenManager iapManager = Kit.Add<IAPScreenManager>(iap.gameObject, m => {
 			m.IAPScreen = iap;
@@ -122,7 +127,13 @@ public static partial class Scenes
 			m.CashPanel = Kit.Panel("CashPanel", iap.gameObject);
 			m.CoinsButton = Kit.Panel("CoinsButton", iap.gameObject, true);
 			m.CashButton = Kit.Panel("CashButton", iap.gameObject, true);
-			m.inAppPrices = new IAPScreenManager.InappProduct[0];
+			m.inAppPrices = new IAPScreenManager.InappProduct[16];
+			for (int i = 0; i < 8; i++)
+			{
+				int id = i;
+				m.inAppPrices[i] = MPack("Gold", i, m.CoinsPanel, InAppHandler.GoldQuantities[i], InAppHandler.InAppIDsGold[i], () => m.GoldOfferSelected(id));
+				m.inAppPrices[8 + i] = MPack("Cash", i, m.CashPanel, InAppHandler.CashQuantities[i], InAppHandler.InAppIDsCash[i], () => m.CashOfferSelected(id));
+			}
 		});
 		Kit.Add<Button>(iapManager.CoinsButton.gameObject).onClick.AddListener(iapManager.onGetCoins);
 		Kit.Add<Button>(iapManager.CashButton.gameObject).onClick.AddListener(iapManager.onGetCash);
@@ -189,9 +200,11 @@ public static partial class Scenes
 		GameObject gunTutorial = Kit.Obj("GunBuyTutorial");
 		Kit.Add<GunBuyStoreTutorial>(gunTutorial, t => {
 			t.welcomeDialogue = MHidden("GunWelcomeGuide", gunTutorial);
+			Kit.Button("GunWelcomeStoreButton", t.welcomeDialogue, store.ForceStore, "TO THE STORE");
 			t.gunSelectionGuide = MHidden("GunSelectionGuide", gunTutorial);
 			t.gunBuyGuide = MHidden("GunBuyGuide", gunTutorial);
 			t.gunBuyConfirmationGuide = MHidden("GunBuyConfirmationGuide", gunTutorial);
+			Kit.Button("GunBuyDoneButton", t.gunBuyConfirmationGuide, store.GunBuyTutorialComplete, "DONE");
 			t.gunEquipGuide = MHidden("GunEquipGuide", gunTutorial);
 			t.playGuide = MHidden("GunPlayGuide", gunTutorial);
 		});
@@ -264,6 +277,7 @@ public static partial class Scenes
 		for (int i = 0; i < menu.squadDetails.Length; i++)
 			menu.squadDetails[i].SquadMember = MHidden("SquadMember" + (i + 1), squadSelect);
 		Kit.Add<Button>(menu.squadBuy).onClick.AddListener(menu.onBuyButton);
+		Kit.Add<Button>(menu.squadSelect).onClick.AddListener(menu.onBuyButton);
 		Kit.Button("SquadButton", mainMenuObj, menu.OnSquadButton);
 		Kit.Button("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
 		Kit.Button("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
@@ -271,6 +285,7 @@ public static partial class Scenes
 		Kit.Button("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
 		Kit.Button("HealthButton", mainMenuObj, menu.OnHealthPressed);
 		Kit.Button("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
+		Kit.Button("CloseHealthButton", menu.Health.gameObject, menu.OnHealthRefillCanceled);
 		Kit.Button("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
 		Kit.Button("MusicButton", menu.OptionsMenu.gameObject, menu.OnMusicPressed);
 		Kit.Button("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
@@ -302,7 +317,7 @@ public static partial class Scenes
 			p.promoButton = promoButton;
 			p.label = MHidden("PromoLabel", promo.gameObject);
 		});
-		MSend("PromoBuyButton", promo.gameObject, promo.gameObject, "OnBuyPressed");
+		MSend("PromoBuyButton", promo.gameObject, promo.gameObject, "OnBuyPressed_Old");
 		MSend("PromoCloseButton", promo.gameObject, promo.gameObject, "Hide");
 		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
 

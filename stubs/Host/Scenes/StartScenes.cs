@@ -62,7 +62,7 @@ public static partial class Scenes
 		Kit.Add<SoundManager>(Kit.Obj("SoundManager"));
 		Kit.Add<InAppHandler>(Kit.Obj("InAppHandler"));
 		Kit.Add<LeaderBoardManager>(Kit.Obj("LeaderBoardManager"));
-		Kit.Add<NORRELIATapdaqHandler>(Kit.Obj("NORRELIATapdaqHandler"));
+		Kit.Add<NORRELIATapdaqHandler>(Kit.Obj("NORRELIATapdaqHandler"), h => h.mainMenuCPObject = Kit.Button("MainMenuAd", h.gameObject, h.ClickMainMenuAd));
 		Kit.Add<TapStreamManager>(Kit.Obj("TapStreamManager"));
 		Kit.Add<UpsightAdmanager>(Kit.Obj("UpsightManager", null, "UpsightManager"));
 		Kit.Add<FuelPushServiceHandler>(Kit.Obj("FuelPushServiceHandler", null, "FuelServiceManager"));
