@@ -500,7 +500,7 @@ public class EnemyScript : MonoBehaviour
             }
         }
 
-        if (IsAlive)
+        if (isAlive)
         {
             OnStartingFire();
             isFiring = true;
@@ -518,6 +518,7 @@ public class EnemyScript : MonoBehaviour
 			OnEnemyExit ();
 		}
 		LMC.totalEnemyUnitsInScene--;
+		this.Recycle ();
 	}
 	
 	void updateHealthBar ()

@@ -46,6 +46,7 @@ public class EnemySoldierScript : EnemyScript
 		fireSound.Stop();
 		HeadArea.SetActive(true);
 		onSpawn(pData, et);
+		target = et.gameObject;
 	}
 
 	public override void OnStartingFire()

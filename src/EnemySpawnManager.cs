@@ -252,6 +252,7 @@ public class EnemySpawnManager : MonoBehaviour {
         switch(pEnemyType) {
             case 0:
                 EnemySoldierScript sEnemy = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                sEnemy.transform.parent = transform;
                 sEnemy.playStepSound();
                 sEnemy.onSoldierSpawnSAD(sadLvlManager.getEnemyData(0));
                 break;
@@ -297,6 +298,7 @@ public class EnemySpawnManager : MonoBehaviour {
         switch(pEnemyType) {
             case 0:
                 EnemySoldierScript sEnemy = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                sEnemy.transform.parent = transform;
                 sEnemy.playStepSound();
                 sEnemy.onSoldierSpawnPAB(sadLvlManager.getEnemyData(0), getSoldierExitFixedSpawnPoint());
                 break;

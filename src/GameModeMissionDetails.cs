@@ -34,6 +34,7 @@ public class GameModeMissionDetails : MonoBehaviour
 			Missions.text = LevelsCleared + "/" + TotalCampaignLevels;
 			LeanTween.scaleX(LevelsBar.gameObject,((float)LevelsCleared/TotalCampaignLevels),1f);
 		}
+		LevelToPlay = (isTraining ? _TrainingLevelInfo : _LevelInfo)._LevelData[0];
 		levelDetail.text = Constants.ResolveTextSize(LevelToPlay.Message1, 25);
 		reward.text = LevelToPlay.CashCost.ToString();
 	}

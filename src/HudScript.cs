@@ -53,6 +53,7 @@ public class HudScript : MonoBehaviour
 		ExitBehavior.OnGameOver += onMissionFailed;
 		EnemyScript.OnCivilianKilled += onMissionFailed;
 		EnemyScript.OnEnemyKilled += onEnemyKilled;
+		FiringRangeDummy.OnDummyHit += updateHUD;
 	}
 
 	void OnDisable()
@@ -61,6 +62,7 @@ public class HudScript : MonoBehaviour
 		ExitBehavior.OnGameOver -= onMissionFailed;
 		EnemyScript.OnCivilianKilled -= onMissionFailed;
 		EnemyScript.OnEnemyKilled -= onEnemyKilled;
+		FiringRangeDummy.OnDummyHit -= updateHUD;
 	}
 
 	void Start()

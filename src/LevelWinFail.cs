@@ -50,7 +50,6 @@ public class LevelWinFail : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-		_EpisodeInfo = FindObjectOfType<Sniper3dEpisodeInfo>();
 		Constants.missionEnded = true;
 
 		FindObjectOfType<NORRELIATapdaqHandler>().ShowLevelEndAd();
@@ -66,6 +65,7 @@ public class LevelWinFail : MonoBehaviour
     {
 		ControlScript = FindObjectOfType<MouseLook>();
 		enemyhandler = FindObjectOfType<Sniper3DEnemyHandler>();
+		_EpisodeInfo = FindObjectOfType<Sniper3dEpisodeInfo>();
 		Constants.Current_Scene = Constants.Android_Scene.LEVELFAILCOMPLETE;
 
 		if (Constants.shouldShowPromoWeapon) {
@@ -287,9 +287,16 @@ public class LevelWinFail : MonoBehaviour
 			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
 		}
 
+		// The latest level stays within the campaign levels of the episode data, so that Play finds its scene.
+		int campaignLevels = 0;
+		foreach (Sniper3DLevelInfo episode in _EpisodeInfo._EpisodeData) {
+			if (episode.LevelType == Sniper3DLevelWindow.LevelType.Level) {
+				campaignLevels += episode._LevelData.Length;
+			}
+		}
 		if (PreferenceManager.GetHasFinishedLevel(Constants.Selected_Level)) {
 			xpToGive = 0;
-		} else if (!Constants.isGameOver) {
+		} else if (!Constants.isGameOver && Constants.Selected_Level < campaignLevels) {
 			PreferenceManager.setLatestLevel(Constants.Selected_Level);
 		}
 	

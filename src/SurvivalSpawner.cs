@@ -36,6 +36,8 @@ public class SurvivalSpawner : MonoBehaviour {
 	int counter=0;
 	IEnumerator SpawningRoutine()
 	{
+		// The enemies remaining are those on the field and the wave to come, so a kill never leaves none.
+		LMC.g_enemyUnitsRemaining += 1 + (counter/2);
 		while(!Constants.isGameOver)
 		{
 			for(int i=0;i<1+(counter/2);i++)
@@ -44,6 +46,7 @@ public class SurvivalSpawner : MonoBehaviour {
 				int randomPosition = Random.Range(0,SpawnPoints.Length);
 				
 				GameObject enemyUnit = Instantiate (EnemyPrefabs [randomVal], new Vector3 (SpawnPoints [counter%4].position.x + (Random.Range(0.0f, 30.0f) - 15f), SpawnPoints [counter%4].position.y, SpawnPoints [counter%4].position.z + (Random.Range(0.0f, 30.0f) - 15f)), Quaternion.identity) as GameObject;
+				enemyUnit.transform.parent = transform;
 				EnemySoldierScript enemy = enemyUnit.GetComponent<EnemySoldierScript> ();
 				enemy.target = Targets[randomPosition].gameObject;
 				enemy.MAX_HEALTH = CurrentHealth;
@@ -51,6 +54,7 @@ public class SurvivalSpawner : MonoBehaviour {
 				StartCoroutine(enemy.StartBehaviour ());
 			}
 			counter++;
+			LMC.g_enemyUnitsRemaining += 1 + (counter/2);
 			if(counter==1)
 			{
 				yield return new WaitForSeconds(15);

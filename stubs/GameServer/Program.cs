@@ -245,6 +245,7 @@ public static class GameServer
 				gang.energy = Int(call, "CurrentEnergy");
 				gang.health = Int(call, "CurrentHealth");
 				gang.killPoints += Int(call, "KillPointsGained");
+				gang.TP += Int(call, "KillPointsGained");
 				gang.experiencePoints += Int(call, "ExperiencePointsGained");
 				gang.gold += Int(call, "GoldGained");
 				gang.CashInHand += Int(call, "CashGained");

@@ -1,12 +1,13 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityStandardAssets.Vehicles.Aeroplane;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 using static Play;
 
 // The other mission types (J34-J39), each played from the start through the host's typed commands, then the rules
-// they rest on (spawning, waves, escape, the chase's triggers).
+// they rest on (spawning, waves, escape, the chase's triggers). Every shot is checked to raise no exception.
 public class ModeTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();
@@ -59,8 +60,7 @@ public class ModeTests : IDisposable
 		Transform aim = part != null ? target.transform.Find(part) : null;
 		MouseLook look = UnityEngine.Object.FindObjectOfType<MouseLook>();
 		look.transform.LookAt(aim ? aim.position : target.transform.position + Vector3.up * 0.9f);
-		Run("key Space");
-		Run("frames 40");
+		Assert.DoesNotContain("[exception]", Run("key Space") + Run("frames 40"));
 	}
 
 	static void Kill(GameObject enemy)
@@ -93,6 +93,14 @@ public class ModeTests : IDisposable
 
 	static bool Won() { return Shown("WinTitle"); }
 	static bool Failed() { return Shown("LoseTitle"); }
+	static string Text(string name) { return Obj(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+	// Once the result has counted up, the cash it shows for the kills.
+	static string CashShown()
+	{
+		Run("frames 200");
+		return Text("CashReward");
+	}
 
 	// ---- one test per job ----
 
@@ -108,6 +116,8 @@ public class ModeTests : IDisposable
 		Assert.True(Won());
 		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
 		Assert.Equal(4, Constants.totalSpawn);
+		Assert.Equal(3, Constants.kill_count_soldier);
+		Assert.Equal(Constants.getLevelCash().ToString(), CashShown());
 		Assert.Equal(21, PreferenceManager.getLevelNumber());
 	}
 
@@ -115,6 +125,10 @@ public class ModeTests : IDisposable
 	public void J34_point_a_to_b_fails_once_enough_enemies_get_through()
 	{
 		StartLevel(21);
+		Until(() => LMC.g_enemiesEscaped > 0, 3000);
+		Run("frames 5");
+		Assert.Equal(1, LMC.g_enemiesEscaped);
+		Assert.All(Living(), e => Assert.Equal("Exit", e.target.transform.parent.name));
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Failed());
 		Assert.Equal(LMC.currentLevelData.PABEscapeCount, LMC.g_enemiesEscaped);
@@ -122,22 +136,29 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J35_survival_sends_growing_waves_until_they_shoot_the_player_dead()
+	public void J35_survival_sends_growing_waves_past_kills_until_they_shoot_the_player_dead()
 	{
 		StartLevel(19, 4, "SurvivalWindow1", "SurvivalLevel");
+		Assert.Equal("SURVIVAL", Text("MissionTitle"));
 		Func<int> count = () => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length;
 		Until(() => count() == 1);
 		EnemySoldierScript first = UnityEngine.Object.FindObjectOfType<EnemySoldierScript>();
 		Assert.Equal(15f, first.MAX_HEALTH);
 		Assert.Equal(4f, first.GetComponent<NavMeshAgent>().speed);
-		Run("frames 760");
-		Assert.Equal(2, count());
-		Run("frames 1250");
-		Assert.Equal(4, count());
+		Run("frames 5");
 		ShootAt(first.gameObject);
+		Assert.True(first.currentHealth <= 0);
+		Assert.Equal(1, Constants.kill_count_soldier);
+		Assert.True(Shown("EnemiesLeft"));
+		Assert.Equal("1", Text("EnemiesLeft"));
+		Until(() => count() == 2, 1000);
+		Run("frames 5");
+		Kill(Array.Find(Living(), e => e != first).gameObject);
+		Until(() => count() == 4, 1500);
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Failed());
 		Assert.True(UnityEngine.Object.FindObjectOfType<PlayerScript>().isPlayerDead());
+		Assert.Equal("20", CashShown());
 	}
 
 	[Fact]
@@ -145,6 +166,7 @@ public class ModeTests : IDisposable
 	{
 		StartLevel(22);
 		CarController car = UnityEngine.Object.FindObjectOfType<CarController>();
+		Assert.True(car.transform.position.z < 1);
 		Until(() => Obj("Gunman2").GetComponent<PrisonerBehaviour>().enabled);
 		Assert.Equal(0f, car.MaxSpeed);
 		Kill(Obj("Gunman1"));
@@ -157,6 +179,33 @@ public class ModeTests : IDisposable
 		Assert.Equal(8f, car.MaxSpeed);
 		ShootUntilResult();
 		Assert.True(Won());
+	}
+
+	[Fact]
+	public void J36_the_helicopter_holds_for_the_ambush_then_chases_the_thief_and_the_last_level_stays_the_latest()
+	{
+		StartLevel(25);
+		Assert.Equal("MISSION 26", Text("MissionTitle"));
+		AeroplaneAiControl heli = Obj("PlayerHeli").GetComponent<AeroplaneAiControl>();
+		Assert.True(heli.transform.position.z < 5);
+		Until(() => Obj("Gunman2").GetComponent<PrisonerBehaviour>().enabled);
+		Assert.True(heli.StopHeli);
+		Kill(Obj("Gunman1"));
+		Kill(Obj("Gunman2"));
+		Run("frames 5");
+		Assert.False(heli.StopHeli);
+		Until(() => Shown("SeatedThief"), 3000);
+		Assert.False(Shown("Thief"));
+		Assert.False(Obj("ThiefHeli").GetComponent<AeroplaneAiControl>().StopHeli);
+		Assert.False(heli.StopHeli);
+		ShootUntilResult();
+		Assert.True(Won());
+		Assert.Equal(25, PreferenceManager.getLatestLevel());
+		Run("click MenuButton");
+		Until(() => Application.loadedLevelName == "Menu");
+		Run("frames 60");
+		Run("click LevelPlayButton");
+		Until(() => Application.loadedLevelName == "Level25" && Shown("Begin"));
 	}
 
 	[Fact]
@@ -191,11 +240,15 @@ public class ModeTests : IDisposable
 	public void J38_the_marked_target_shot_on_its_route_wins()
 	{
 		StartLevel(24);
+		Assert.Equal("MISSION 25", Text("MissionTitle"));
 		Until(() => Shown("Boss"));
 		Run("frames 10");
 		ShootUntilResult();
 		Assert.True(Won());
+		Run("frames 200");
 		Assert.True(Obj("Hostage").GetComponent<EnemyScript>().currentHealth > 0);
+		Assert.False(Obj("Boss").GetComponent<EnemyScript>().IsAlive);
+		Assert.Equal("10", CashShown());
 	}
 
 	[Fact]
@@ -212,8 +265,10 @@ public class ModeTests : IDisposable
 	public void J39_the_firing_range_dummies_fall_to_hits_and_the_last_completes_the_training()
 	{
 		StartLevel(1, 3, "TrainingLevelWindow1", "TrainingLevel0");
+		Assert.Equal("TRAINING 1", Text("MissionTitle"));
 		ShootAt(Obj("Dummy1"));
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		Assert.Equal("1", Text("EnemiesLeft"));
 		ShootAt(Obj("Dummy2"));
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
 		ShootAt(Obj("Dummy2"), "DummyHead");
@@ -222,6 +277,11 @@ public class ModeTests : IDisposable
 		Assert.True(Won());
 		Assert.Equal(2, Constants.kill_count_soldier);
 		Assert.Equal(1, GameServer.State.gangs[0].killPoints);
+		Run("frames 100");
+		Run("click MenuButton");
+		Until(() => Application.loadedLevelName == "Menu");
+		Run("frames 60");
+		Assert.Equal("1/4", Obj("TrainingProgress").GetComponent<TextMesh>().text);
 	}
 
 	// ---- the rules they rest on ----

@@ -85,6 +85,16 @@ public static partial class Scenes
 			m.LevelsContent = (RectTransform)levelsContent.transform;
 		});
 		Kit.Button("LevelPlayButton", levelsEpisode.gameObject, Kit.Add<LevelPlayScript>(levelsEpisode.gameObject).OnLevelPlay);
+		// The training card's progress (trainings done of all), its level's details and reward
+		GameObject training = Kit.Obj("TrainingDetails", levelModes.gameObject);
+		Kit.Add<GameModeMissionDetails>(training, d => {
+			d.isTraining = true;
+			d._TrainingLevelInfo = System.Array.Find(episodes._EpisodeData, e => e.LevelType == Sniper3DLevelWindow.LevelType.TrainingLevel);
+			d.Missions = MMesh("TrainingProgress", training);
+			d.levelDetail = MMesh("TrainingDetail", training);
+			d.reward = MMesh("TrainingReward", training);
+			d.LevelsBar = Kit.Obj("TrainingBar", training);
+		});
 		AnimateTweenUsingPositionArray levelBottomBar = Kit.Panel("LevelScreenBottomBar");
 		Kit.Button("StoreButton", levelBottomBar.gameObject, Kit.Add<LevelScreenBottomBarScript>(levelBottomBar.gameObject).OnStoreButton);
 

@@ -1,9 +1,13 @@
 // Stands in for the scenes of the game's other mission types: the wave levels (Stand and Deliver, Point A to B),
-// survival, the vehicle chase, the drone, the marked target and the firing range. Each starts from the sniper, HUD and
-// result screen of a plain mission scene (with its placed people taken away) and adds what its type's scripts look
-// up; src/Data/ModeLevels.json says which level is of which type and holds their values.
+// survival, the car and helicopter chases, the drone, the marked target and the firing range. Each starts from the
+// sniper, HUD and result screen of a plain mission scene (with its placed people taken away, its briefing titled with
+// the scene's own level) and adds what its type's scripts look up; src/Data/ModeLevels.json says which level is of
+// which type and holds their values.
 using System.Collections.Generic;
+using Sniper3D.LevelWindow;
 using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.Vehicles.Aeroplane;
 using UnityStandardAssets.Vehicles.Car;
 
 public static partial class Scenes
@@ -25,13 +29,14 @@ public static partial class Scenes
 		public float carSpeed, thiefCarSpeed, stayTime, bossDelay;
 	}
 
-	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")]
+	[Scene("Level20")] [Scene("Level21")] [Scene("Level22")] [Scene("Level23")] [Scene("Level24")] [Scene("Level25")]
 	[Scene("SurvivalLevel")] [Scene("TrainingLevel0")]
 	static void ModeLevelScene(string name)
 	{
 		ModeTable t = Kit.Data(new ModeTable(), "ModeLevels");
 		ModeLevel lv = t.levels[name];
 		Level("Level" + t.sniperLevel);
+		Briefing("MissionTitle").text = Title(name);
 		Sniper3DEnemyHandler handler = Object.FindObjectOfType<Sniper3DEnemyHandler>();
 		List<GameObject> placed = new List<GameObject>();
 		foreach (Transform child in handler.transform)
@@ -47,9 +52,36 @@ public static partial class Scenes
 		case "Training": TrainingScene(t, LevelDataLoader.Instance.getLevelData(lv.episode, lv.index), player); break;
 		case "Survival": SurvivalScene(t); break;
 		case "Chase": ChaseScene(t, player, enemies); break;
+		case "HeliChase": HeliChaseScene(t, player, enemies); break;
 		case "Drone": DroneScene(t, player, enemies); break;
 		case "Target": handler.enemyData = t.target; TargetScene(t, enemies); break;
 		}
+	}
+
+	static Text Briefing(string name)
+	{
+		return Object.FindObjectOfType<MouseLook>().beginScreen.transform.Find(name).GetComponent<Text>();
+	}
+
+	// The scene's level in the episode data: LevelN is the (N+1)-th level of its type, SurvivalLevel the first.
+	static string Title(string name)
+	{
+		Sniper3DLevelWindow.LevelType type = name == "SurvivalLevel" ? Sniper3DLevelWindow.LevelType.Survival
+			: name.StartsWith("Training") ? Sniper3DLevelWindow.LevelType.TrainingLevel : Sniper3DLevelWindow.LevelType.Level;
+		int n = type == Sniper3DLevelWindow.LevelType.Survival ? 0 : int.Parse(name.Substring(type.ToString().Length));
+		foreach (Sniper3DLevelInfo episode in Object.FindObjectOfType<Sniper3dEpisodeInfo>()._EpisodeData)
+		{
+			if (episode.LevelType != type) continue;
+			if (n < episode._LevelData.Length) return episode._LevelData[n].Title;
+			n -= episode._LevelData.Length;
+		}
+		return null;
+	}
+
+	// What the briefing's Begin button does besides beginning: the scene's own listeners on it.
+	static void OnBegin(UnityEngine.Events.UnityAction action)
+	{
+		Briefing("Begin").GetComponent<Button>().onClick.AddListener(action);
 	}
 
 	static Vector3 At(float[] p)
@@ -174,7 +206,7 @@ public static partial class Scenes
 			s.PABlevelPositionData = new LevelPositionData[] { Positions("PABPosition0", t.wavePoints, t.waveExits) };
 			s.simpleSoldierPrefab = Gunman("Soldier", null, null, false, false, true);
 			s.humVPrefab = humvScript;
-			s.levelCompleteOrBossShowDelay = 1;
+			s.levelCompleteOrBossShowDelay = 2;
 			s.lvlData = data;
 			s.player = player;
 			OtherUnits(s);
@@ -242,8 +274,8 @@ public static partial class Scenes
 		});
 	}
 
-	// The chase: the player rides a car that an ambush stops; its gunmen wake one a second and shoot, and the car
-	// drives on once they are dead. Further on the car stops again while a thief runs to his car, boards it and
+	// The chase: from Begin the player rides a car that an ambush stops; its gunmen wake one a second and shoot, and
+	// the car drives on once they are dead. Further on the car stops again while a thief runs to his car, boards it and
 	// drives off; the player's car gives chase.
 	static void ChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
 	{
@@ -251,7 +283,9 @@ public static partial class Scenes
 		Kit.Add<BoxCollider>(car, c => { c.center = new Vector3(0, 0.5f, 0); c.size = new Vector3(2, 1, 4); });
 		Kit.Add<Rigidbody>(car, r => { r.isKinematic = true; r.useGravity = false; });
 		Kit.Add<CarController>(car, c => c.MaxSpeed = t.carSpeed);
-		Kit.Add<CarAIControl>(car, a => { a.isCarOn = true; a.SetTarget(Point("RouteEnd", null, t.routeEnd).transform); });
+		CarAIControl driver = Kit.Add<CarAIControl>(car, a => a.isCarOn = true);
+		Transform routeEnd = Point("RouteEnd", null, t.routeEnd).transform;
+		OnBegin(() => driver.SetTarget(routeEnd));
 		player.transform.SetParent(car.transform, false);
 		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
 		for (int i = 0; i < gunmen.Length; i++)
@@ -281,6 +315,39 @@ public static partial class Scenes
 		load.EnemiesToload = new GameObject[] { seated.gameObject };
 		load.TheifCar = thiefDriver;
 		load.policeCar = chase;
+	}
+
+	// The helicopter chase: from Begin the player's helicopter flies its route until an ambush holds it; its gunmen wake
+	// one a second and shoot, and it flies on once they are dead. Further on it holds again while the thief runs to his
+	// helicopter and strikes its owner; it takes off with him and the player's helicopter gives chase.
+	static void HeliChaseScene(ModeTable t, PlayerScript player, GameObject enemies)
+	{
+		GameObject heli = Kit.Obj("PlayerHeli", null, "Vehicle");
+		Kit.Add<BoxCollider>(heli, c => { c.center = new Vector3(0, 0.5f, 0); c.size = new Vector3(2, 1, 4); });
+		Kit.Add<Rigidbody>(heli, r => { r.isKinematic = true; r.useGravity = false; });
+		AeroplaneAiControl pilot = Kit.Add<AeroplaneAiControl>(heli);
+		Transform routeEnd = Point("RouteEnd", null, t.routeEnd).transform;
+		OnBegin(() => pilot.SetTarget(routeEnd));
+		player.transform.SetParent(heli.transform, false);
+		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
+		for (int i = 0; i < gunmen.Length; i++)
+			gunmen[i] = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false).GetComponent<PrisonerBehaviour>();
+		Trigger<HeliToEnemyEncounter>("Ambush", t.ambush, new Vector3(10, 4, 1)).EnemiesToBeActivated = gunmen;
+
+		GameObject thiefHeli = Point("ThiefHeli", enemies, t.thiefCar);
+		AeroplaneAiControl thiefPilot = Kit.Add<AeroplaneAiControl>(thiefHeli, a => { a.StopHeli = true; a.SetTarget(Point("ThiefEscape", null, t.thiefEscape).transform); });
+		EnemySoldierScript seated = Gunman("SeatedThief", thiefHeli, t.thiefCar, false, false, false, false);
+		seated.isSoldier = false;
+		seated.gameObject.SetActive(false);
+		HeliFlyModule boarding = Trigger<HeliFlyModule>("ThiefBoarding", t.thiefCar, new Vector3(10, 4, 10));
+		boarding.TheifCar = thiefPilot;
+		boarding.PoliceCar = pilot;
+		boarding.EnemiesToActivate = new GameObject[] { seated.gameObject };
+		boarding.HeliOwner = Point("HeliOwner", null, t.thiefCar);
+		Kit.Add<ModelAnimatorScript>(boarding.HeliOwner, m => m.animator = Kit.Add<Animator>(Kit.Obj("Model", boarding.HeliOwner)));
+		PrisonerBehaviour thief = Gunman("Thief", null, t.thief, false, false).GetComponent<PrisonerBehaviour>();
+		thief.escapePoint = boarding.transform;
+		Trigger<HeliToEnemyEncounter>("ChaseStart", t.chaseStart, new Vector3(10, 4, 1)).EnemiesToBeActivated = new PrisonerBehaviour[] { thief };
 	}
 
 	// The drone: the player flies the board through the hoops to the mode switch, which takes it to the shooting spot
@@ -331,7 +398,6 @@ public static partial class Scenes
 
 		EnemySoldierScript boss = Gunman("Boss", enemies, t.waypoints[0], false, false);
 		boss.gameObject.SetActive(false);
-		boss.isSoldier = false;
 		boss.GetComponent<PrisonerBehaviour>().IsBoss = true;
 		Kit.Add<BossBehaviour>(boss.gameObject, b => b.TargetGO = route);
 		Kit.Add<EnableBoss>(Kit.Obj("BossSpawner"), e => { e.Boss = boss.gameObject; e.SpawnAfterTime = t.bossDelay; });
