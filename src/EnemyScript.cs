@@ -500,7 +500,7 @@ public class EnemyScript : MonoBehaviour
             }
         }
 
-        if (IsAlive)
+        if (isAlive)
         {
             OnStartingFire();
             isFiring = true;
@@ -524,6 +524,7 @@ public class EnemyScript : MonoBehaviour
 			OnEnemyExit ();
 		}
 		LMC.totalEnemyUnitsInScene--;
+		this.Recycle ();
 	}
 	
 	void updateHealthBar ()
