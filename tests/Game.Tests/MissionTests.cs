@@ -4,8 +4,9 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The in-mission jobs J17-J27, J31 (rate-us on the return) and J40, each played from the start through the host's typed commands, then the rules
-// they rest on (damage and headshots, clip and reload, win and fail, rewards).
+// The in-mission jobs J17-J27 and J40, and what the return to the menu brings (J31 rate-us, J41 the guided first gun
+// purchase), each played from the start through the host's typed commands, then the rules they rest on (damage and
+// headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();
@@ -288,6 +289,33 @@ public class MissionTests : IDisposable
 		Assert.Contains("OpenURL market://", Run("click RateYes"));
 		Assert.Equal(gold + 30, ServerPreference.GetGold());
 		Assert.True(PreferenceManager.HasRatedUs);
+	}
+
+	[Fact]
+	public void J41_back_from_mission_3_the_gun_buy_tutorial_guides_the_first_purchase()
+	{
+		StartMission(2);
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		Run("click NextButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		Until(() => MenuRun.Active("GunWelcomeGuide"), 400);
+		MenuRun.Do("click GunWelcomeStoreButton", "frames 80");
+		Assert.True(MenuRun.Active("GunSelectionGuide") && MenuRun.Active("WeaponSwipeGuide"));
+		MenuRun.Do("click Gun1");
+		Assert.True(MenuRun.Active("GunBuyGuide"));
+		int cash = ServerPreference.GetCash();
+		MenuRun.Do("click ButtonBuyGun");
+		Assert.True(MenuRun.Active("GunEquipGuide"));
+		Assert.Equal(cash - 500, ServerPreference.GetCash());
+		MenuRun.Do("click ButtonEquipGun");
+		Assert.True(MenuRun.Active("GunBuyConfirmationGuide"));
+		MenuRun.Do("click GunBuyDoneButton");
+		Assert.True(MenuRun.Active("GunPlayGuide"));
+		Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
+		MenuRun.Do("frames 60", "click LevelPlayButton");
+		Assert.Equal("Level3", SwitchScreenScript.Target);
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J10-J15 and the guided first gun purchase (J41) through the host, and the rules they rest on.
+// J10-J15 through the host, and the rules they rest on.
 public class StoreTests : IDisposable
 {
 	// Billing that takes the money: each purchase comes back paid and awaiting the server's verification; pack n is priced $n.99.
@@ -183,31 +183,5 @@ public class StoreTests : IDisposable
 		GoogleIAB.Billing = billing;
 		MenuRun.Do("click RestoreButton");
 		Assert.True(PreferenceManager.AdsRemoved);
-	}
-
-	[Fact]
-	public void J41_GunBuyTutorialGuidesTheFirstPurchaseAfterLevelThree()
-	{
-		MenuRun.ToMenu(prefs, () => PreferenceManager.setLatestLevel(3));
-		Constants.isComingFromGameplay = true;
-		SwitchScreenScript.Target = "Menu";
-		Application.LoadLevel("LoadingScene");
-		LocalServer.Until(() => Application.loadedLevelName == "Menu");
-		MenuRun.Do("frames 80");
-		Assert.True(MenuRun.Active("GunWelcomeGuide"));
-		MenuRun.Do("click GunWelcomeStoreButton", "frames 80");
-		Assert.True(MenuRun.Active("GunSelectionGuide") && MenuRun.Active("WeaponSwipeGuide"));
-		MenuRun.Do("click Gun1");
-		Assert.True(MenuRun.Active("GunBuyGuide"));
-		MenuRun.Do("click ButtonBuyGun");
-		Assert.True(MenuRun.Active("GunEquipGuide"));
-		Assert.Equal(0, ServerPreference.GetCash());
-		MenuRun.Do("click ButtonEquipGun");
-		Assert.True(MenuRun.Active("GunBuyConfirmationGuide"));
-		MenuRun.Do("click GunBuyDoneButton");
-		Assert.True(MenuRun.Active("GunPlayGuide"));
-		Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
-		MenuRun.Do("frames 60", "click LevelPlayButton");
-		Assert.Equal("Level3", SwitchScreenScript.Target);
 	}
 }
