@@ -238,7 +238,7 @@ public class MenuTests : IDisposable
 	{
 		ToMenuPastTutorial();
 		EnergyManager.SetEnergyValues(50);
-		MenuRun.Do("send MainMenu OnOptionsPressed", "click NotificationButton");
+		MenuRun.Do("click OptionsButton", "click NotificationButton");
 		Assert.Equal("Notification / Off", MenuRun.Mesh("NotificationLabel"));
 		Assert.DoesNotContain("appExit", MenuRun.Do("quit"));
 	}
@@ -315,7 +315,7 @@ public class MenuTests : IDisposable
 	public void J32_SoundAndMusicTogglesAreSavedAndGateTheSounds()
 	{
 		ToMenuPastTutorial();
-		MenuRun.Do("send MainMenu OnOptionsPressed", "frames 120");
+		MenuRun.Do("click OptionsButton", "frames 120");
 		Assert.True(MenuRun.Shown("OptionsMenu"));
 		MenuRun.Do("click SoundsButton", "click MusicButton");
 		Assert.Equal("Sounds / Off", MenuRun.Mesh("SoundLabel"));

@@ -166,14 +166,19 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J23_air_strike_mines_and_shield()
+	public void J23_air_strike_and_mines_kill_the_enemies_coming_through_and_the_shield_stops_their_fire()
 	{
-		StartMission();
+		StartMission(21);
 		Begin();
+		Until(() => Constants.totalSpawn > 2, 3000);
+		int remaining = LMC.g_enemyUnitsRemaining;
 		Run("click AirStrikeButton");
-		Until(() => UnityEngine.Object.FindObjectsOfType<AirStrikeBomb>().Length == 10, 600);
+		Until(() => LMC.g_enemyUnitsRemaining < remaining, 600);
+		Assert.Equal(10, UnityEngine.Object.FindObjectsOfType<AirStrikeBomb>().Length);
+		remaining = LMC.g_enemyUnitsRemaining;
 		Run("click MinesButton");
-		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<MineItemScript>().Length);
+		Until(() => LMC.g_enemyUnitsRemaining < remaining, 600);
+		Assert.Equal(0, Constants.Bullet_Fired);
 		float health = HealthManager.HealthValue;
 		Run("click ShieldButton");
 		UnityEngine.Object.FindObjectOfType<PlayerScript>().setDamage(10);
@@ -421,7 +426,7 @@ public class MissionTests : IDisposable
 		Shoot();
 		Shoot();
 		Run("frames 120");
-		Run("key Space");
+		Run("click FireButton");
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Shown("WinTitle"));
 	}

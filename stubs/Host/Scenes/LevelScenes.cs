@@ -230,7 +230,7 @@ public static partial class Scenes
 		});
 		GameObject mine = Kit.Prefab("Mine");
 		Kit.Add<MeshRenderer>(mine);
-		Kit.Add<SphereCollider>(mine, c => c.isTrigger = true);
+		Kit.Add<SphereCollider>(mine, c => { c.radius = 2; c.isTrigger = true; });
 		PowerMineScript mines = Kit.Add<PowerMineScript>(Kit.Obj("Mines"), m => {
 			m.player = player;
 			m.minePrefab = Kit.Add<MineItemScript>(mine, i => i.particles = Kit.Add<ParticleEmitter>(mine));
