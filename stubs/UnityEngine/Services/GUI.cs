@@ -11,7 +11,7 @@ namespace UnityEngine
 		/// <summary>Host: while non-null, each texture drawn is listed here (the `screen` command's GUI pass).</summary>
 		public static System.Collections.Generic.List<string> Drawn;
 
-		public static void DrawTexture(Rect position, Texture image) { if (Drawn != null && image != null) Drawn.Add(image.name + " at " + position.center); }
+		public static void DrawTexture(Rect position, Texture image) { if (Drawn != null && image != null) Drawn.Add((image.name.Length > 0 ? image.name : "(unnamed)") + " at " + position.center); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { }
 		public static void Box(Rect position, string text) { }
 		public static void Label(Rect position, string text) { }
