@@ -284,11 +284,7 @@ public class MissionTests : IDisposable
 	public void J31_back_from_a_mission_past_level_5_rate_us_asks_and_yes_pays_thirty_gold()
 	{
 		StartMission();
-		Begin();
-		KillEveryone();
-		Run("frames 400");
-		Run("click NextButton");
-		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		WinThenNextToTheMenu();
 		Until(() => MenuRun.Shown("RateUs"), 400);
 		int gold = ServerPreference.GetGold();
 		Assert.Contains("OpenURL market://", Run("click RateYes"));
@@ -300,11 +296,7 @@ public class MissionTests : IDisposable
 	public void J41_back_from_mission_3_the_gun_buy_tutorial_guides_the_first_purchase()
 	{
 		StartMission(2);
-		Begin();
-		KillEveryone();
-		Run("frames 400");
-		Run("click NextButton");
-		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		WinThenNextToTheMenu();
 		Until(() => MenuRun.Active("GunWelcomeGuide"), 400);
 		MenuRun.Do("click GunWelcomeStoreButton", "frames 80");
 		Assert.True(MenuRun.Active("GunSelectionGuide") && MenuRun.Active("WeaponSwipeGuide"));
@@ -413,6 +405,16 @@ public class MissionTests : IDisposable
 		Shoot();
 		Run("frames 200");
 		Assert.True(HealthManager.HealthValue < health);
+	}
+
+	// Wins the mission and goes on by the result screen's Next to the menu.
+	void WinThenNextToTheMenu()
+	{
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		Run("click NextButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 	}
 
 	void KillEveryone()

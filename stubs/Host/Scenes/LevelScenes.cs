@@ -94,8 +94,8 @@ public static partial class Scenes
 
 		// The briefing with its Begin button
 		GameObject briefing = Kit.Obj("Briefing", hudObj);
-		Sniper3dEpisodeInfo episodes = Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(Kit.Obj("EpisodeInfo")), "Sniper3dEpisodeInfo");
-		Kit.Text("MissionTitle", briefing, episodes._EpisodeData[number / 10]._LevelData[number % 10].Title);
+		Kit.Data(Kit.Add<Sniper3dEpisodeInfo>(Kit.Obj("EpisodeInfo")), "Sniper3dEpisodeInfo");
+		Kit.Text("MissionTitle", briefing, Title(name));
 		Kit.Text("Objective", briefing, "Eliminate every enemy. Don't shoot civilians.");
 
 		MouseLook look = Kit.Add<MouseLook>(cam, m => {
