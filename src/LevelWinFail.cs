@@ -480,7 +480,7 @@ public class LevelWinFail : MonoBehaviour
 					if(won)
 					{
 						PreferenceManager.SetHasFinishedLevel(Constants.Selected_Level, true);
-					}else if(Constants.discountedWeaponInfo!=null && !Constants.getIsGunUnLocked((int)Constants.discountedWeaponInfo.id) && Constants.CachedServerData_GangBO.experiencePoints >= 11 && PreferenceManager.getIsPromoShown() && !PreferenceManager.getIsPromoShownTwice()){
+					}else if(Constants.discountedWeaponInfo!=null && !Constants.getIsGunUnLocked((int)Constants.discountedWeaponInfo.id - 1) && Constants.CachedServerData_GangBO.experiencePoints >= 11 && PreferenceManager.getIsPromoShown() && !PreferenceManager.getIsPromoShownTwice()){
 						Constants.shouldShowPromoWeapon = true;
 						PreferenceManager.resetIsPromoShown();
                         PreferenceManager.setIsPromoShownTwice();

@@ -937,6 +937,15 @@ public class MainMenu : MonoBehaviour
         BG.MoveToPostion(0, false, 0.25f, delegate {
             environmentCamera.gameObject.SetActive(false);
         });
+        MenuAct pop = new MenuAct();
+        pop.MenuPop += () =>
+        {
+            OptionsMenu.OutAnimation();
+            BackButton.OutAnimation();
+            MainMenuBottomBar.InAnimation();
+            environmentCamera.gameObject.SetActive(true);
+        };
+        MainMenuManager.Instance.PushMenuAct(pop);
        
     }
 

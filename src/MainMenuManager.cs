@@ -146,7 +146,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
         }
     }
 
-    void PushMenuAct(MenuAct _menuAct)
+    public void PushMenuAct(MenuAct _menuAct)
     {
         _menuActStack.Push(_menuAct);
     }

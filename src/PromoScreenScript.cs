@@ -30,7 +30,7 @@ public class PromoScreenScript : MonoBehaviour {
 	private void StartInit()
 	{
 		if(Constants.discountedWeaponInfo == null) return;
-		if(Constants.getIsGunUnLocked((int )Constants.discountedWeaponInfo.id )) return;
+		if(Constants.getIsGunUnLocked((int )Constants.discountedWeaponInfo.id - 1)) return;
 		if (Constants.hasPlayedWithPromo && Constants.shouldShowPromoWeapon) {
 			Constants.hasPlayedWithPromo = false;
 			Constants.shouldShowPromoWeapon = false;
@@ -169,8 +169,8 @@ public class PromoScreenScript : MonoBehaviour {
 			switch (code)
 			{
 			case ServerConstants.ResponceStatusCodes.Success:
-				LoadGunData.Instance.GunDataList[gunMoveCounter + 1].isUnlocked = true;
-				Constants.setIsGunUnLocked(gunMoveCounter + 1, true);
+				LoadGunData.Instance.GunDataList[gunMoveCounter].isUnlocked = true;
+				Constants.setIsGunUnLocked(gunMoveCounter, true);
 				Constants.decrementPlayerCoins((int)Constants.discountedWeaponInfo.discountedbuyingAmount);
 				mainmenu.reloadCash();
 				store.PlayGunBuySound();

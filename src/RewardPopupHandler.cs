@@ -38,8 +38,8 @@ public class RewardPopupHandler : MonoBehaviour
 			CashGoldGun.gameObject.SetActive(true);
 			CashGoldGun.FindChild("Gold").GetComponent<TextMesh>().text = news.gold.ToString("N0");
 			CashGoldGun.FindChild("Cash").GetComponent<TextMesh>().text = news.cash.ToString("N0");
-			LoadGunData.Instance.GunDataList[news.itemid].isUnlocked = true;
-			Constants.setIsGunUnLocked(news.itemid, true);
+			LoadGunData.Instance.GunDataList[news.itemid - 1].isUnlocked = true;
+			Constants.setIsGunUnLocked(news.itemid - 1, true);
 		}
 		else if (news.gold > 0)
 		{

@@ -79,7 +79,14 @@ public static class HostRunner
 				tk2dUIItem held = d.Length > 2 ? Named(d[2])?.GetComponent<tk2dUIItem>() : null;
 				if (d.Length > 2 && held == null) { Console.WriteLine("[host] nothing to hold named " + d[2]); break; }
 				held?.SimulatePress(true);
-				Plugin("FingerGestures", "Drag", new Vector2(Num(d[0]), Num(d[1])));
+				// A finger moves the whole way in steps of at most 20 px, one a frame.
+				Vector2 move = new Vector2(Num(d[0]), Num(d[1]));
+				int steps = Mathf.Max(1, Mathf.CeilToInt(Mathf.Max(Mathf.Abs(move.x), Mathf.Abs(move.y)) / 20f));
+				for (int i = 0; i < steps; i++)
+				{
+					Plugin("FingerGestures", "Drag", move / steps);
+					Engine.Frame();
+				}
 				held?.SimulatePress(false);
 				break;
 			case "tap":

@@ -167,9 +167,11 @@ public class LeaderboardTests : IDisposable
 		MenuRun.Do("click LeaderboardButton", "frames 60");
 		Assert.Equal("NEW GUN UNLOCKED", MenuRun.Mesh("Gun"));
 		Assert.Equal("20", GameObject.Find("CashGoldGun").transform.Find("Gold").GetComponent<TextMesh>().text);
-		Assert.True(Constants.getIsGunUnLocked(4));
-		Assert.True(SingeltonBase<LoadGunData>.Instance.GunDataList[4].isUnlocked);
+		Assert.False(Constants.getIsGunUnLocked(4));
 		Assert.Contains(4, wolves.weapons);
 		Assert.Equal(40, Constants.getPlayerCoins());
+		// the store shows the rewarded gun (server weapon 4, the store's fourth) owned, and it equips
+		MenuRun.Do("click RewardOKButton", "frames 60", "click LeaderboardBackButton", "frames 60", "click StoreButton", "frames 60", "click Gun4", "frames 60", "click ButtonEquipGun");
+		Assert.Equal(3, PlayerPrefs.GetInt("SelectedGun"));
 	}
 }

@@ -326,6 +326,9 @@ public class MenuTests : IDisposable
 		Assert.False(sound.isPlaying);
 		MenuRun.Do("click MusicButton");
 		Assert.True(GameObject.Find("BG").GetComponent<AudioSource>().isPlaying);
+		MenuRun.Do("click BackButton", "frames 60");
+		Assert.False(MenuRun.Shown("OptionsMenu") || MenuRun.Shown("BackButton"));
+		Assert.True(MenuRun.Shown("MainMenuBottomBar"));
 	}
 
 	[Fact]

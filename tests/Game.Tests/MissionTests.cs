@@ -43,7 +43,7 @@ public class MissionTests : IDisposable
 		Run("frames 5");
 	}
 
-	// One drag turns the camera by a fiftieth of the dragged angle; the tap that follows settles it there.
+	// The view follows the finger with a lag: a drag of 220 px turns the camera 3 degrees; the tap that follows settles it there.
 	static void Turn(float dx)
 	{
 		Run("drag " + dx + " 0");
@@ -84,10 +84,13 @@ public class MissionTests : IDisposable
 		Assert.Equal("head", Physics.Raycast(cam.position, cam.forward, out RaycastHit first) ? first.collider.name.ToLower() : "");
 		Run("frames 60");
 		Assert.Equal(3, Run("screen").Split("drawn: EnemyArrow").Length - 1);
-		Turn(250);
+		Turn(220);
 		Assert.Equal(3f, cam.localEulerAngles.y, 1);
 		Assert.True(Physics.Raycast(cam.position, cam.forward, out RaycastHit hit));
 		Assert.Equal("Enemy2", hit.collider.name);
+		// a long drag turns the view the way the finger goes
+		Turn(600);
+		Assert.InRange(cam.localEulerAngles.y, 15f, 30f);
 	}
 
 	[Fact]
@@ -119,12 +122,12 @@ public class MissionTests : IDisposable
 		Shoot();
 		Assert.Equal(-10f, Enemy("Enemy1").currentHealth); // 110 - 2 x 60: a headshot doubles the gun's damage
 		Assert.Equal(1, Constants.HeadShots);
-		Turn(250);
+		Turn(220);
 		Shoot();
 		Assert.Equal(50f, Enemy("Enemy2").currentHealth); // 110 - 60: the second gun's body shot
 		Shoot();
-		Turn(-250);
-		Turn(-250);
+		Turn(-220);
+		Turn(-220);
 		Shoot();
 		Assert.Equal(50f, Enemy("Enemy3").currentHealth);
 		Assert.Equal("0", Obj("GunBullets").GetComponent<UnityEngine.UI.Text>().text);
@@ -227,8 +230,8 @@ public class MissionTests : IDisposable
 	{
 		StartMission();
 		Begin();
-		Turn(250);
-		Turn(250);
+		Turn(220);
+		Turn(220);
 		Run("frames 10");
 		Assert.True(Shown("CivilianWarning"));
 		Shoot();
@@ -334,7 +337,7 @@ public class MissionTests : IDisposable
 		Assert.Equal("Level0", Application.loadedLevelName);
 		Begin();
 		Assert.True(Shown("DragPrompt"));
-		Turn(250);
+		Turn(220);
 		Run("frames 10");
 		Assert.True(Shown("ZoomPrompt"));
 		Run("click ZoomButton");
@@ -420,11 +423,11 @@ public class MissionTests : IDisposable
 	void KillEveryone()
 	{
 		Shoot();
-		Turn(250);
+		Turn(220);
 		Shoot();
 		Shoot();
-		Turn(-250);
-		Turn(-250);
+		Turn(-220);
+		Turn(-220);
 		Shoot();
 		Shoot();
 		Run("frames 120");

@@ -112,8 +112,12 @@ public class ModeTests : IDisposable
 		Assert.Equal(4, LMC.g_enemyUnitsRemaining);
 		Until(() => Constants.totalSpawn > 0);
 		Assert.Null(Obj("Heli"));
+		Run("frames 60");
+		Assert.Contains("drawn: EnemyArrow", Run("screen"));
 		ShootUntilResult();
 		Assert.True(Won());
+		Run("frames 200");
+		Assert.Equal(Mathf.Round(4f / UnityEngine.Object.FindObjectOfType<MouseLook>().getTotalBulletsFired() * 10).ToString(), Text("Accuracy"));
 		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
 		Assert.Equal(4, Constants.totalSpawn);
 		Assert.Equal(3, Constants.kill_count_soldier);
@@ -133,6 +137,23 @@ public class ModeTests : IDisposable
 		Assert.True(Failed());
 		Assert.Equal(LMC.currentLevelData.PABEscapeCount, LMC.g_enemiesEscaped);
 		Assert.True(UnityEngine.Object.FindObjectOfType<PlayerScript>().isPlayerDead());
+		// a campaign mission played next keeps its placed enemies where they stand
+		Run("frames 400");
+		Run("click MenuButton");
+		Until(() => Application.loadedLevelName == "Menu");
+		Run("frames 60");
+		Run("click PlayButton");
+		Run("frames 60");
+		Run("click EpisodePanel(Clone) 1");
+		Run("frames 60");
+		Run("click LevelWindow6");
+		Run("click LevelPlayButton");
+		Until(() => Application.loadedLevelName == "Level5" && Shown("Begin"));
+		Run("frames 80");
+		Run("click Begin");
+		Vector3 at = Obj("Enemy1").transform.position;
+		Run("frames 300");
+		Assert.Equal(at, Obj("Enemy1").transform.position);
 	}
 
 	[Fact]

@@ -77,6 +77,20 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
+	public void J2_AnAccountRegisteredFromAnotherDeviceShowsTheMessageAndSignInAgain()
+	{
+		GameServer.State.gangs.Add(new Gang { GangId = GameServer.State.nextGangId++, name = "Bears", eid = "local", imei = "another-device" });
+		BootToRegistration();
+		Assert.Contains("text field \"Player\"", HostRunner.Command("screen"));
+		HostRunner.Command("type Wolves");
+		HostRunner.Command("click ConfirmButton");
+		LocalServer.Until(() => Shown("LoginScreen"));
+		Assert.Contains("LoginError: Email address already registered", HostRunner.Command("screen"));
+		HostRunner.Command("click SignInButton");
+		LocalServer.Until(() => Shown("RegisterScreen"));
+	}
+
+	[Fact]
 	public void J2_StoppedServerShowsRetryAndRetryGoesOn()
 	{
 		GameServer.Stop();

@@ -108,7 +108,7 @@ public class StoreTests : IDisposable
 		Assert.False(MenuRun.Shown("Promo"));
 		MenuRun.Do("click LevelPlayButton");
 		LocalServer.Until(() => Play.Shown("Begin"));
-		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 250 0", "tap 0 0", "drag 250 0", "tap 0 0", "frames 10", "key Space");
+		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "key Space");
 		Play.Until(() => Play.Shown("LevelWinFail"), 300);
 		MenuRun.Do("frames 400", "click MenuButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
@@ -118,10 +118,49 @@ public class StoreTests : IDisposable
 		Assert.Equal(promo.discountedbuyingAmount.ToString(), MenuRun.Mesh("PromoNewCost"));
 		int gold = ServerPreference.GetGold();
 		MenuRun.Do("click PromoBuyButton");
-		LocalServer.Until(() => Constants.getIsGunUnLocked((int)promo.id));
+		LocalServer.Until(() => Constants.getIsGunUnLocked((int)promo.id - 1));
 		LocalServer.Until(() => GameServer.State.gangs[0].gold == ServerPreference.GetGold());
 		Assert.Equal(gold - (int)promo.discountedbuyingAmount, GameServer.State.gangs[0].gold);
 		Assert.Contains((int)promo.id, GameServer.State.gangs[0].weapons);
+		// the store shows the bought gun owned, and no other gun unlocked
+		Assert.False(Constants.getIsGunUnLocked((int)promo.id));
+		MenuRun.Do("frames 60", "click StoreButton", "frames 60", "click Gun" + promo.id, "frames 60", "click ButtonEquipGun");
+		Assert.Equal((int)promo.id - 1, PlayerPrefs.GetInt("SelectedGun"));
+	}
+
+	[Fact]
+	public void PromoCloseCanBeCanceledAndTheMenusTimerButtonReopensTheOffer()
+	{
+		MenuRun.ToMenu(prefs, () => PreferenceManager.setPromoTimer(DateTime.Now.AddHours(1)));
+		MenuRun.Do("frames 60");
+		Assert.Contains("PromoTimer: 59:", MenuRun.Do("screen"));
+		MenuRun.Do("click PromoButton", "frames 60", "click PromoCloseButton", "frames 60");
+		Assert.True(MenuRun.Shown("PromoConfirm"));
+		MenuRun.Do("click PromoConfirmCancel", "frames 60");
+		Assert.False(MenuRun.Shown("PromoConfirm"));
+		Assert.True(MenuRun.Shown("Promo"));
+		MenuRun.Do("click PromoCloseButton", "frames 60", "click PromoConfirmClose", "frames 60");
+		Assert.False(MenuRun.Shown("Promo"));
+	}
+
+	[Fact]
+	public void J13_AMissionLostAfterTheOfferWasClosedOffersItAgainAndCheckoutOpensIt()
+	{
+		Play.Progress(prefs, 5, true);
+		MenuRun.ToMenu(prefs, () => PreferenceManager.setIsPromoShown());
+		GameServer.State.gangs[0].experiencePoints = 11;
+		MenuRun.Do("click LevelPlayButton");
+		LocalServer.Until(() => Play.Shown("Begin"));
+		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "click FireButton");
+		Play.Until(() => Play.Shown("LevelWinFail"), 300);
+		LocalServer.Until(() => MenuRun.Shown("RetryOnlyDialog"));
+		MenuRun.Do("frames 400", "click MenuButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		MenuRun.Do("frames 80");
+		Assert.True(MenuRun.Shown("PromoDialogue2"));
+		MenuRun.Do("click PromoCheckoutButton", "frames 60");
+		Assert.False(MenuRun.Shown("PromoDialogue2"));
+		Assert.True(MenuRun.Shown("Promo"));
 	}
 
 	[Fact]

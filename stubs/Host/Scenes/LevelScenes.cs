@@ -31,6 +31,8 @@ public static partial class Scenes
 	{
 		int number = int.Parse(name.Substring("Level".Length));
 		LevelLayout layout = Kit.Data(new LevelTable(), "Levels").levels[number];
+		// A campaign level has no level data (a mode scene loads its own after this), so none is left from the last.
+		LMC.currentLevelData = null;
 
 		AudioSource Sound(string name, GameObject parent)
 		{
@@ -123,8 +125,8 @@ public static partial class Scenes
 			m.CameraParent = cameraParent;
 			m.beginScreen = briefing;
 			m.promoPanel = Kit.Obj("PromoPanel", hudObj, null, false);
-			m.noZoomSensitivity = 10;
-			m.zoomSensitivity = 10;
+			m.noZoomSensitivity = 2;
+			m.zoomSensitivity = 2;
 			m.overrideStability = true;
 			m.maxStabilityOffset = 1;
 			m.Stability = 0.5f;
@@ -296,7 +298,6 @@ public static partial class Scenes
 
 		// The placed people: enemies that shoot back, the civilian, and the first mission's aim marker
 		GameObject enemies = Kit.Obj("Enemies");
-		Texture2D arrow = new Texture2D(32, 32) { name = "EnemyArrow" };
 		Kit.Add<Sniper3DEnemyHandler>(enemies, h => h.enemyData = layout.enemy);
 		GameObject Person(string name, float[] at, bool civilian, bool shoots = true)
 		{
@@ -304,9 +305,7 @@ public static partial class Scenes
 			{
 				EnemySoldierScript soldier = Gunman(name, enemies, at, shoots, true, false, false);
 				soldier.GetComponent<PrisonerBehaviour>().IsBoss = !shoots;
-				// The arrow that points the sniper to this enemy, at its head
-				Kit.Obj("PointerTargetTag", soldier.gameObject).transform.localPosition = new Vector3(0, EyeHeight, 0);
-				Kit.Add<EnemyIndicator>(soldier.gameObject, i => { i.Indicator = arrow; i.IndicatorDimension = new Vector2(32, 32); });
+				Arrow(soldier.gameObject);
 				return soldier.gameObject;
 			}
 			GameObject go = Kit.Obj(name, enemies, "enemy");

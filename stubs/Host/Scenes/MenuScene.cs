@@ -154,7 +154,7 @@ public static partial class Scenes
 		AnimateTweenUsingPositionArray section = Kit.Panel("CategoryScreenUpgrdaesection", storeObj);
 		GameObject shop = section.gameObject;
 		GameObject[] gunButtons = new GameObject[12];
-		GameObject guns = Kit.Obj("GunsModel", storeObj);
+		GameObject guns = Kit.Panel("GunsModel", storeObj).gameObject;
 		GameObject buyGun = Kit.Obj("ButtonBuyGun", shop);
 		Kit.Obj("Gold", buyGun);
 		Kit.Obj("Cash", buyGun);
@@ -167,7 +167,7 @@ public static partial class Scenes
 			s.LevelNeededGO = levelNeeded;
 			s.MachineBottomBar = Kit.Panel("MachineBottomBar", storeObj);
 			s.CategoryScreenUpgrdaesection = section;
-			s.GunsModel = Kit.Add<AnimateTweenUsingPositionArray>(guns, t => t.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0, 2000, 0) });
+			s.GunsModel = guns.GetComponent<AnimateTweenUsingPositionArray>();
 			s.ButtonsCategorySection = Kit.Panel("ButtonsCategorySection", storeObj);
 			s.LevelScreen = levelsEpisode;
 			s.LevelScreen2 = levelModes;
@@ -182,10 +182,10 @@ public static partial class Scenes
 			s.ButtonBuyGun = buyGun;
 			s.ButtonquipGun = Kit.Obj("ButtonEquipGun", shop);
 			s.EquippedTag = Kit.Add<Text>(Kit.Obj("EquippedTag", shop), t => t.text = "EQUIPPED").gameObject;
-			s.DamageBar = MBar("DamageBar", storeObj);
-			s.StabilityBar = MBar("StabilityBar", storeObj);
-			s.ZoomBar = MBar("ZoomBar", storeObj);
-			s.ClipSizeBar = MBar("ClipSizeBar", storeObj);
+			s.DamageBar = MBar("DamageBar", shop);
+			s.StabilityBar = MBar("StabilityBar", shop);
+			s.ZoomBar = MBar("ZoomBar", shop);
+			s.ClipSizeBar = MBar("ClipSizeBar", shop);
 			s.DamageText = Kit.Text("DamageText", shop);
 			s.StabilityText = Kit.Text("StabilityText", shop);
 			s.ZoomText = Kit.Text("ZoomText", shop);
@@ -306,14 +306,16 @@ public static partial class Scenes
 
 		// The discounted gun offer
 		AnimateTweenUsingPositionArray promo = Kit.Panel("Promo");
-		GameObject promoButton = MHidden("PromoButton", promo.gameObject);
+		// its timer button and label sit on the menu, where they show once the offer is closed
+		GameObject promoButton = MHidden("PromoButton", mainMenuObj);
 		MMesh("PromoTimer", promoButton);
 		Kit.Add<tk2dButton>(promoButton, b => { b.targetObject = promo.gameObject; b.messageName = "PromoButtonPressed"; });
 		AnimateTweenUsingPositionArray promoConfirm = Kit.Panel("PromoConfirm", promo.gameObject);
+		AnimateTweenUsingPositionArray promo2 = Kit.Panel("PromoDialogue2");
 		Kit.Add<PromoScreenScript>(promo.gameObject, p => {
 			p.self = promo;
 			p.confirmDialogue = promoConfirm;
-			p.promo2Dialouge = Kit.Panel("PromoDialogue2", promo.gameObject);
+			p.promo2Dialouge = promo2;
 			p.mainmenu = menu;
 			p.store = store;
 			p.orignalCost = MMesh("PromoOriginalCost", promo.gameObject);
@@ -325,11 +327,13 @@ public static partial class Scenes
 			p.zoom = MMesh("PromoZoom", promo.gameObject);
 			p.ModelGun = Kit.Obj("PromoGunModel", promo.gameObject);
 			p.promoButton = promoButton;
-			p.label = MHidden("PromoLabel", promo.gameObject);
+			p.label = MHidden("PromoLabel", mainMenuObj);
 		});
 		MSend("PromoBuyButton", promo.gameObject, promo.gameObject, "OnBuyPressed_Old");
 		MSend("PromoCloseButton", promo.gameObject, promo.gameObject, "Hide");
 		MSend("PromoConfirmClose", promoConfirm.gameObject, promo.gameObject, "ConfirmHide");
+		MSend("PromoConfirmCancel", promoConfirm.gameObject, promo.gameObject, "ConfirmDontHide");
+		MSend("PromoCheckoutButton", promo2.gameObject, promo.gameObject, "CheckoutButtonPressed");
 
 		// The tournament leaderboard: period buttons, clock, participants, the bars of the top 1/5/20/50 % and the rest, reward screens, reward news
 		AnimateTweenUsingPositionArray board = Kit.Panel("Leaderboard");

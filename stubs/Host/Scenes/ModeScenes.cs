@@ -119,6 +119,13 @@ public static partial class Scenes
 		return model;
 	}
 
+	// The arrow that points the sniper to an enemy, at its head
+	static void Arrow(GameObject enemy)
+	{
+		Kit.Obj("PointerTargetTag", enemy).transform.localPosition = new Vector3(0, EyeHeight, 0);
+		Kit.Add<EnemyIndicator>(enemy, i => { i.Indicator = new Texture2D(32, 32) { name = "EnemyArrow" }; i.IndicatorDimension = new Vector2(32, 32); });
+	}
+
 	// A person with an EnemySoldierScript and a PrisonerBehaviour (off unless `behaviour`): shoots at the player in
 	// ShootMode, else the behaviour only marks it as a scripted enemy.
 	static EnemySoldierScript Gunman(string name, GameObject parent, float[] at, bool shoots, bool behaviour, bool prefab = false, bool walks = true)
@@ -205,6 +212,7 @@ public static partial class Scenes
 			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", t.wavePoints, null) };
 			s.PABlevelPositionData = new LevelPositionData[] { Positions("PABPosition0", t.wavePoints, t.waveExits) };
 			s.simpleSoldierPrefab = Gunman("Soldier", null, null, false, false, true);
+			Arrow(s.simpleSoldierPrefab.gameObject);
 			s.humVPrefab = humvScript;
 			s.levelCompleteOrBossShowDelay = 2;
 			s.lvlData = data;
@@ -261,6 +269,7 @@ public static partial class Scenes
 	static void SurvivalScene(ModeTable t)
 	{
 		EnemySoldierScript soldier = Gunman("SurvivalSoldier", null, null, true, true, true);
+		Arrow(soldier.gameObject);
 		typeof(EnemyScript).GetField("myData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(soldier, t.enemy);
 		GameObject prefab = soldier.gameObject;
 		Kit.Add<SurvivalSpawner>(Kit.Obj("SurvivalSpawner"), s => {
@@ -291,6 +300,7 @@ public static partial class Scenes
 		for (int i = 0; i < gunmen.Length; i++)
 		{
 			EnemySoldierScript gunman = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false);
+			Arrow(gunman.gameObject);
 			gunman.isSoldier = false;
 			gunmen[i] = gunman.GetComponent<PrisonerBehaviour>();
 		}
@@ -331,7 +341,10 @@ public static partial class Scenes
 		player.transform.SetParent(heli.transform, false);
 		PrisonerBehaviour[] gunmen = new PrisonerBehaviour[t.gunmen.Length];
 		for (int i = 0; i < gunmen.Length; i++)
+		{
 			gunmen[i] = Gunman("Gunman" + (i + 1), enemies, t.gunmen[i], true, false).GetComponent<PrisonerBehaviour>();
+			Arrow(gunmen[i].gameObject);
+		}
 		Trigger<HeliToEnemyEncounter>("Ambush", t.ambush, new Vector3(10, 4, 1)).EnemiesToBeActivated = gunmen;
 
 		GameObject thiefHeli = Point("ThiefHeli", enemies, t.thiefCar);
@@ -382,7 +395,7 @@ public static partial class Scenes
 		modeSwitch.ShootModeItems = new GameObject[0];
 		modeSwitch.HoverModeItems = new GameObject[0];
 		for (int i = 0; i < t.droneEnemies.Length; i++)
-			Gunman("DroneEnemy" + (i + 1), enemies, t.droneEnemies[i], true, false);
+			Arrow(Gunman("DroneEnemy" + (i + 1), enemies, t.droneEnemies[i], true, false).gameObject);
 	}
 
 	// The marked target: the boss walks its route to the exit, panics and hides when the player fires; a guard kills

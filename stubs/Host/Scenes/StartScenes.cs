@@ -35,6 +35,7 @@ public static partial class Scenes
 			c.loginEmail = Label("LoginEmail", c.loginScreen);
 			c.loginPassword = Label("LoginPassword", c.loginScreen);
 			c.loginErrorMessage = Label("LoginError", c.loginScreen, false);
+			Button("SignInButton", c.loginScreen, login, "UserLoginPressed");
 			c.registerScreen = Panel("RegisterScreen", login);
 			c.registerEmail = Label("RegisterEmail", c.registerScreen);
 			c.registerPassword = Label("RegisterPassword", c.registerScreen);

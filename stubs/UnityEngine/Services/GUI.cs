@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's immediate-mode GUI and Gizmos: textures drawn are listed for the host's `screen`; a text field can receive the host's typed text.
+// Stand-in for UnityEngine's immediate-mode GUI and Gizmos: textures and text fields drawn are listed for the host's `screen`; a text field can receive the host's typed text.
 namespace UnityEngine
 {
 	public static class GUI
@@ -8,7 +8,7 @@ namespace UnityEngine
 
 		public static GUISkin skin = new GUISkin();
 
-		/// <summary>Host: while non-null, each texture drawn is listed here (the `screen` command's GUI pass).</summary>
+		/// <summary>Host: while non-null, each texture and text field drawn is listed here (the `screen` command's GUI pass).</summary>
 		public static System.Collections.Generic.List<string> Drawn;
 
 		public static void DrawTexture(Rect position, Texture image) { if (Drawn != null && image != null) Drawn.Add((image.name.Length > 0 ? image.name : "(unnamed)") + " at " + position.center); }
@@ -18,7 +18,9 @@ namespace UnityEngine
 
 		public static string TextField(Rect position, string text)
 		{
-			return TypedText ?? text;
+			text = TypedText ?? text;
+			if (Drawn != null) Drawn.Add("text field \"" + text + "\" at " + position.center);
+			return text;
 		}
 	}
 
