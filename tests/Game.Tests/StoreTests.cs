@@ -49,6 +49,20 @@ public class StoreTests : IDisposable
 		MenuRun.Do("click StoreButton", "frames 60");
 	}
 
+	// From the menu, plays the next mission: turns onto its civilian and fires; once the result screen shows what
+	// `resultShows` waits for, goes back to the menu.
+	void MissionThenMenu(Func<bool> resultShows)
+	{
+		MenuRun.Do("click LevelPlayButton");
+		LocalServer.Until(() => Play.Shown("Begin"));
+		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "click FireButton");
+		Play.Until(() => Play.Shown("LevelWinFail"), 300);
+		LocalServer.Until(resultShows);
+		MenuRun.Do("frames 400", "click MenuButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		MenuRun.Do("frames 80");
+	}
+
 	[Fact]
 	public void J10_StoreShowsEachGunsStatsPriceAndCurrency()
 	{
@@ -106,13 +120,7 @@ public class StoreTests : IDisposable
 		Play.Progress(prefs, 5, true);
 		MenuRun.ToMenu(prefs);
 		Assert.False(MenuRun.Shown("Promo"));
-		MenuRun.Do("click LevelPlayButton");
-		LocalServer.Until(() => Play.Shown("Begin"));
-		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "key Space");
-		Play.Until(() => Play.Shown("LevelWinFail"), 300);
-		MenuRun.Do("frames 400", "click MenuButton");
-		LocalServer.Until(() => Application.loadedLevelName == "Menu");
-		MenuRun.Do("frames 80");
+		MissionThenMenu(() => true);
 		WeaponInfo promo = Constants.discountedWeaponInfo;
 		Assert.True(MenuRun.Shown("Promo"));
 		Assert.Equal(promo.discountedbuyingAmount.ToString(), MenuRun.Mesh("PromoNewCost"));
@@ -149,14 +157,7 @@ public class StoreTests : IDisposable
 		Play.Progress(prefs, 5, true);
 		MenuRun.ToMenu(prefs, () => PreferenceManager.setIsPromoShown());
 		GameServer.State.gangs[0].experiencePoints = 11;
-		MenuRun.Do("click LevelPlayButton");
-		LocalServer.Until(() => Play.Shown("Begin"));
-		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "click FireButton");
-		Play.Until(() => Play.Shown("LevelWinFail"), 300);
-		LocalServer.Until(() => MenuRun.Shown("RetryOnlyDialog"));
-		MenuRun.Do("frames 400", "click MenuButton");
-		LocalServer.Until(() => Application.loadedLevelName == "Menu");
-		MenuRun.Do("frames 80");
+		MissionThenMenu(() => MenuRun.Shown("RetryOnlyDialog"));
 		Assert.True(MenuRun.Shown("PromoDialogue2"));
 		MenuRun.Do("click PromoCheckoutButton", "frames 60");
 		Assert.False(MenuRun.Shown("PromoDialogue2"));
