@@ -79,7 +79,8 @@ public static class HostRunner
 				tk2dUIItem held = d.Length > 2 ? Named(d[2])?.GetComponent<tk2dUIItem>() : null;
 				if (d.Length > 2 && held == null) { Console.WriteLine("[host] nothing to hold named " + d[2]); break; }
 				held?.SimulatePress(true);
-				// A finger moves the whole way in steps of at most 20 px, one a frame.
+				// The finger goes down first, then moves the whole way in steps of at most 20 px, one a frame.
+				Plugin("FingerGestures", "Tap", new Vector2(Screen.width / 2f, Screen.height / 2f));
 				Vector2 move = new Vector2(Num(d[0]), Num(d[1]));
 				int steps = Mathf.Max(1, Mathf.CeilToInt(Mathf.Max(Mathf.Abs(move.x), Mathf.Abs(move.y)) / 20f));
 				for (int i = 0; i < steps; i++)
@@ -101,7 +102,7 @@ public static class HostRunner
 					finally { GUI.TypedText = null; }
 				}
 				break;
-			case "screen": Screen(); break;
+			case "screen": ShowScreen(); break;
 			case "prefs":
 				Console.WriteLine(File.Exists(PlayerPrefs.FilePath) ? File.ReadAllText(PlayerPrefs.FilePath) : "{}");
 				break;
@@ -132,17 +133,22 @@ public static class HostRunner
 		return found;
 	}
 
-	// `click NAME N` clicks the N-th (from 1) active object of that name, such as one of several same-named cards.
+	static bool IsButton(Component c)
+	{
+		return c is UnityEngine.UI.Button || c is tk2dUIItem || c.GetType().GetMethod("SimulateClick", Type.EmptyTypes) != null;
+	}
+
+	// `click NAME N` clicks the N-th (from 1) shown object of that name, such as one of several same-named cards.
 	static void Click(string name)
 	{
-		GameObject go = Named(name);
+		GameObject go = Engine.Objects().Find(g => g.name == name && Shown(g));
 		int space = name.LastIndexOf(' ');
 		if (go == null && space > 0 && int.TryParse(name.Substring(space + 1), out int nth))
 		{
 			string card = name.Substring(0, space);
-			go = Engine.Objects().FindAll(g => g.name == card && g.activeInHierarchy).ElementAtOrDefault(nth - 1);
+			go = Engine.Objects().FindAll(g => g.name == card && Shown(g)).ElementAtOrDefault(nth - 1);
 		}
-		if (go == null || !go.activeInHierarchy) { Console.WriteLine("[host] nothing to click named " + name); return; }
+		if (go == null) { Console.WriteLine("[host] nothing shown to click named " + name); return; }
 		bool any = false;
 		foreach (Component c in go.GetComponents<Component>())
 		{
@@ -189,8 +195,8 @@ public static class HostRunner
 		return true;
 	}
 
-	// The stand-in for the renderer: the scene, the panels shown and every visible text.
-	static void Screen()
+	// The stand-in for the renderer: the scene, the panels shown, the buttons shown and every visible text.
+	static void ShowScreen()
 	{
 		StringBuilder sb = new StringBuilder();
 		sb.AppendLine("scene: " + Application.loadedLevelName);
@@ -198,6 +204,10 @@ public static class HostRunner
 		foreach (GameObject go in Engine.Objects())
 			if (go.GetComponent<AnimateTweenUsingPositionArray>() != null && Shown(go)) panels.Add(go.name);
 		sb.AppendLine("panels: " + string.Join(", ", panels));
+		List<string> buttons = new List<string>();
+		foreach (GameObject go in Engine.Objects())
+			if (Shown(go) && go.GetComponents<Component>().Any(IsButton) && !buttons.Contains(go.name)) buttons.Add(go.name);
+		sb.AppendLine("buttons: " + string.Join(", ", buttons));
 		foreach (GameObject go in Engine.Objects())
 		{
 			if (!Shown(go)) continue;

@@ -51,7 +51,7 @@ public class LeaderboardTests : IDisposable
 	{
 		MenuRun.ToMenu(prefs);
 		SingeltonBase<LeaderBoardManager>.Instance.OnAddScoreToLeaderBorad(1234);
-		MenuRun.Do("click LeaderboardButton", "click GoogleRanksButton", "frames 60");
+		MenuRun.Do("click LeaderboardButton", "frames 60", "click GoogleRanksButton", "frames 60");
 		Assert.Equal("Loading.", MenuRun.Text("GoogleLoading"));
 		MenuRun.Do("frames 100");
 		Assert.Equal("1. Player 1234", string.Join(" ", new[] { "Rank", "Name", "Score" }.Select(n => GameObject.Find("GoogleRow1").transform.Find(n).GetComponent<UnityEngine.UI.Text>().text)));
@@ -171,7 +171,10 @@ public class LeaderboardTests : IDisposable
 		Assert.Contains(4, wolves.weapons);
 		Assert.Equal(40, Constants.getPlayerCoins());
 		// the store shows the rewarded gun (server weapon 4, the store's fourth) owned, and it equips
-		MenuRun.Do("click RewardOKButton", "frames 60", "click LeaderboardBackButton", "frames 60", "click StoreButton", "frames 60", "click Gun4", "frames 60", "click ButtonEquipGun");
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+		MenuRun.Do("click RewardOKButton", "frames 60", "click LeaderboardBackButton", "frames 60");
+		MenuRun.Episode(1);
+		MenuRun.Do("click StoreButton", "frames 60", "click Gun4", "frames 60", "click ButtonEquipGun");
 		Assert.Equal(3, PlayerPrefs.GetInt("SelectedGun"));
 	}
 }

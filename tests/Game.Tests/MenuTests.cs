@@ -32,6 +32,9 @@ public static class MenuRun
 
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 
+	// From the main menu, Play opens the episodes and the n-th episode its level list, with its Play and Store.
+	public static string Episode(int n) { return Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) " + n, "frames 60"); }
+
 	public static string Do(params string[] lines)
 	{
 		string output = "";
@@ -91,7 +94,7 @@ public class MenuTests : IDisposable
 		Assert.Equal(4, episodes.Length);
 		Assert.True(episodes[0].ActivePanel.activeSelf);
 		Assert.False(episodes[1].ActivePanel.activeSelf);
-		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60");
+		MenuRun.Episode(1);
 		Assert.True(MenuRun.Shown("LevelsEpisode") && MenuRun.Shown("LevelScreenBottomBar"));
 		Assert.Equal(1, Constants.CURRENT_EPISODE);
 		Assert.False(GameObject.Find("LevelWindow2").GetComponent<Sniper3D.LevelWindow.Sniper3DLevelWindow>().isLocked);
@@ -103,7 +106,7 @@ public class MenuTests : IDisposable
 	{
 		ToMenuPastTutorial(10);
 		Assert.True(GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>()[1].ActivePanel.activeSelf);
-		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 2", "frames 60");
+		MenuRun.Episode(2);
 		Assert.NotNull(GameObject.Find("LevelWindow11"));
 		Assert.Null(GameObject.Find("LevelWindow1"));
 	}
@@ -112,6 +115,7 @@ public class MenuTests : IDisposable
 	public void J6_LevelPlaySpendsEnergyAndLoadsTheNextLevel()
 	{
 		ToMenuPastTutorial(2);
+		MenuRun.Episode(1);
 		MenuRun.Do("click LevelPlayButton");
 		Assert.Equal(90f, EnergyManager.EnergyValue, 3);
 		Assert.Equal("Level2", SwitchScreenScript.Target);
@@ -125,7 +129,8 @@ public class MenuTests : IDisposable
 	public void ChosenLevelWindowIsTheLevelPlayed()
 	{
 		ToMenuPastTutorial(3);
-		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60", "click LevelWindow3", "click LevelPlayButton");
+		MenuRun.Episode(1);
+		MenuRun.Do("click LevelWindow3", "click LevelPlayButton");
 		Assert.Equal("Level2", SwitchScreenScript.Target);
 		Assert.Equal(3, Constants.Selected_Level);
 	}
@@ -134,7 +139,8 @@ public class MenuTests : IDisposable
 	public void LockedLevelWindowSelectsNothing()
 	{
 		ToMenuPastTutorial();
-		MenuRun.Do("click PlayButton", "frames 60", "click EpisodePanel(Clone) 1", "frames 60", "click LevelWindow5");
+		MenuRun.Episode(1);
+		MenuRun.Do("click LevelWindow5");
 		Assert.False(Constants.IsLevelSelected);
 	}
 
@@ -152,6 +158,7 @@ public class MenuTests : IDisposable
 	public void LowEnergyOpensTheEnergyPanelInsteadOfPlaying()
 	{
 		ToMenuPastTutorial();
+		MenuRun.Episode(1);
 		EnergyManager.SetEnergyValues(10);
 		MenuRun.Do("click LevelPlayButton", "frames 60");
 		Assert.Equal("Menu", Application.loadedLevelName);
@@ -238,7 +245,7 @@ public class MenuTests : IDisposable
 	{
 		ToMenuPastTutorial();
 		EnergyManager.SetEnergyValues(50);
-		MenuRun.Do("click OptionsButton", "click NotificationButton");
+		MenuRun.Do("click OptionsButton", "frames 120", "click NotificationButton");
 		Assert.Equal("Notification / Off", MenuRun.Mesh("NotificationLabel"));
 		Assert.DoesNotContain("appExit", MenuRun.Do("quit"));
 	}
@@ -250,10 +257,10 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter2", "frames 60");
 		Assert.Equal("SHARPSHOOTER 2", MenuRun.Mesh("SquadMemberName"));
 		Assert.True(MenuRun.Active("SquadMember2") && MenuRun.Active("SquadGoldIcon"));
-		MenuRun.Do("click SquadBuy");
+		MenuRun.Do("click SquadBuy", "frames 60");
 		Assert.Equal(18, ServerPreference.GetGold());
 		Assert.True(PreferenceManager.getSquad(1));
-		MenuRun.Do("click SquadCharacter2");
+		MenuRun.Do("click SquadCharacter2", "frames 60");
 		Assert.True(MenuRun.Active("SquadSelect"));
 		Assert.False(MenuRun.Active("SquadBuy"));
 		MenuRun.Do("click SquadSelect", "frames 60");
@@ -266,7 +273,7 @@ public class MenuTests : IDisposable
 	{
 		GameServer.State.startCash = 20;
 		ToMenuPastTutorial();
-		MenuRun.Do("click SquadCharacter3", "click SquadBuy");
+		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter3", "frames 60", "click SquadBuy");
 		Assert.Equal(20, ServerPreference.GetCash());
 		Assert.False(PreferenceManager.getSquad(2));
 	}
@@ -347,9 +354,9 @@ public class MenuTests : IDisposable
 	public void J41_HireSquadTutorialGuidesClickSelectionAndPlay()
 	{
 		ToMenuPastTutorial();
-		MenuRun.Do("send MainMenu ForceHireSquad");
+		MenuRun.Do("send MainMenu ForceHireSquad", "frames 60");
 		Assert.True(MenuRun.Active("SquadClickGuide"));
-		MenuRun.Do("click SquadCharacter2");
+		MenuRun.Do("click SquadCharacter2", "frames 60");
 		Assert.True(MenuRun.Active("SquadMemberGuide") && !MenuRun.Active("SquadClickGuide"));
 		MenuRun.Do("click SquadBuy");
 		Assert.True(MenuRun.Active("SquadPlayGuide"));

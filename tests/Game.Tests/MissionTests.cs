@@ -32,6 +32,8 @@ public class MissionTests : IDisposable
 		Run("click ConfirmButton");
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Run("frames 60");
+		if (tutorialsDone)
+			MenuRun.Episode(latest < 10 ? 1 : 2);
 		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
 		LocalServer.Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
 		Run("frames 80");
@@ -88,9 +90,14 @@ public class MissionTests : IDisposable
 		Assert.Equal(3f, cam.localEulerAngles.y, 1);
 		Assert.True(Physics.Raycast(cam.position, cam.forward, out RaycastHit hit));
 		Assert.Equal("Enemy2", hit.collider.name);
-		// a long drag turns the view the way the finger goes
-		Turn(600);
-		Assert.InRange(cam.localEulerAngles.y, 15f, 30f);
+		// a long drag turns the view the way the finger goes, right and then back left
+		Run("drag 600 0");
+		Run("frames 30");
+		float right = cam.localEulerAngles.y;
+		Assert.InRange(right, 15f, 30f);
+		Run("drag -600 0");
+		Run("frames 30");
+		Assert.InRange(cam.localEulerAngles.y, 0f, right - 10f);
 	}
 
 	[Fact]

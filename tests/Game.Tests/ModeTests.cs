@@ -34,20 +34,12 @@ public class ModeTests : IDisposable
 			Until(() => Application.loadedLevelName == "Menu");
 		}
 		Run("frames 60");
+		MenuRun.Episode(episode == 0 ? 2 : episode);
 		if (episode == 0)
-		{
-			Run("click LevelPlayButton");
 			scene = "Level" + latest;
-		}
 		else
-		{
-			Run("click PlayButton");
-			Run("frames 60");
-			Run("click EpisodePanel(Clone) " + episode);
-			Run("frames 60");
 			Run("click " + window);
-			Run("click LevelPlayButton");
-		}
+		Run("click LevelPlayButton");
 		Until(() => Application.loadedLevelName == scene && Shown("Begin"));
 		Run("frames 80");
 		Run("click Begin");
@@ -91,6 +83,9 @@ public class ModeTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 1500);
 	}
 
+	// The enemy arrows that the screen shows.
+	static int Arrows() { return Run("screen").Split("drawn: EnemyArrow").Length - 1; }
+
 	static bool Won() { return Shown("WinTitle"); }
 	static bool Failed() { return Shown("LoseTitle"); }
 	static string Text(string name) { return Obj(name).GetComponent<UnityEngine.UI.Text>().text; }
@@ -114,6 +109,10 @@ public class ModeTests : IDisposable
 		Assert.Null(Obj("Heli"));
 		Run("frames 60");
 		Assert.Contains("drawn: EnemyArrow", Run("screen"));
+		// the HUMV is shown by its arrow too
+		Until(() => UnityEngine.Object.FindObjectOfType<EnemyHUMVScript>()?.currentHealth > 0, 3000);
+		Run("frames 60");
+		Assert.Equal(Living().Length, Arrows());
 		ShootUntilResult();
 		Assert.True(Won());
 		Run("frames 200");
@@ -141,8 +140,9 @@ public class ModeTests : IDisposable
 		Run("frames 400");
 		Run("click MenuButton");
 		Until(() => Application.loadedLevelName == "Menu");
-		Run("frames 60");
-		Run("click PlayButton");
+		Run("frames 150");
+		// the menu opens on the episode of the latest level; Back leads to the episodes
+		Run("click BackButton");
 		Run("frames 60");
 		Run("click EpisodePanel(Clone) 1");
 		Run("frames 60");
@@ -195,6 +195,8 @@ public class ModeTests : IDisposable
 		Run("frames 5");
 		Assert.Equal(8f, car.MaxSpeed);
 		Until(() => Shown("SeatedThief"), 3000);
+		Run("frames 60");
+		Assert.Equal(1, Arrows());
 		Assert.False(Shown("Thief"));
 		Assert.True(Obj("ThiefCar").GetComponent<CarAIControl>().isCarOn);
 		Assert.Equal(8f, car.MaxSpeed);
@@ -216,6 +218,8 @@ public class ModeTests : IDisposable
 		Run("frames 5");
 		Assert.False(heli.StopHeli);
 		Until(() => Shown("SeatedThief"), 3000);
+		Run("frames 60");
+		Assert.Equal(1, Arrows());
 		Assert.False(Shown("Thief"));
 		Assert.False(Obj("ThiefHeli").GetComponent<AeroplaneAiControl>().StopHeli);
 		Assert.False(heli.StopHeli);
@@ -224,7 +228,7 @@ public class ModeTests : IDisposable
 		Assert.Equal(25, PreferenceManager.getLatestLevel());
 		Run("click MenuButton");
 		Until(() => Application.loadedLevelName == "Menu");
-		Run("frames 60");
+		Run("frames 150");
 		Run("click LevelPlayButton");
 		Until(() => Application.loadedLevelName == "Level25" && Shown("Begin"));
 	}
@@ -263,7 +267,8 @@ public class ModeTests : IDisposable
 		StartLevel(24);
 		Assert.Equal("MISSION 25", Text("MissionTitle"));
 		Until(() => Shown("Boss"));
-		Run("frames 10");
+		Run("frames 60");
+		Assert.Equal(Living().Length, Arrows());
 		ShootUntilResult();
 		Assert.True(Won());
 		Run("frames 200");
@@ -287,6 +292,8 @@ public class ModeTests : IDisposable
 	{
 		StartLevel(1, 3, "TrainingLevelWindow1", "TrainingLevel0");
 		Assert.Equal("TRAINING 1", Text("MissionTitle"));
+		Run("frames 60");
+		Assert.Equal(2, Arrows());
 		ShootAt(Obj("Dummy1"));
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
 		Assert.Equal("1", Text("EnemiesLeft"));

@@ -45,7 +45,11 @@ public class StoreTests : IDisposable
 	void ToStore(int cash)
 	{
 		GameServer.State.startCash = cash;
-		MenuRun.ToMenu(prefs, () => Sniper3DTutorialPreferenceManager.SetHasBeenThroughStoreTutorialBuyGun(true));
+		MenuRun.ToMenu(prefs, () => {
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughStoreTutorialBuyGun(true);
+		});
+		MenuRun.Episode(1);
 		MenuRun.Do("click StoreButton", "frames 60");
 	}
 
@@ -53,6 +57,7 @@ public class StoreTests : IDisposable
 	// `resultShows` waits for, goes back to the menu.
 	void MissionThenMenu(Func<bool> resultShows)
 	{
+		MenuRun.Episode(1);
 		MenuRun.Do("click LevelPlayButton");
 		LocalServer.Until(() => Play.Shown("Begin"));
 		MenuRun.Do("frames 80", "click Begin", "frames 5", "drag 220 0", "tap 0 0", "drag 220 0", "tap 0 0", "frames 10", "click FireButton");
@@ -108,9 +113,10 @@ public class StoreTests : IDisposable
 	public void J12_EquipSelectsABoughtGunButNotALockedOne()
 	{
 		ToStore(4000);
+		// a locked gun offers no equip button
+		MenuRun.Do("click Gun4", "frames 60");
+		Assert.True(MenuRun.Active("ButtonBuyGun") && !MenuRun.Active("ButtonEquipGun"));
 		MenuRun.Do("click Gun3", "click ButtonBuyGun", "click ButtonEquipGun");
-		Assert.Equal(2, PlayerPrefs.GetInt("SelectedGun"));
-		MenuRun.Do("frames 60", "click Gun4", "send Store OnSelectGun");
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedGun"));
 	}
 
@@ -207,7 +213,7 @@ public class StoreTests : IDisposable
 	public void J15_RemoveAdsAndRestoreTurnAdsOffOnlyWhenPaid()
 	{
 		MenuRun.ToMenu(prefs);
-		MenuRun.Do("click RemoveAdsButton", "click RestoreButton", "frames 100");
+		MenuRun.Do("click OptionsButton", "frames 120", "click RemoveAdsButton", "click RestoreButton", "frames 100");
 		Assert.False(PreferenceManager.AdsRemoved);
 		GoogleIAB.Billing = new PaidBilling();
 		MenuRun.Do("click RemoveAdsButton");
@@ -221,7 +227,7 @@ public class StoreTests : IDisposable
 		PaidBilling billing = new PaidBilling();
 		billing.owned.Add("tsb.noads");
 		GoogleIAB.Billing = billing;
-		MenuRun.Do("click RestoreButton");
+		MenuRun.Do("click OptionsButton", "frames 120", "click RestoreButton");
 		Assert.True(PreferenceManager.AdsRemoved);
 	}
 }

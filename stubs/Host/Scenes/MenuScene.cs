@@ -202,8 +202,8 @@ public static partial class Scenes
 			int id = i;
 			Kit.Add<Button>(gunButtons[id - 1]).onClick.AddListener(() => store.onSniperButton(id));
 		}
-		MSend("StorePlayButton", storeObj, storeObj, "onPlayPressed");
-		MSend("StoreBackButton", storeObj, storeObj, "onBackPressed");
+		MSend("StorePlayButton", store.MachineBottomBar.gameObject, storeObj, "onPlayPressed");
+		MSend("StoreBackButton", store.MachineBottomBar.gameObject, storeObj, "onBackPressed");
 
 		// The menu tutorials and the error popup
 		Kit.Add<Sniper3DMenuTutorialManager>(Kit.Obj("MenuTutorial"), t => t.weaponSwipeGuide = MHidden("WeaponSwipeGuide", t.gameObject));
@@ -272,7 +272,8 @@ public static partial class Scenes
 			m.EnergyBar = Kit.Obj("MenuEnergyBar", mainMenuObj).transform;
 			Kit.Add<Animation>(Kit.Obj("EnergyBarGlow", m.EnergyBar.gameObject));
 			m.SquadScreen = Kit.Panel("SquadScreen", mainMenuObj);
-			m.SquadCharactersScreen = Kit.Panel("SquadCharactersScreen", mainMenuObj);
+			// the member cards are in place on the squad screen until one is chosen
+			m.SquadCharactersScreen = Kit.Panel("SquadCharactersScreen", m.SquadScreen.gameObject, true);
 			m.SquadSelectScreen = squadSelect.GetComponent<AnimateTweenUsingPositionArray>();
 			m.SelectScreenHpBar = Kit.Obj("SquadHpBar", squadSelect);
 			m.SelectScreenAccuracyBar = Kit.Obj("SquadAccuracyBar", squadSelect);
@@ -288,12 +289,14 @@ public static partial class Scenes
 			menu.squadDetails[i].SquadMember = MHidden("SquadMember" + (i + 1), squadSelect);
 		Kit.Add<Button>(menu.squadBuy).onClick.AddListener(menu.onBuyButton);
 		Kit.Add<Button>(menu.squadSelect).onClick.AddListener(menu.onBuyButton);
-		Kit.Button("SquadButton", mainMenuObj, menu.OnSquadButton);
-		Kit.Button("SquadCharacter1", mainMenuObj, menu.onSquadCharacter1);
-		Kit.Button("SquadCharacter2", mainMenuObj, menu.onSquadCharacter2);
-		Kit.Button("SquadCharacter3", mainMenuObj, menu.onSquadCharacter3);
-		Kit.Button("SquadCharacter4", mainMenuObj, menu.onSquadCharacter4);
-		Kit.Button("HealthButton", mainMenuObj, menu.OnHealthPressed);
+		// the main menu's own buttons sit on its bottom bar
+		Kit.Button("SquadButton", bottomBar.gameObject, menu.OnSquadButton);
+		GameObject cards = menu.SquadCharactersScreen.gameObject;
+		Kit.Button("SquadCharacter1", cards, menu.onSquadCharacter1);
+		Kit.Button("SquadCharacter2", cards, menu.onSquadCharacter2);
+		Kit.Button("SquadCharacter3", cards, menu.onSquadCharacter3);
+		Kit.Button("SquadCharacter4", cards, menu.onSquadCharacter4);
+		Kit.Button("HealthButton", bottomBar.gameObject, menu.OnHealthPressed);
 		Kit.Button("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
 		Kit.Button("CloseHealthButton", menu.Health.gameObject, menu.OnHealthRefillCanceled);
 		Kit.Button("SoundsButton", menu.OptionsMenu.gameObject, menu.OnSoundsPressed);
@@ -301,7 +304,7 @@ public static partial class Scenes
 		Kit.Button("NotificationButton", menu.OptionsMenu.gameObject, menu.OnNotificationPressed);
 		Kit.Button("FBLikeButton", menu.OptionsMenu.gameObject, menu.OnFBLikePressed);
 		Kit.Button("RestoreButton", menu.OptionsMenu.gameObject, menu.OnRestorePressed);
-		MSend("OptionsButton", mainMenuObj, mainMenuObj, "OnOptionsPressed");
+		MSend("OptionsButton", bottomBar.gameObject, mainMenuObj, "OnOptionsPressed");
 		MSend("RemoveAdsButton", menu.OptionsMenu.gameObject, mainMenuObj, "OnRemoveAdsPressed");
 
 		// The discounted gun offer
@@ -338,8 +341,8 @@ public static partial class Scenes
 		// The tournament leaderboard: period buttons, clock, participants, the bars of the top 1/5/20/50 % and the rest, reward screens, reward news
 		AnimateTweenUsingPositionArray board = Kit.Panel("Leaderboard");
 		menu.Leaderboard = board;
-		MSend("LeaderboardButton", mainMenuObj, mainMenuObj, "LoadLeaderboard");
-		MSend("LeaderboardBackButton", mainMenuObj, mainMenuObj, "OnBackButtonPressed");
+		MSend("LeaderboardButton", bottomBar.gameObject, mainMenuObj, "LoadLeaderboard");
+		MSend("LeaderboardBackButton", board.gameObject, mainMenuObj, "OnBackButtonPressed");
 		string[] periods = { "Daily", "Weekly", "Monthly" };
 		string[] places = { "TOP 1%", "TOP 5%", "TOP 20%", "TOP 50%", "REST" };
 		AnimateTweenUsingPositionArray popup = Kit.Panel("RewardPopup");

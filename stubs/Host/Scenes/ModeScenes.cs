@@ -208,6 +208,7 @@ public static partial class Scenes
 			h.rotationSpeed = 2;
 			h.particles = Kit.Add<ParticleEmitter>(Kit.Obj("Smoke", humv));
 		});
+		Arrow(humv);
 		EnemySpawnManager spawner = Kit.Add<EnemySpawnManager>(Kit.Obj("SpawnManager", null, "SpawnManager"), s => {
 			s.SADlevelPositionData = new LevelPositionData[] { Positions("SADPosition0", t.wavePoints, null) };
 			s.PABlevelPositionData = new LevelPositionData[] { Positions("PABPosition0", t.wavePoints, t.waveExits) };
@@ -261,6 +262,9 @@ public static partial class Scenes
 			head.transform.localPosition = new Vector3(0, 2.05f, 0);
 			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.5f, 0.5f, 0.2f));
 			Kit.Add<FiringRangeDummy>(dummy, d => { d.IsHeadOnly = headOnly; d.IsMoving = true; d.Left = -3; d.Right = 3; d.Speed = 2; });
+			// the arrow reads the health of an enemy: the dummy's, one shot, kept on an idle enemy script
+			Kit.Add<EnemyScript>(dummy, e => { e.currentHealth = 1; e.enabled = false; });
+			Arrow(dummy);
 		}
 	}
 
@@ -313,6 +317,7 @@ public static partial class Scenes
 		CarAIControl thiefDriver = Kit.Add<CarAIControl>(thiefCar, a => a.SetTarget(Point("ThiefEscape", null, t.thiefEscape).transform));
 		EnemySoldierScript seated = Gunman("SeatedThief", thiefCar, t.thiefCar, false, false, false, false);
 		seated.isSoldier = false;
+		Arrow(seated.gameObject);
 		seated.gameObject.SetActive(false);
 		GameObject loader = Trigger<TheifLoaderOnCar>("ThiefLoader", t.thiefCar, new Vector3(10, 4, 10)).gameObject;
 		EnemySoldierScript runner = Gunman("Thief", null, t.thief, false, false);
@@ -351,6 +356,7 @@ public static partial class Scenes
 		AeroplaneAiControl thiefPilot = Kit.Add<AeroplaneAiControl>(thiefHeli, a => { a.StopHeli = true; a.SetTarget(Point("ThiefEscape", null, t.thiefEscape).transform); });
 		EnemySoldierScript seated = Gunman("SeatedThief", thiefHeli, t.thiefCar, false, false, false, false);
 		seated.isSoldier = false;
+		Arrow(seated.gameObject);
 		seated.gameObject.SetActive(false);
 		HeliFlyModule boarding = Trigger<HeliFlyModule>("ThiefBoarding", t.thiefCar, new Vector3(10, 4, 10));
 		boarding.TheifCar = thiefPilot;
@@ -412,6 +418,7 @@ public static partial class Scenes
 		EnemySoldierScript boss = Gunman("Boss", enemies, t.waypoints[0], false, false);
 		boss.gameObject.SetActive(false);
 		boss.GetComponent<PrisonerBehaviour>().IsBoss = true;
+		Arrow(boss.gameObject);
 		Kit.Add<BossBehaviour>(boss.gameObject, b => b.TargetGO = route);
 		Kit.Add<EnableBoss>(Kit.Obj("BossSpawner"), e => { e.Boss = boss.gameObject; e.SpawnAfterTime = t.bossDelay; });
 
