@@ -20,8 +20,8 @@ public class MissionTests : IDisposable
 		File.Delete(prefs);
 	}
 
-	// Boots with the tutorials done or not and registers a new gang; on the menu, the level pane plays the level after
-	// `latest`, or Play goes to the first tutorial mission. Ends on the briefing.
+	// Boots with the tutorials done or not and registers a new gang; on the menu, Play opens the episode of the level after
+	// `latest` and its level pane plays it, or Play goes to the first tutorial mission. Ends on the briefing.
 	void StartMission(int latest = 5, bool tutorialsDone = true)
 	{
 		Play.Progress(prefs, latest, tutorialsDone);
@@ -33,8 +33,12 @@ public class MissionTests : IDisposable
 		LocalServer.Until(() => Application.loadedLevelName == "Menu");
 		Run("frames 60");
 		if (tutorialsDone)
+		{
 			MenuRun.Episode(latest < 10 ? 1 : 2);
-		Run(tutorialsDone ? "click LevelPlayButton" : "click PlayButton");
+			Run("click LevelPlayButton");
+		}
+		else
+			Run("click PlayButton");
 		LocalServer.Until(() => Application.loadedLevelName.StartsWith("Level") && Shown("Begin"));
 		Run("frames 80");
 	}
