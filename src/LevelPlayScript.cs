@@ -13,6 +13,17 @@ public class LevelPlayScript : MonoBehaviour {
 	
 	}
 
+	// The store opened from the level list plays as this pane's Play does.
+	void OnEnable()
+	{
+		NewStoreScript.OnStorePlayPressed += OnLevelPlay;
+	}
+
+	void OnDisable()
+	{
+		NewStoreScript.OnStorePlayPressed -= OnLevelPlay;
+	}
+
 
 	/// <summary>
 	/// Called from the pane [in build any level.]

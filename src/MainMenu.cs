@@ -61,8 +61,8 @@ public class MainMenu : MonoBehaviour
     public ErrorScreenHandler errorScreen;
 
     public TextMesh connectingScreenTxt;
-    public TextMesh coinCurrency;
-    public TextMesh cashCurrency;
+    public Text coinCurrency;
+    public Text cashCurrency;
     public TextMesh levelNumber;
     public Transform levelBar;
     public Transform EnergyBar;

@@ -93,6 +93,7 @@ public class LeaderboardTests : IDisposable
 			MenuRun.Do("click RewardOKButton", "frames 60");
 		Assert.False(MenuRun.Shown("RewardPopup"));
 		Assert.Equal(gold + news.Sum(n => n.gold), Constants.getPlayerCoins());
+		Assert.Equal(Constants.getPlayerCoins().ToString(), MenuRun.Text("PlayerCoins"));
 
 		foreach (int type in new[] { 2, 3 })
 		{

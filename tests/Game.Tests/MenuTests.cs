@@ -266,6 +266,10 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click SquadSelect", "frames 60");
 		Assert.False(MenuRun.Shown("SquadSelectScreen"));
 		Assert.True(MenuRun.Shown("SquadCharactersScreen"));
+		string screen = MenuRun.Do("click SquadBackButton", "frames 60", "screen");
+		Assert.False(MenuRun.Shown("SquadScreen"));
+		Assert.DoesNotContain("SquadCharacter2", screen);
+		Assert.Contains("OptionsButton", screen);
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The in-mission jobs J17-J27 and J40, and what the return to the menu brings (J31 rate-us, J41 the guided first gun
+// The in-mission jobs J17-J27 and J40, the level-end ad on the result (J33), and what the return to the menu brings (J31 rate-us, J41 the guided first gun
 // purchase), each played from the start through the host's typed commands, then the rules they rest on (damage and
 // headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable
@@ -245,9 +245,12 @@ public class MissionTests : IDisposable
 		Turn(220);
 		Run("frames 10");
 		Assert.True(Shown("CivilianWarning"));
+		Run("click ZoomButton");
+		Run("frames 50");
 		Shoot();
 		Until(() => Shown("LevelWinFail"), 300);
 		Assert.True(Shown("LoseTitle"));
+		Assert.DoesNotContain("ZoomSlider", Run("screen"));
 	}
 
 	[Fact]
@@ -275,6 +278,27 @@ public class MissionTests : IDisposable
 		Assert.True(reward > 0);
 		Assert.Equal(cash + reward, GameServer.State.gangs[0].CashInHand);
 		Assert.Equal(reward, PreferenceManager.getLeaderBoardScore());
+	}
+
+	[Fact]
+	public void J33_the_level_end_cross_promotion_shows_on_the_result_and_a_tap_or_its_close_hides_it()
+	{
+		StartMission();
+		Begin();
+		KillEveryone();
+		Run("frames 10");
+		Assert.Contains("LevelEndAd", Run("screen"));
+		Assert.Contains("CrosspromotionAction GetItNow", Run("click LevelEndAd"));
+		Assert.DoesNotContain("LevelEndAd", Run("screen"));
+		Run("frames 400");
+		Run("click RetryButton");
+		LocalServer.Until(() => Shown("Begin"));
+		Run("frames 80");
+		Begin();
+		KillEveryone();
+		Run("frames 10");
+		Assert.Contains("CrosspromotionAction Cancel", Run("click LevelEndAdClose"));
+		Assert.DoesNotContain("LevelEndAd", Run("screen"));
 	}
 
 	[Fact]

@@ -293,8 +293,8 @@ public class ModeTests : IDisposable
 		StartLevel(1, 3, "TrainingLevelWindow1", "TrainingLevel0");
 		Assert.Equal("TRAINING 1", Text("MissionTitle"));
 		Run("frames 60");
-		Assert.Equal(2, Arrows());
 		ShootAt(Obj("Dummy1"));
+		Assert.Equal(0, Arrows());
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
 		Assert.Equal("1", Text("EnemiesLeft"));
 		ShootAt(Obj("Dummy2"));

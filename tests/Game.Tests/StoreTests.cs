@@ -42,7 +42,7 @@ public class StoreTests : IDisposable
 		File.Delete(prefs);
 	}
 
-	void ToStore(int cash)
+	void ToStore(int cash, string levelWindow = null)
 	{
 		GameServer.State.startCash = cash;
 		MenuRun.ToMenu(prefs, () => {
@@ -50,6 +50,7 @@ public class StoreTests : IDisposable
 			Sniper3DTutorialPreferenceManager.SetHasBeenThroughStoreTutorialBuyGun(true);
 		});
 		MenuRun.Episode(1);
+		if (levelWindow != null) MenuRun.Do("click " + levelWindow);
 		MenuRun.Do("click StoreButton", "frames 60");
 	}
 
@@ -96,6 +97,16 @@ public class StoreTests : IDisposable
 		Assert.True(MenuRun.Active("ButtonEquipGun") && !MenuRun.Active("ButtonBuyGun"));
 		LocalServer.Until(() => GameServer.State.gangs[0].weapons.Contains(3));
 		Assert.Equal(500, GameServer.State.gangs[0].CashInHand);
+	}
+
+	[Fact]
+	public void J11_StorePlayStartsTheLevelPickedBeforeTheStoreWithItsEnergySpent()
+	{
+		ToStore(500, "LevelWindow1");
+		MenuRun.Do("click StorePlayButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Level0" && Play.Shown("Begin"));
+		Assert.InRange(EnergyManager.EnergyValue, 90f, 91f);
+		Assert.Equal(1, Constants.Selected_Level);
 	}
 
 	[Fact]

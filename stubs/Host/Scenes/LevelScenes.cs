@@ -87,11 +87,11 @@ public static partial class Scenes
 		DragRecognizer drag = Kit.Add<DragRecognizer>(gestures);
 		Kit.Add<FingerDownDetector>(gestures);
 
-		// The HUD: items shown after Begin, pause panel, banners, bars, scope, squad buttons
+		// The HUD: items shown after Begin (the scope among them), pause panel, banners, bars, squad buttons
 		GameObject hudObj = Kit.Obj("HUD", null, "Hud");
 		GameObject hudItems = Kit.Obj("HudItems", hudObj, null, false);
 		GameObject gameItems = Kit.Obj("GameItems", hudObj, null, false);
-		GameObject scope = Kit.Obj("Scope", hudObj, null, false);
+		GameObject scope = Kit.Obj("Scope", gameItems, null, false);
 		GameObject slider = Kit.Obj("ZoomSlider", scope);
 
 		// The briefing with its Begin button

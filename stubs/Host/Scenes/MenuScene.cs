@@ -246,7 +246,9 @@ public static partial class Scenes
 
 		// The older menu controller: health refill, squad, options
 		GameObject mainMenuObj = Kit.Obj("MainMenu");
-		GameObject squadSelect = Kit.Panel("SquadSelectScreen", mainMenuObj).gameObject;
+		AnimateTweenUsingPositionArray squadScreen = Kit.Panel("SquadScreen", mainMenuObj);
+		// a member's select screen sits on the squad screen, beside its cards
+		GameObject squadSelect = Kit.Panel("SquadSelectScreen", squadScreen.gameObject).gameObject;
 		MainMenu menu = Kit.Data(Kit.Add<MainMenu>(mainMenuObj, m => {
 			m.TopBar = topBar;
 			m.MainMenuBottomBar = bottomBar;
@@ -265,13 +267,13 @@ public static partial class Scenes
 			m.soundLabel = MMesh("SoundLabel", m.OptionsMenu.gameObject);
 			m.musicLabel = MMesh("MusicLabel", m.OptionsMenu.gameObject);
 			m.notificationLabel = MMesh("NotificationLabel", m.OptionsMenu.gameObject);
-			m.coinCurrency = MMesh("CoinCurrency", mainMenuObj);
-			m.cashCurrency = MMesh("CashCurrency", mainMenuObj);
+			m.coinCurrency = top._PlayerCoins;
+			m.cashCurrency = top._PlayerCash;
 			m.SwapOutBtn = Kit.Obj("SwapOutBtn", mainMenuObj);
 			Kit.Add<ScaleAnimation>(m.SwapOutBtn);
 			m.EnergyBar = Kit.Obj("MenuEnergyBar", mainMenuObj).transform;
 			Kit.Add<Animation>(Kit.Obj("EnergyBarGlow", m.EnergyBar.gameObject));
-			m.SquadScreen = Kit.Panel("SquadScreen", mainMenuObj);
+			m.SquadScreen = squadScreen;
 			// the member cards are in place on the squad screen until one is chosen
 			m.SquadCharactersScreen = Kit.Panel("SquadCharactersScreen", m.SquadScreen.gameObject, true);
 			m.SquadSelectScreen = squadSelect.GetComponent<AnimateTweenUsingPositionArray>();
@@ -296,6 +298,7 @@ public static partial class Scenes
 		Kit.Button("SquadCharacter2", cards, menu.onSquadCharacter2);
 		Kit.Button("SquadCharacter3", cards, menu.onSquadCharacter3);
 		Kit.Button("SquadCharacter4", cards, menu.onSquadCharacter4);
+		Kit.Button("SquadBackButton", squadScreen.gameObject, menu.OnBackButtonPressed);
 		Kit.Button("HealthButton", bottomBar.gameObject, menu.OnHealthPressed);
 		Kit.Button("RefillHealthButton", menu.Health.gameObject, menu.OnHealthRefillPressed);
 		Kit.Button("CloseHealthButton", menu.Health.gameObject, menu.OnHealthRefillCanceled);

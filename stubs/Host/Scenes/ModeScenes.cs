@@ -262,9 +262,6 @@ public static partial class Scenes
 			head.transform.localPosition = new Vector3(0, 2.05f, 0);
 			Kit.Add<BoxCollider>(head, c => c.size = new Vector3(0.5f, 0.5f, 0.2f));
 			Kit.Add<FiringRangeDummy>(dummy, d => { d.IsHeadOnly = headOnly; d.IsMoving = true; d.Left = -3; d.Right = 3; d.Speed = 2; });
-			// the arrow reads the health of an enemy: the dummy's, one shot, kept on an idle enemy script
-			Kit.Add<EnemyScript>(dummy, e => { e.currentHealth = 1; e.enabled = false; });
-			Arrow(dummy);
 		}
 	}
 

@@ -63,7 +63,13 @@ public static partial class Scenes
 		Kit.Add<SoundManager>(Kit.Obj("SoundManager"));
 		Kit.Add<InAppHandler>(Kit.Obj("InAppHandler"));
 		Kit.Add<LeaderBoardManager>(Kit.Obj("LeaderBoardManager"));
-		Kit.Add<NORRELIATapdaqHandler>(Kit.Obj("NORRELIATapdaqHandler"), h => h.mainMenuCPObject = Kit.Button("MainMenuAd", h.gameObject, h.ClickMainMenuAd));
+		Kit.Add<NORRELIATapdaqHandler>(Kit.Obj("NORRELIATapdaqHandler"), h => {
+			h.mainMenuCPObject = Kit.Button("MainMenuAd", h.gameObject, h.ClickMainMenuAd);
+			// the level-end ad shows once a result screen asks for it
+			h.levelEndCPObject = Kit.Button("LevelEndAd", h.gameObject, h.ClickLevelEndAd);
+			h.levelEndCPObject.SetActive(false);
+			Kit.Button("LevelEndAdClose", h.levelEndCPObject, () => h.CloseAd(h.levelEndCPObject));
+		});
 		Kit.Add<TapStreamManager>(Kit.Obj("TapStreamManager"));
 		Kit.Add<UpsightAdmanager>(Kit.Obj("UpsightManager", null, "UpsightManager"));
 		Kit.Add<FuelPushServiceHandler>(Kit.Obj("FuelPushServiceHandler", null, "FuelServiceManager"));
