@@ -256,7 +256,8 @@ public class MainMenu : MonoBehaviour
     }
     public void OnSquadCharacterCancel()
     {
-      
+        SquadSelectScreen.MoveToPostion(1, false, 0.1f);
+        SquadCharactersScreen.MoveToPostion(0, false, 0.1f);
     }
     public void ForceHireSquad(){
 		HireSquadTutorial h =	FindObjectOfType<HireSquadTutorial>();

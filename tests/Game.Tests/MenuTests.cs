@@ -257,7 +257,14 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter2", "frames 60");
 		Assert.Equal("SHARPSHOOTER 2", MenuRun.Mesh("SquadMemberName"));
 		Assert.True(MenuRun.Active("SquadMember2") && MenuRun.Active("SquadGoldIcon"));
-		MenuRun.Do("click SquadBuy", "frames 60");
+		string cards = MenuRun.Do("click SquadCancelButton", "frames 60", "screen");
+		for (int i = 1; i <= 4; i++)
+			Assert.Contains("SquadCharacter" + i, cards);
+		Assert.Equal(20, ServerPreference.GetGold());
+		Assert.Equal(500, ServerPreference.GetCash());
+		MenuRun.Do("click SquadCharacter3", "frames 60");
+		Assert.Equal("SHARPSHOOTER 3", MenuRun.Mesh("SquadMemberName"));
+		MenuRun.Do("click SquadCancelButton", "frames 60", "click SquadCharacter2", "frames 60", "click SquadBuy", "frames 60");
 		Assert.Equal(18, ServerPreference.GetGold());
 		Assert.True(PreferenceManager.getSquad(1));
 		MenuRun.Do("click SquadCharacter2", "frames 60");

@@ -234,6 +234,10 @@ public class MissionTests : IDisposable
 		Assert.True(Constants.isGameOver);
 		Assert.True(Shown("LoseTitle"));
 		Assert.Equal("0", Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
+		string screen = Run("screen");
+		Assert.Contains("RetryButton", screen);
+		Assert.Contains("MenuButton", screen);
+		Assert.DoesNotContain("NextButton", screen);
 	}
 
 	[Fact]
@@ -273,6 +277,8 @@ public class MissionTests : IDisposable
 		Begin();
 		KillEveryone();
 		Assert.True(Shown("WinTitle"));
+		string screen = Run("screen");
+		Assert.True(screen.Contains("NextButton") && screen.Contains("RetryButton") && screen.Contains("MenuButton"));
 		LocalServer.Until(() => GameServer.State.gangs[0].CashInHand != cash);
 		int reward = int.Parse(Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.True(reward > 0);

@@ -233,6 +233,19 @@ public class ModeTests : IDisposable
 		Until(() => Application.loadedLevelName == "Level25" && Shown("Begin"));
 	}
 
+	[Theory]
+	[InlineData(22)]
+	[InlineData(25)]
+	public void J36_gunmen_shot_straight_after_Begin_still_leave_the_chase_to_the_thief_and_a_win(int level)
+	{
+		StartLevel(level);
+		Kill(Obj("Gunman1"));
+		Kill(Obj("Gunman2"));
+		Until(() => Shown("SeatedThief"), 3000);
+		ShootUntilResult();
+		Assert.True(Won());
+	}
+
 	[Fact]
 	public void J36_gunmen_left_alive_shoot_the_stopped_player_dead()
 	{

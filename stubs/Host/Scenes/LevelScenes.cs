@@ -180,7 +180,7 @@ public static partial class Scenes
 			w.GameItems = gameItems;
 			w.ControlScript = look;
 		});
-		Kit.Button("NextButton", result, winFail.OnNext, "NEXT");
+		winFail.WinContextComponents = new Transform[] { Kit.Button("NextButton", result, winFail.OnNext, "NEXT").transform };
 		Kit.Button("RetryButton", result, winFail.OnRetry, "RETRY");
 		winFail.MenuButton = Kit.Button("MenuButton", result, winFail.OnMainMenu, "MENU");
 

@@ -291,6 +291,7 @@ public static partial class Scenes
 			menu.squadDetails[i].SquadMember = MHidden("SquadMember" + (i + 1), squadSelect);
 		Kit.Add<Button>(menu.squadBuy).onClick.AddListener(menu.onBuyButton);
 		Kit.Add<Button>(menu.squadSelect).onClick.AddListener(menu.onBuyButton);
+		Kit.Button("SquadCancelButton", squadSelect, menu.OnSquadCharacterCancel);
 		// the main menu's own buttons sit on its bottom bar
 		Kit.Button("SquadButton", bottomBar.gameObject, menu.OnSquadButton);
 		GameObject cards = menu.SquadCharactersScreen.gameObject;
