@@ -9,7 +9,7 @@ using System;
 
 		//Drop bomb at up to 15 degree angle in either direction.
 		private const float MAX_THROW_ANGLE = 15f;
-		//Drop bomb when jet reaches this much distance close to player.
+		//Drop bomb when jet reaches this much distance close to player, or one frame's flight where that is more.
 		private const float DROP_BOMB_DISTANCE = 0.2f;
 		private const float ROTATION_SPEED = 100f;
 	
@@ -61,7 +61,7 @@ using System;
 				distance = jet.transform.position.z - player.transform.position.z;
 				// bombsDropped limits the drop to once per strike, even while the jet stays within
 				// range for several frames.
-				if(Mathf.Abs(distance)< DROP_BOMB_DISTANCE && !bombsDropped){
+				if(Mathf.Abs(distance)< Mathf.Max(DROP_BOMB_DISTANCE, SPEED * Time.deltaTime) && !bombsDropped){
 					Methods.playSound (launchSound);
 					bombsDropped = true;
 				

@@ -434,7 +434,7 @@ public class BossBehaviour : MonoBehaviour {
         while (Constants.AngleDiff(transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
         {
             counter = 0f;
-            transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.time * 2);
+            transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 2);
             yield return null;
         }
 

@@ -43,7 +43,7 @@ using System.Collections;
 		public void setFire(Transform posTransform){
 			BulletTransform = posTransform;
 			if (isFiredByPlayer) {
-				StartCoroutine ("Fire",startDelay);
+				Invoke ("Fire",startDelay);
 			} else {
 				// Enemy cannons keep firing every rateOfFire seconds until stopCPUFire is called.
 				StartCoroutine ("continuousFire",startDelay);
@@ -79,7 +79,8 @@ using System.Collections;
 	
 		}
 
-		IEnumerator continuousFire(){
+		IEnumerator continuousFire(float delay){
+			yield return new WaitForSeconds (delay);
 			while (true) {
 				Fire();
 				yield return new WaitForSeconds (rateOfFire);

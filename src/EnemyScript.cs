@@ -487,6 +487,7 @@ public class EnemyScript : MonoBehaviour
 	}
 	void startFiring()
     {
+        isFiring = true;
         StartCoroutine("StartFiringRoutine");
     }
 

@@ -96,6 +96,7 @@ public class EnemySpawnManager : MonoBehaviour {
         // showLevelComplete again.
         if(!LMC.gameplayOver && LMC.g_enemyUnitsRemaining <= 0) {
             Invoke("showLevelComplete", levelCompleteOrBossShowDelay);
+            StopCoroutine("SADSpawnRoutine");
             LMC.gameplayOver = true;
         }
     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class F22Script : MonoBehaviour
 {
@@ -7,11 +8,12 @@ public class F22Script : MonoBehaviour
 	/// </summary>
 	public Transform[] WayPoints;
 
-	private void Start()
+	private IEnumerator Start()
 	{
 		while (true)
 		{
 			iTween.PutOnPath(base.gameObject, WayPoints, 1f);
+			yield return null;
 		}
 	}
 

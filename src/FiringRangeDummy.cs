@@ -33,10 +33,10 @@ public class FiringRangeDummy : MonoBehaviour {
 		while (!IsDead) {
 			float distance = Vector3.Distance (transform.localPosition, new Vector3 (Left, transform.localPosition.y, transform.localPosition.z));
 			MoveLeft (distance / Speed);
-			yield return new WaitForSeconds (distance / Speed + Random.Range (1, 2));
+			yield return new WaitForSeconds (distance / Speed + Random.Range (1f, 2f));
 			distance = Vector3.Distance (transform.localPosition, new Vector3 (Right, transform.localPosition.y, transform.localPosition.z));
 			MoveRight (distance / Speed);
-			yield return new WaitForSeconds (distance / Speed + Random.Range (1, 2));
+			yield return new WaitForSeconds (distance / Speed + Random.Range (1f, 2f));
 		}
 	}
 
@@ -75,7 +75,7 @@ public class FiringRangeDummy : MonoBehaviour {
 
 	public void OnHit(string tag)
 	{
-		if (IsHeadOnly && !tag.Equals (TagManager.DUMMY_TARGET_HEAD))
+		if (IsDead || IsHeadOnly && !tag.Equals (TagManager.DUMMY_TARGET_HEAD))
 		{
 			return;
 		}

@@ -9,6 +9,7 @@ public class GamePlayEnvirontmentLoader : MonoBehaviour
 	private void Start()
 	{
 		Application.LoadLevelAdditive("Dragon_simulator_New_Day");
+		StartCoroutine(setEnvirontment());
 	}
 
 	/// <summary>

@@ -41,7 +41,7 @@ public class HeliMovement : MonoBehaviour
         Vector3 TargetPoint = new Vector3(EndPoint.position.x, StartPoint.y, EndPoint.position.z);
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
-            transform.Translate(transform.forward * Speed * Time.deltaTime);
+            transform.Translate(transform.forward * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         TargetPoint = new Vector3(EndPoint.position.x, EndPoint.position.y, EndPoint.position.z);
@@ -51,7 +51,7 @@ public class HeliMovement : MonoBehaviour
             if (Constants.AngleDiff(transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
                 transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 0.5f);
             else
-                transform.Translate(-1 * transform.up * Speed / 2 * Time.deltaTime);
+                transform.Translate(-1 * transform.up * Speed / 2 * Time.deltaTime, Space.World);
             yield return null;
         }
         foreach (PrisonerBehaviour pb in PrisonerScript)
@@ -76,14 +76,14 @@ public class HeliMovement : MonoBehaviour
         {
             transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 2);
             Debug.Log(Vector3.Distance(TargetPoint, transform.position));
-            transform.Translate(transform.up * Speed / 2 * Time.deltaTime);
+            transform.Translate(transform.up * Speed / 2 * Time.deltaTime, Space.World);
             yield return null;
         }
         TargetPoint = new Vector3(StartPoint.x, StartPoint.y, StartPoint.z);
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
             Debug.Log(Vector3.Distance(TargetPoint, transform.position));
-            transform.Translate(-1 * transform.forward * Speed / 2 * Time.deltaTime);
+            transform.Translate(-1 * transform.forward * Speed / 2 * Time.deltaTime, Space.World);
             yield return null;
         }
     }
@@ -96,7 +96,7 @@ public class HeliMovement : MonoBehaviour
         yield return new WaitForSeconds(3f);
         while (true)
         {
-            transform.Translate(transform.forward * Speed / 2 * Time.deltaTime);
+            transform.Translate(transform.forward * Speed / 2 * Time.deltaTime, Space.World);
             yield return null;
         }
     }

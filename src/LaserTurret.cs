@@ -130,7 +130,7 @@ public class LaserTurret : MonoBehaviour {
 		while (_enemyDriver.currentHealth > 0 && _player && _player.playerCurrentHealth > 0) {
 			Quaternion targetRotation = Quaternion.LookRotation (_player.transform.position - transform.position);
 			
-			transform.eulerAngles = Vector3.Lerp (transform.eulerAngles, new Vector3 (transform.eulerAngles.x, targetRotation.eulerAngles.y, transform.eulerAngles.z), Time.deltaTime * 10f);
+			transform.eulerAngles = new Vector3 (transform.eulerAngles.x, Mathf.LerpAngle (transform.eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 10f), transform.eulerAngles.z);
 			yield return new WaitForSeconds (0.05f);
 		}
 	}

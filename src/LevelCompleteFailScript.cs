@@ -129,8 +129,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		
 		spawnManager= GameObject.FindGameObjectWithTag("SpawnManager").GetComponent<EnemySpawnManager>();
 		
-		int cashEarned=0 ;
-		int coinsEarned=0 ;
+		int cashEarned=Constants.isGameOver ? 0 : Cash;
+		int coinsEarned=Constants.isGameOver ? 0 : Coins;
 
 		CashText.text =cashEarned.ToString();
 		CoinsText.text =coinsEarned.ToString();

@@ -164,16 +164,16 @@ public class LevelWinFail : MonoBehaviour
 
 						break;
 					case ServerConstants.ResponceStatusCodes.NotEnoughEnergy:
-						OnNext();
+						OnMainMenu();
 						break;
 					default :
-						OnRetry();
+						OnMainMenu();
 						break;
 					}
 				}
 			);
        }else{
-			OnNext();
+			OnMainMenu();
 		}
     }
 

@@ -27,11 +27,11 @@ public class ManageCarryItem : MonoBehaviour {
                 recieverPB = other.GetComponent<PrisonerBehaviour>();
                 recieverPB.animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BriefCasePick);
                 Giver.InvokeGiverBehavior();
-                StartCoroutine(enableItemInHand());
+                StartCoroutine(enableItemInHand(recieverPB));
                 Invoke("disableItem", 0.5f);
             }
     }
-    IEnumerator enableItemInHand()
+    IEnumerator enableItemInHand(PrisonerBehaviour recieverPB)
     {
         yield return new WaitForSeconds(0.1f);
         if(recieverPB && recieverPB.GetComponent<EnemyScript>().currentHealth>0)

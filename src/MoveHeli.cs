@@ -46,7 +46,7 @@ public class MoveHeli : MonoBehaviour {
 			Vector3 targetPos = new Vector3 (mpX, 25f, mpZ);          
 			gameObject.transform.position = targetPos;
 			angle += angleStep;
-			rotationAngle = Mathf.Atan2 (transform.position.z, transform.position.x) * Mathf.Rad2Deg;
+			rotationAngle = Mathf.Atan2 (transform.position.z - origin.transform.position.z, transform.position.x - origin.transform.position.x) * Mathf.Rad2Deg;
 			transform.localEulerAngles = new Vector3 (0f, 0f - rotationAngle, 0f);
 		}
 	    else {

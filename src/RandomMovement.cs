@@ -81,6 +81,7 @@ public class RandomMovement : MonoBehaviour
 			else
 			{
 				base.gameObject.SendMessage("AnimationEnded");
+				isOnPath = false;
 			}
 		}
 	}
@@ -136,7 +137,7 @@ public class RandomMovement : MonoBehaviour
 			hashtable.Add("time", time);
 			hashtable.Add("easetype", EaseType);
 			hashtable.Add("oncomplete", "Move");
-			hashtable.Add("islocal", true);
+			hashtable.Add("islocal", false);
 			iTween.MoveTo(base.gameObject, hashtable);
 			this.i++;
 		}

@@ -325,6 +325,30 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void J27_retry_without_the_server_or_without_energy_goes_back_to_the_menu()
+	{
+		StartMission();
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		GameServer.Stop();
+		Run("click RetryButton");
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+		server.Restart();
+		Run("frames 60");
+		MenuRun.Episode(1);
+		Run("click LevelPlayButton");
+		LocalServer.Until(() => Shown("Begin"));
+		Run("frames 80");
+		Begin();
+		KillEveryone();
+		Run("frames 400");
+		EnergyManager.SetEnergyValues(5);
+		Assert.DoesNotContain("Victory:Next", Run("click RetryButton"));
+		LocalServer.Until(() => Application.loadedLevelName == "Menu");
+	}
+
+	[Fact]
 	public void J31_back_from_a_mission_past_level_5_rate_us_asks_and_yes_pays_thirty_gold()
 	{
 		StartMission();

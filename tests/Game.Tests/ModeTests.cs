@@ -113,6 +113,9 @@ public class ModeTests : IDisposable
 		Until(() => UnityEngine.Object.FindObjectOfType<EnemyHUMVScript>()?.currentHealth > 0, 3000);
 		Run("frames 60");
 		Assert.Equal(Living().Length, Arrows());
+		int completions = 0;
+		Action completed = () => completions++;
+		EnemySpawnManager.OnLevelCompleted += completed;
 		ShootUntilResult();
 		Assert.True(Won());
 		Run("frames 200");
@@ -122,6 +125,10 @@ public class ModeTests : IDisposable
 		Assert.Equal(3, Constants.kill_count_soldier);
 		Assert.Equal(Constants.getLevelCash().ToString(), CashShown());
 		Assert.Equal(21, PreferenceManager.getLevelNumber());
+		// the level completes once, though the spawning would have ended on the next spawn tick
+		Run("frames 600");
+		EnemySpawnManager.OnLevelCompleted -= completed;
+		Assert.Equal(1, completions);
 	}
 
 	[Fact]
@@ -308,6 +315,10 @@ public class ModeTests : IDisposable
 		Run("frames 60");
 		ShootAt(Obj("Dummy1"));
 		Assert.Equal(0, Arrows());
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		// a fallen dummy hit again counts no second time
+		Run("frames 40");
+		ShootAt(Obj("Dummy1"), "DummyHead");
 		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
 		Assert.Equal("1", Text("EnemiesLeft"));
 		ShootAt(Obj("Dummy2"));
