@@ -276,7 +276,7 @@ public class Constants
   {
       isGameOver = false;
 
-      kill_count_copCar = kill_count_copter = kill_count_rocket = kill_count_soldier = 0;
+      kill_count_copCar = kill_count_copter = kill_count_rocket = kill_count_soldier = kill_count_tank = 0;
       LMC.g_enemiesEscaped = 0;
       LMC.totalEnemyUnitsInScene = 0;
       LMC.gameplayOver = false;
@@ -456,7 +456,7 @@ public class Constants
 
   public static void setIsGunUnLocked(int index, bool flag)
   {
-      PreferenceManager.setGunUnlock(index, 1);
+      PreferenceManager.setGunUnlock(index, flag ? 1 : 0);
   }
   public static bool getIsGunUnLocked(int gunId)
   {

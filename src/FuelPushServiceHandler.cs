@@ -52,6 +52,7 @@ public class FuelPushServiceHandler : MonoBehaviour
 			{
 				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				androidJavaClass2.CallStatic("appExit", timeToNotify, 86400, -100, -100, -100, -100);
+				androidJavaClass2.Dispose();
 				Debug.Log("Timetonotify is " + timeToNotify);
 			}
 		}
@@ -65,6 +66,7 @@ public class FuelPushServiceHandler : MonoBehaviour
 			{
 				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				androidJavaClass2.CallStatic("StopService");
+				androidJavaClass2.Dispose();
 			}
 		}
 	}

@@ -111,6 +111,7 @@ public class HealthManager : MonoBehaviour {
 		healthValue -= (val/maxHealth);
 		if(healthValue < 0){
 			healthValue = 0;
+			secondsPlayed = 0;
 			return true;
 		}
 		secondsPlayed = maxSecToRefillHealth*healthValue;

@@ -124,15 +124,15 @@ public class NORRELIATapdaqHandler : MonoBehaviour
     public void RequestLevelEndAd(int currentLevel)
     {
         // The level is written as two digits plus a comma, so level 9 gives "09,", which is found
-        // in categoryAtLevel. Category is checked first, so a level listed in both strings gets a
+        // in categoryAtLevel once a comma closes its last entry. Category is checked first, so a level listed in both strings gets a
         // category ad.
-        if (categoryAtLevel.Contains(String.Format("{0:00},", currentLevel)))
+        if ((categoryAtLevel + ",").Contains(String.Format("{0:00},", currentLevel)))
         {
             Debug.Log("NORRELIATapdaqHandler: Request Category LevelEnd");
             TapdaqManager.Instance.LoadCrossPromotion(AdTypes.CPCategory, AdSizes.Large);
             cpAdType = AdTypes.CPCategory;
         }
-        else if (overallAtLevel.Contains(String.Format("{0:00},", currentLevel)))
+        else if ((overallAtLevel + ",").Contains(String.Format("{0:00},", currentLevel)))
         {
             Debug.Log("NORRELIATapdaqHandler: Request Overall LevelEnd");
             TapdaqManager.Instance.LoadCrossPromotion(AdTypes.CPOverAll, AdSizes.Large);
@@ -217,8 +217,8 @@ public class NORRELIATapdaqHandler : MonoBehaviour
         // Runs only when no video or interstitial is loaded and the level is not already scheduled
         // for a cross-promotion. Levels then alternate in blocks of CP_Range: 0-2 overall, 3-5
         // category, 6-8 overall. For example, level 7 gives 7/3=2 and 2%2=0, so overall.
-        if (TapdaqManager.IsVideoAdLoaded == false && TapdaqManager.IsInterstitialAdLoaded == false && !categoryAtLevel.Contains(string.Format("{0:00},", currentLevel))
-            && !overallAtLevel.Contains(string.Format("{0:00},", currentLevel)))
+        if (TapdaqManager.IsVideoAdLoaded == false && TapdaqManager.IsInterstitialAdLoaded == false && !(categoryAtLevel + ",").Contains(string.Format("{0:00},", currentLevel))
+            && !(overallAtLevel + ",").Contains(string.Format("{0:00},", currentLevel)))
         {
             //Alternate Between Overall and Category
             if ((currentLevel / CP_Range) % NoOfCPType == 0)

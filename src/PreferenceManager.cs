@@ -323,7 +323,7 @@ public class PreferenceManager
 
     public static int getAirGunCapacity(int index)
     {
-        return STATCONSTANTS.GunMinCapacity[index];
+        return PlayerPrefs.GetInt(K_AirGunCapacity + index.ToString(), STATCONSTANTS.GunMinCapacity[index]);
     }
 
     public static void upgradeAirGunCapacity(int index, int pCapacity)
@@ -369,7 +369,7 @@ public class PreferenceManager
 
     public static float getAirGunZoom(int index)
     {
-        return STATCONSTANTS.GunMinZoom[index];
+        return PlayerPrefs.GetFloat(K_AirGunZoom + index.ToString(), STATCONSTANTS.GunMinZoom[index]);
     }
 
     public static float getAirGunRateOfFire(int index)
@@ -410,7 +410,7 @@ public class PreferenceManager
 
     public static float getAirGunStability(int index)
     {
-        return STATCONSTANTS.GunMinStability[index];
+        return PlayerPrefs.GetFloat(K_AirGunStability + index.ToString(), STATCONSTANTS.GunMinStability[index]);
     }
 
     public static void upgradeAirGunStability(int index, float pStability)
@@ -446,7 +446,7 @@ public class PreferenceManager
 
     public static float getAirGunDamage(int index)
     {
-        return STATCONSTANTS.GunMinDamage[index];
+        return PlayerPrefs.GetFloat(K_AirGunDamage + index.ToString(), STATCONSTANTS.GunMinDamage[index]);
     }
 
     public static void upgradeAirGunDamage(int index, int pDamage)
@@ -909,7 +909,7 @@ public class PreferenceManager
 
     public static void setPromoTimer(System.DateTime t)
     {
-        PlayerPrefs.SetString(Promo_Timer_Tag, t.ToString());
+        PlayerPrefs.SetString(Promo_Timer_Tag, t.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static System.DateTime getPromoTimer()
@@ -919,12 +919,12 @@ public class PreferenceManager
         {
             return DateTime.MinValue;
         }
-        return System.DateTime.Parse(val);
+        return System.DateTime.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static void setGameCloseTime()
     {
-        PlayerPrefs.SetString(GAME_CLOSE_TIME, System.DateTime.Now.ToString());
+        PlayerPrefs.SetString(GAME_CLOSE_TIME, System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static System.DateTime getGameCloseTime()
@@ -935,7 +935,7 @@ public class PreferenceManager
             return System.DateTime.MinValue;
         }
 
-        return System.DateTime.Parse(val);
+        return System.DateTime.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static void setEnergyValue(float value)

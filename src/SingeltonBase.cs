@@ -28,7 +28,7 @@ public class SingeltonBase<T> : MonoBehaviour where T: Component {
 	 
 	 public virtual void Awake(){
 		DontDestroyOnLoad(gameObject);
-		if(_instance == null)
+		if(_instance == null || _instance == this)
 		{	_instance  = this as T;
 		}
 		else

@@ -226,6 +226,18 @@ public class SoundManager : MonoBehaviour
             case Sound.ZOOMOFF:
                 ZoomOff.Stop();
                 break;
+            case Sound.HITIMPACT:
+                HitImpact.Stop();
+                break;
+            case Sound.PARTSSCATTER:
+                PartsScatter.Stop();
+                break;
+            case Sound.ButtonPress:
+                ButtonPress.Stop();
+                break;
+            case Sound.FireSound:
+                FireSound.Stop();
+                break;
             case Sound.CROWDCHEER:
                 CrowdCheer.Stop();
                 break;
@@ -280,6 +292,8 @@ public class SoundManager : MonoBehaviour
         ZoomIn.Stop();
         ZoomOff.Stop();
         ButtonPress.Stop();
+        HitImpact.Stop(); PartsScatter.Stop(); typeSound.Stop(); FireSound.Stop();
+        HoverStart.Stop(); Hover.Stop(); HoverStop.Stop();
         CrowdCheer.Stop();
         CheckPoint.Stop();
         alien_death_1.Stop();

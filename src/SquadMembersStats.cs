@@ -93,10 +93,16 @@ public class SquadMembersStats : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        if (instance != null) {
+            Destroy(gameObject);
+            return;
+        }
+        if (PreferenceManager.getGunForSquad(0) == 0) {
         PreferenceManager.setGunForSquad(0, 1);
         PreferenceManager.setGunForSquad(1, 2);
         PreferenceManager.setGunForSquad(2, 3);
         PreferenceManager.setGunForSquad(3, 4);
+        }
         if (PreferenceManager.getGunForSquad(0) != 0)
         {
             SquadMembersGun[0] = PreferenceManager.getGunForSquad(0);

@@ -241,6 +241,27 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void TheCloseTimeIsReadBackAfterTheRegionalFormatChanges()
+	{
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		try
+		{
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			ToMenuPastTutorial();
+			EnergyManager.SetEnergyValues(50);
+			MenuRun.Do("quit");
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			HostRunner.Boot(prefs);
+			string output = "";
+			while (Application.loadedLevelName != "Menu" && output.Length < 100000)
+				output += MenuRun.Do("frames 1");
+			Assert.DoesNotContain("FormatException", output);
+			Assert.Equal(0.5f, EnergyManager.EnergyPercentage, 2);
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+	}
+
+	[Fact]
 	public void NotificationsOffScheduleNothing()
 	{
 		ToMenuPastTutorial();

@@ -233,6 +233,8 @@ public class MissionTests : IDisposable
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Constants.isGameOver);
 		Assert.True(Shown("LoseTitle"));
+		Run("frames 5");
+		Assert.True(HealthManager.HealthPercentage < 0.001f); // the killing hit is not undone
 		Assert.Equal("0", Obj("TotalReward").GetComponent<UnityEngine.UI.Text>().text);
 		string screen = Run("screen");
 		Assert.Contains("RetryButton", screen);
