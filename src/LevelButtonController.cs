@@ -27,7 +27,6 @@ public class LevelButtonController : MonoBehaviour {
 	
 	public void init(int currentXP, LevelButtonsInitializer initalizer){
 		this.initHandler = initalizer;
-		this.xp =0;
 		kp=0;
 		// Sets which state will be shown
 		if(unlockXP<=currentXP){

@@ -299,8 +299,8 @@ public class MainMenu : MonoBehaviour
         squadDetails[index].SquadMember.SetActive(true);
         SquadCharactersScreen.MoveToPostion(1, false, 0.1f);
         SquadSelectScreen.MoveToPostion(0, false, 0.1f);
-        SelectScreenHpBar.transform.localScale = new Vector3((SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4)), 0, 0);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3((SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4)), 0, 0);
+        SelectScreenHpBar.transform.localScale = new Vector3((SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4)), 1, 1);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3((SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4)), 1, 1);
         setBuySelectButton(index);
 
     }
@@ -756,93 +756,6 @@ public class MainMenu : MonoBehaviour
             Constants.GotoGunshop = false;
             return;
         }
-
-   if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial())
-   {
-       FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
-     Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
-
-
-
-   }
-   if (loadingEnergy)
-       return;
-
-   if (!GA_HasStarted)
-   {
-		Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Start", ":Play");
-	}
-   else
-       return;
-
-   if (Constants.isComingFromTutorial)
-   {
-       Constants.isComingFromTutorial = false;
-       PreferenceManager.setGameTutorialShown();
-       PlayServicesManager.UnlockAchievement("YOUR_CADET_ACHIEVEMENT_ID");
-
-   }
-
-
-
-   if (EnergyManager.HasEnoughEnergyToPlay())
-   {
-			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":LoadingStart", ":Play");
-			Debug.Log("Current Gun" + PreferenceManager.getSelectedGun());
-       GA_HasStarted = true;
-       LoadGameAfterAllChecks();
-   }
-   else
-   {
-       OnEnergyPressed();
-   }
-
-   if (Constants.GotoGunshop)
-   {
-       FindObjectOfType<NewStoreScript>().ToGunShop();
-       Constants.GotoGunshop = false;
-       return;
-   }
-
-   if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial())
-   {
-       FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
-     Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
-
-
-
-   }
-   if (loadingEnergy)
-       return;
-
-   if (!GA_HasStarted)
-   {
-		Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Start", ":Play");
-	}
-   else
-       return;
-
-   if (Constants.isComingFromTutorial)
-   {
-       Constants.isComingFromTutorial = false;
-       PreferenceManager.setGameTutorialShown();
-       PlayServicesManager.UnlockAchievement("YOUR_CADET_ACHIEVEMENT_ID");
-
-   }
-
-
-
-   if (EnergyManager.HasEnoughEnergyToPlay())
-   {
-			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":LoadingStart", ":Play");
-			Debug.Log("Current Gun" + PreferenceManager.getSelectedGun());
-       GA_HasStarted = true;
-       LoadGameAfterAllChecks();
-   }
-   else
-   {
-       OnEnergyPressed();
-   }
     }
 
     void LoadGameAfterAllChecks()

@@ -83,6 +83,11 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
         InAppHandler.AdStatusRecieved += AdStatus;
     }
 
+    private void OnDisable()
+    {
+        InAppHandler.AdStatusRecieved -= AdStatus;
+    }
+
     void AdStatus(bool status)
     {
         print("Ad Status = " + status.ToString());

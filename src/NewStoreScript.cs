@@ -514,6 +514,7 @@ public class NewStoreScript : MonoBehaviour
 					if (Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i] >= gunPrice)
 					{
 						IAPScreen.SendMessage("GoldOfferSelected", i);
+						break;
 					}
 				}
 			}
@@ -526,6 +527,7 @@ public class NewStoreScript : MonoBehaviour
 					if (Constants.getPlayerCash() + InAppHandler.CashQuantities[i] >= gunPrice)
 					{
 						IAPScreen.SendMessage("CashOfferSelected", i);
+						break;
 					}
 				}
 			}

@@ -231,6 +231,7 @@ public class PromoScreenScript : MonoBehaviour {
 				if(Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i] >= price)
 				{
 					store.IAPScreen.SendMessage("GoldOfferSelected", i);
+					break;
 				}
 			}
 		}
@@ -242,6 +243,7 @@ public class PromoScreenScript : MonoBehaviour {
 				if(Constants.getPlayerCash() + InAppHandler.CashQuantities[i] >= price)
 				{
 					store.IAPScreen.SendMessage("CashOfferSelected", i);
+					break;
 				}
 			}
 		}

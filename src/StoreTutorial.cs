@@ -40,6 +40,7 @@ public class StoreTutorial : MonoBehaviour
         if(PreferenceManager.getStoreTutorialShown())
         {
             gameObject.SetActive(false);
+            return;
         }
         else
         {

@@ -280,6 +280,15 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void FirstSquadMemberShowsItsHealthAndAccuracyBars()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter1", "frames 60");
+		Assert.Equal(new Vector3(0.5f, 1, 1), GameObject.Find("SquadHpBar").transform.localScale);
+		Assert.Equal(new Vector3(0.6f, 1, 1), GameObject.Find("SquadAccuracyBar").transform.localScale);
+	}
+
+	[Fact]
 	public void SquadMemberBeyondTheCashIsNotHired()
 	{
 		GameServer.State.startCash = 20;

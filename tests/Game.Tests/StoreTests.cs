@@ -115,6 +115,7 @@ public class StoreTests : IDisposable
 		ToStore(500);
 		string output = MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 120");
 		Assert.Contains("purchaseProduct fasgold2", output);
+		Assert.DoesNotContain("purchaseProduct fasgold3", output);
 		Assert.True(MenuRun.Shown("IAPScreen") && MenuRun.Shown("CashPanel"));
 		Assert.Equal(500, ServerPreference.GetCash());
 		Assert.False(Constants.getIsGunUnLocked(2));
