@@ -81,6 +81,7 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click PlayButton", "frames 60");
 		Assert.True(MenuRun.Shown("LevelModes") && MenuRun.Shown("BackButton"));
 		Assert.False(MenuRun.Shown("MainMenuBottomBar"));
+		Assert.StartsWith("Drop the moving dummies", MenuRun.Mesh("TrainingDetail"));
 		MenuRun.Do("click BackButton", "frames 60");
 		Assert.False(MenuRun.Shown("LevelModes"));
 		Assert.True(MenuRun.Shown("MainMenuBottomBar"));
