@@ -81,6 +81,7 @@ public class MenuTests : IDisposable
 		MenuRun.Do("click PlayButton", "frames 60");
 		Assert.True(MenuRun.Shown("LevelModes") && MenuRun.Shown("BackButton"));
 		Assert.False(MenuRun.Shown("MainMenuBottomBar"));
+		Assert.StartsWith("Drop the moving dummies", MenuRun.Mesh("TrainingDetail"));
 		MenuRun.Do("click BackButton", "frames 60");
 		Assert.False(MenuRun.Shown("LevelModes"));
 		Assert.True(MenuRun.Shown("MainMenuBottomBar"));
@@ -298,6 +299,15 @@ public class MenuTests : IDisposable
 		Assert.False(MenuRun.Shown("SquadScreen"));
 		Assert.DoesNotContain("SquadCharacter2", screen);
 		Assert.Contains("OptionsButton", screen);
+	}
+
+	[Fact]
+	public void FirstSquadMemberShowsItsHealthAndAccuracyBars()
+	{
+		ToMenuPastTutorial();
+		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter1", "frames 60");
+		Assert.Equal(new Vector3(0.5f, 1, 1), GameObject.Find("SquadHpBar").transform.localScale);
+		Assert.Equal(new Vector3(0.6f, 1, 1), GameObject.Find("SquadAccuracyBar").transform.localScale);
 	}
 
 	[Fact]
