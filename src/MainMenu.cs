@@ -756,6 +756,94 @@ public class MainMenu : MonoBehaviour
             Constants.GotoGunshop = false;
             return;
         }
+        return;
+
+   if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial())
+   {
+       FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
+     Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+
+
+
+   }
+   if (loadingEnergy)
+       return;
+
+   if (!GA_HasStarted)
+   {
+		Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Start", ":Play");
+	}
+   else
+       return;
+
+   if (Constants.isComingFromTutorial)
+   {
+       Constants.isComingFromTutorial = false;
+       PreferenceManager.setGameTutorialShown();
+       PlayServicesManager.UnlockAchievement("YOUR_CADET_ACHIEVEMENT_ID");
+
+   }
+
+
+
+   if (EnergyManager.HasEnoughEnergyToPlay())
+   {
+			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":LoadingStart", ":Play");
+			Debug.Log("Current Gun" + PreferenceManager.getSelectedGun());
+       GA_HasStarted = true;
+       LoadGameAfterAllChecks();
+   }
+   else
+   {
+       OnEnergyPressed();
+   }
+
+   if (Constants.GotoGunshop)
+   {
+       FindObjectOfType<NewStoreScript>().ToGunShop();
+       Constants.GotoGunshop = false;
+       return;
+   }
+
+   if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial())
+   {
+       FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
+     Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+
+
+
+   }
+   if (loadingEnergy)
+       return;
+
+   if (!GA_HasStarted)
+   {
+		Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Start", ":Play");
+	}
+   else
+       return;
+
+   if (Constants.isComingFromTutorial)
+   {
+       Constants.isComingFromTutorial = false;
+       PreferenceManager.setGameTutorialShown();
+       PlayServicesManager.UnlockAchievement("YOUR_CADET_ACHIEVEMENT_ID");
+
+   }
+
+
+
+   if (EnergyManager.HasEnoughEnergyToPlay())
+   {
+			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":LoadingStart", ":Play");
+			Debug.Log("Current Gun" + PreferenceManager.getSelectedGun());
+       GA_HasStarted = true;
+       LoadGameAfterAllChecks();
+   }
+   else
+   {
+       OnEnergyPressed();
+   }
     }
 
     void LoadGameAfterAllChecks()

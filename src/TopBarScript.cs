@@ -40,7 +40,7 @@ public class TopBarScript : MonoBehaviour
 				UpdatePlayerCashInTopBar ();
 				UpdatePlayerCoinsInTopBar ();
 				UpdateLevelUpInTopBar ();
-				_EnergyBar.fillAmount = EnergyManager.EnergyPercentage;
+				SetEnergyInTopBar (EnergyManager.EnergyPercentage);
 	}
 
 	void updateCash(int c)
@@ -88,12 +88,13 @@ public class TopBarScript : MonoBehaviour
 	{
 		// Spends energy itself, unlike SetEnergyInTopBar, which only redraws.
 		EnergyManager.UseEnergy ();
+		Methods.playSound (energyConsumedSound);
 		_EnergyBar.fillAmount=EnergyManager.EnergyPercentage;
 	}
 	public void SetEnergyInTopBar(float EnergyValue)
 	{
 		_EnergyBar.fillAmount = EnergyValue;
-		// onEnergyUpdate fires only when energy is spent, so the sound plays with each spending.
+		// The sound plays on every redraw, including the one in Start and every onEnergyUpdate.
 		Methods.playSound (energyConsumedSound);
 	}
 
