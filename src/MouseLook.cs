@@ -219,6 +219,7 @@ public class MouseLook : MonoBehaviour
     IEnumerator Start()
     {
         missionStartTime = Time.time;
+        hud = GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();
 
         yield return new WaitForSeconds(BLOODSPLAT_DISABLE_TIME);
         Constants.KillShotActive = false;
@@ -250,7 +251,6 @@ public class MouseLook : MonoBehaviour
                         (Screen.height / 2) - (b2height / 2),
                        b2width,
                        b2height);
-        hud = GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();
 		StartCoroutine(WarnCivilianAim());
 		setGunsFiringRate();
 		if (GetComponent<Rigidbody>())
@@ -299,7 +299,7 @@ public class MouseLook : MonoBehaviour
         }
         
         CurrentGun = GunSelected + 1;
-        Invoke("loadGunSound", 1.0f);
+        loadGunSound();
 
         AirGunCapacity = LoadGunData.Instance.GunDataList[GunSelected].GunClipSize;
         

@@ -387,6 +387,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		StopCoroutine("hitEffectRoutine");
 		hitSprite.gameObject.SetActive(false);
+		isHitSpriteAnimating = false;
 	}
 
 	private void onHitStart()

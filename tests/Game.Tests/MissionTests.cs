@@ -150,6 +150,14 @@ public class MissionTests : IDisposable
 		Assert.True(Constants.KillShotActive);
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Shown("WinTitle"));
+		// replayed, Begin pressed at once and a shot as soon as the gun is drawn hit too
+		Run("frames 400");
+		Run("click RetryButton");
+		LocalServer.Until(() => Shown("Begin"));
+		Begin();
+		Run("frames 15");
+		Shoot();
+		Assert.Equal(-10f, Enemy("Enemy1").currentHealth);
 	}
 
 	[Fact]
@@ -230,6 +238,9 @@ public class MissionTests : IDisposable
 		float health = HealthManager.HealthValue;
 		Run("frames 200");
 		Assert.True(HealthManager.HealthValue < health);
+		// every volley that hits flashes the hit sprite, the later ones too
+		Until(() => !Shown("HitSprite"), 150);
+		Until(() => Shown("HitSprite"), 150);
 		Until(() => Shown("LevelWinFail"), 6000);
 		Assert.True(Constants.isGameOver);
 		Assert.True(Shown("LoseTitle"));
