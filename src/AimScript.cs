@@ -14,6 +14,7 @@ public class AimScript : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
         {
             isMouseDown = true;
+            curPos = Input.mousePosition;
         }
 
         if (Input.GetMouseButtonUp(0))
@@ -23,8 +24,6 @@ public class AimScript : MonoBehaviour {
 
         if (isMouseDown)
         {
-            // On the press frame, curPos still holds where the last drag ended, so the first delta
-            // spans that gap.
             prevPos = curPos;
 
             curPos = Input.mousePosition;

@@ -33,7 +33,7 @@ public class BlinkingLight : MonoBehaviour
             {
                 _bullet_light.enabled = true;
                 if(LightSound)
-                    AudioSource.PlayClipAtPoint(LightSound,Vector3.zero);
+                    AudioSource.PlayClipAtPoint(LightSound,transform.position);
             }
         }        
     }

@@ -106,7 +106,7 @@ public class EffectsManager : MonoBehaviour {
 			}
 			if(LightInstance != null)
 			{
-				LightInstance.GetComponent<Light>().intensity = (randomAlpha * 255) * MaxLight;
+				LightInstance.GetComponent<Light>().intensity = randomAlpha * MaxLight;
 			}
 			time += randomTime;
 			yield return new WaitForSeconds(randomTime);

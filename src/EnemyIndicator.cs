@@ -11,7 +11,7 @@ public class EnemyIndicator : MonoBehaviour
 
     public Vector2 IndicatorDimension;
 
-    float Radial = 375f * Screen.width / 800f;
+    float Radial { get { return 375f * Screen.width / 800f; } }
 
     public Vector3 Offset;
     bool is_Initialized = false;

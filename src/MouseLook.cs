@@ -314,7 +314,7 @@ public class MouseLook : MonoBehaviour
         CalculateZoomMin(GunSelected);
         rateOfFire = LoadGunData.Instance.GunDataList[GunSelected].GunRateOfFire;
 
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < GunsSection.Length; i++)
         {
             if (i == GunSelected)
             {
@@ -359,7 +359,7 @@ public class MouseLook : MonoBehaviour
         CalculateZoomMin(GunSelected, SquadMembersStats.getInstance().getSquadMembersMaxFOV(SquadMemberId));
         rateOfFire = PreferenceManager.getAirGunRateOfFire(GunSelected);
 
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < GunsSection.Length; i++)
         {
             if (i == GunSelected)
             {

@@ -285,7 +285,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			return source;
 		}
-		return source.Substring(head_length);
+		return source.Substring(0, head_length);
 	}
 
 	public void updatePlayerDetails()

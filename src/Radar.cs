@@ -148,7 +148,7 @@ public class Radar : MonoBehaviour
 			GameObject[] array5 = array4;
 			foreach (GameObject gameObject2 in array5)
 			{
-				if (gameObject2.name == "Tank_01(Clone)")
+				if (gameObject2.name == "Helicopter_01(Clone)")
 				{
 					drawBlip(gameObject2, _radarBlip3Texture);
 				}

@@ -60,9 +60,9 @@ public class SquadSwitcher : MonoBehaviour
     {
         // The clip range shrinks to 0.001–0.002 so the player camera shows almost nothing while
         // SwitcherCamera glides for 0.9s.
-        oldNearValue = _mouselook.GetComponent<Camera>().nearClipPlane;
+        oldNearValue = SwitcherCamera.gameObject.activeSelf ? oldNearValue : _mouselook.GetComponent<Camera>().nearClipPlane;
         _mouselook.GetComponent<Camera>().nearClipPlane = 0.001f;
-        oldFarValue = _mouselook.GetComponent<Camera>().farClipPlane;
+        oldFarValue = SwitcherCamera.gameObject.activeSelf ? oldFarValue : _mouselook.GetComponent<Camera>().farClipPlane;
         _mouselook.GetComponent<Camera>().farClipPlane = 0.002f;
         SwitcherCamera.gameObject.SetActive(true);
         // Reads _CURRENT_SQUAD_MEMBER_ID, so callers must set the new ID before calling.
@@ -73,9 +73,9 @@ public class SquadSwitcher : MonoBehaviour
         LeanTween.move(SwitcherCamera.gameObject, CurrentTargetPosition.position, 0.9f).setEase(LeanTweenType.easeOutQuad).setOnComplete(() =>
         {
 
-            // When the glide ends, the clip planes are set to a fixed 0.01 and 100.
-            _mouselook.GetComponent<Camera>().nearClipPlane = 0.01f;
-            _mouselook.GetComponent<Camera>().farClipPlane = 100;
+            // When the glide ends, the clip planes get back the values they had before the glides began.
+            _mouselook.GetComponent<Camera>().nearClipPlane = oldNearValue;
+            _mouselook.GetComponent<Camera>().farClipPlane = oldFarValue;
             SwitcherCamera.gameObject.SetActive(false);
             _mouselook.reloadTheGun();
         });
@@ -131,7 +131,7 @@ public class SquadSwitcher : MonoBehaviour
 
         SquadMemberData CurrentSquadMemberData = _playerPositions[_CURRENT_SQUAD_MEMBER_ID].GetComponent<SquadMemberData>();
         _playerInitializer.SaveSquadMemberData(ref CurrentSquadMemberData);
-        if (_CURRENT_SQUAD_MEMBER_ID != 1)
+        if (_CURRENT_SQUAD_MEMBER_ID != 1 && 1 < _playerPositions.Length)
         {
             ReSpawnPlayer(1);
             _CURRENT_SQUAD_MEMBER_ID = 1;
@@ -146,7 +146,7 @@ public class SquadSwitcher : MonoBehaviour
 
         SquadMemberData CurrentSquadMemberData = _playerPositions[_CURRENT_SQUAD_MEMBER_ID].GetComponent<SquadMemberData>();
         _playerInitializer.SaveSquadMemberData(ref CurrentSquadMemberData);
-        if (_CURRENT_SQUAD_MEMBER_ID != 2)
+        if (_CURRENT_SQUAD_MEMBER_ID != 2 && 2 < _playerPositions.Length)
         {
             ReSpawnPlayer(2);
             _CURRENT_SQUAD_MEMBER_ID = 2;
@@ -161,7 +161,7 @@ public class SquadSwitcher : MonoBehaviour
 
         SquadMemberData CurrentSquadMemberData = _playerPositions[_CURRENT_SQUAD_MEMBER_ID].GetComponent<SquadMemberData>();
         _playerInitializer.SaveSquadMemberData(ref CurrentSquadMemberData);
-        if (_CURRENT_SQUAD_MEMBER_ID != 3)
+        if (_CURRENT_SQUAD_MEMBER_ID != 3 && 3 < _playerPositions.Length)
         {
             ReSpawnPlayer(3);
             _CURRENT_SQUAD_MEMBER_ID = 3;

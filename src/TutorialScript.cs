@@ -188,7 +188,7 @@ public class TutorialScript : MonoBehaviour {
 	public void ShowZoomInOutDialogue () {
 		CanCheckZoomController = true;
 		ZoomInOutDialogue.SetActive(true);
-		LeanTween.moveY(ArrowZoomOut,ArrowZoom.transform.position.y - 5,0.5f).setLoopPingPong();
+		LeanTween.moveY(ArrowZoomOut,ArrowZoomOut.transform.position.y - 5,0.5f).setLoopPingPong();
 	}
 	
 	public void ShowFireDialogue () {
