@@ -285,7 +285,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			return source;
 		}
-		return source.Substring(head_length);
+		return source.Substring(0, head_length);
 	}
 
 	public void updatePlayerDetails()
@@ -387,6 +387,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		StopCoroutine("hitEffectRoutine");
 		hitSprite.gameObject.SetActive(false);
+		isHitSpriteAnimating = false;
 	}
 
 	private void onHitStart()
