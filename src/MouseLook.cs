@@ -342,7 +342,7 @@ public class MouseLook : MonoBehaviour
         player.MaxHealth = SquadMembersStats.getInstance().getSquadMembersHealth(SquadMemberId);
         player.playerCurrentHealth = _currentHealth;
 
-        GunSelected = SquadMembersStats.getInstance().getSelectedGun(SquadMemberId) - 1;
+        GunSelected = SquadMembersStats.getInstance().getSelectedGun(SquadMemberId);
         CurrentGun = GunSelected + 1;
         Invoke("loadGunSound", 0.0f);
         

@@ -401,11 +401,14 @@ public class MissionTests : IDisposable
 	{
 		StartMission();
 		Begin();
+		string clip = Obj("GunCapacity").GetComponent<UnityEngine.UI.Text>().text;
 		Run("click Squad2");
 		Run("frames 60");
 		PlayerScript player = UnityEngine.Object.FindObjectOfType<PlayerScript>();
 		Assert.Equal(Obj("SquadPosition2").transform.position, player.transform.position);
 		Assert.Equal(120f, player.MaxHealth);
+		Run("frames 120");
+		Assert.Equal(clip, Obj("GunCapacity").GetComponent<UnityEngine.UI.Text>().text); // the member takes up the equipped gun
 	}
 
 	[Fact]
