@@ -245,6 +245,7 @@ public class MenuTests : IDisposable
 	public void TheCloseTimeIsReadBackAfterTheRegionalFormatChanges()
 	{
 		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		TextWriter console = Console.Out;
 		try
 		{
 			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
@@ -252,14 +253,18 @@ public class MenuTests : IDisposable
 			EnergyManager.SetEnergyValues(50);
 			MenuRun.Do("quit");
 			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
 			HostRunner.Boot(prefs);
-			string output = "";
-			while (Application.loadedLevelName != "Menu" && output.Length < 100000)
-				output += MenuRun.Do("frames 1");
-			Assert.DoesNotContain("FormatException", output);
+			LocalServer.Until(() => Application.loadedLevelName == "Menu");
+			Assert.DoesNotContain("FormatException", output.ToString());
 			Assert.Equal(0.5f, EnergyManager.EnergyPercentage, 2);
 		}
-		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			Console.SetOut(console);
+		}
 	}
 
 	[Fact]
