@@ -26,33 +26,33 @@ public class FuelPushServiceHandler : MonoBehaviour
 		{
 			timeToNotify = -2000;
 		}
-		int num = (int)HealthManager.RemainingSeconds;
-		if (num <= 0)
+		int healthSeconds = (int)HealthManager.RemainingSeconds;
+		if (healthSeconds <= 0)
 		{
-			num = -2;
+			healthSeconds = -2;
 		}
-		int num2 = (int)Constants.DailyTimer;
-		if (num2 <= 0)
+		int dailySeconds = (int)Constants.DailyTimer;
+		if (dailySeconds <= 0)
 		{
-			num2 = -2;
+			dailySeconds = -2;
 		}
-		int num3 = (int)Constants.WeeklyTimer;
-		if (num3 <= 0)
+		int weeklySeconds = (int)Constants.WeeklyTimer;
+		if (weeklySeconds <= 0)
 		{
-			num3 = -2;
+			weeklySeconds = -2;
 		}
-		int num4 = (int)Constants.MonthlyTimer;
-		if (num4 <= 0)
+		int monthlySeconds = (int)Constants.MonthlyTimer;
+		if (monthlySeconds <= 0)
 		{
-			num4 = -2;
+			monthlySeconds = -2;
 		}
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-				androidJavaClass2.CallStatic("appExit", timeToNotify, 86400, -100, -100, -100, -100);
-				androidJavaClass2.Dispose();
+				AndroidJavaClass fuelPushActivity = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				fuelPushActivity.CallStatic("appExit", timeToNotify, 86400, -100, -100, -100, -100);
+				fuelPushActivity.Dispose();
 				Debug.Log("Timetonotify is " + timeToNotify);
 			}
 		}
@@ -60,13 +60,13 @@ public class FuelPushServiceHandler : MonoBehaviour
 
 	public void AppResume()
 	{
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-				androidJavaClass2.CallStatic("StopService");
-				androidJavaClass2.Dispose();
+				AndroidJavaClass fuelPushActivity = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				fuelPushActivity.CallStatic("StopService");
+				fuelPushActivity.Dispose();
 			}
 		}
 	}
