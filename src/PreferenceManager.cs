@@ -529,7 +529,6 @@ public class PreferenceManager
     {
         if (Constants.Selected_Level <= 2 && GameObject.FindObjectOfType<HudScript>())
             return 4;
-        int getgun = PlayerPrefs.GetInt(K_SelectedGun, 1);
         return PlayerPrefs.GetInt(K_SelectedGun, 1);
     }
     public static void ResetGunSelection()
@@ -969,8 +968,8 @@ public class PreferenceManager
 
     public static bool GetHasFinishedLevel(int level)
     {
-        var flag = PlayerPrefs.GetInt(SNIPER_3D_LEVEL_PLAYED + level, 0);
-        if (flag == 0)
+        var value = PlayerPrefs.GetInt(SNIPER_3D_LEVEL_PLAYED + level, 0);
+        if (value == 0)
         {
             return false;
         }
