@@ -74,10 +74,10 @@ public class HealthManager : MonoBehaviour {
         healthValue = (secondsPlayed / maxSecToRefillHealth);
 	}
 
-    void SetHealthLocal(float curE, float maxE, float timeToFillOne) {
-        secondsPlayed = curE * timeToFillOne;
-        maxHealth = maxE;
-        maxSecToRefillHealth = maxE * timeToFillOne;
+    void SetHealthLocal(float curH, float maxH, float timeToFillOne) {
+        secondsPlayed = curH * timeToFillOne;
+        maxHealth = maxH;
+        maxSecToRefillHealth = maxH * timeToFillOne;
 
         healthValue = (secondsPlayed / maxSecToRefillHealth);
         isReady = true;
@@ -86,8 +86,8 @@ public class HealthManager : MonoBehaviour {
         }
 	}
 
-    void SetHealthLocal(float curE) {
-        secondsPlayed = curE * (maxSecToRefillHealth / maxHealth);
+    void SetHealthLocal(float curH) {
+        secondsPlayed = curH * (maxSecToRefillHealth / maxHealth);
         healthValue = (secondsPlayed / maxSecToRefillHealth);
         isReady = true;
         if(healthValue >= 0.99f) {
