@@ -7,7 +7,7 @@ public class EngineJobTests
 {
 	// J8: health refills as game time passes (6000 s from empty to full), scaled by Time.timeScale.
 	[Fact]
-	public void J8_HealthRefillsWithGameTime()
+	public void HealthRefillsWithGameTime()
 	{
 		HostRunner.Boot(Path.GetTempFileName());
 		Application.LoadLevel("EnvironmentLoader1");

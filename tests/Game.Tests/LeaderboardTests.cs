@@ -47,7 +47,7 @@ public class LeaderboardTests : IDisposable
 	static string TopOnePercent() { return GameObject.Find("Bar1").transform.Find("Other/KillVal").GetComponent<TextMesh>().text; }
 
 	[Fact]
-	public void J29_GooglePlayRowsShowTheReportedScore()
+	public void GooglePlayRowsShowTheReportedScore()
 	{
 		MenuRun.ToMenu(prefs);
 		SingeltonBase<LeaderBoardManager>.Instance.OnAddScoreToLeaderBorad(1234);
@@ -59,7 +59,7 @@ public class LeaderboardTests : IDisposable
 	}
 
 	[Fact]
-	public void J30_TournamentRanksBothGangsPerPeriodPaysNewsOnceAndRetriesAfterAnError()
+	public void TournamentRanksBothGangsPerPeriodPaysNewsOnceAndRetriesAfterAnError()
 	{
 		// The other gang registers from this machine as another player (the setting GAME_PLAYER)
 		string other = Path.GetTempFileName();

@@ -63,7 +63,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J3_TopBarShowsTheGangsGoldCashRankAndEnergy()
+	public void TopBarShowsTheGangsGoldCashRankAndEnergy()
 	{
 		GameServer.State.startGold = 25;
 		MenuRun.ToMenu(prefs);
@@ -75,7 +75,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J4_PlayOpensTheEpisodesAndBackGoesBack()
+	public void PlayOpensTheEpisodesAndBackGoesBack()
 	{
 		ToMenuPastTutorial();
 		MenuRun.Do("click PlayButton", "frames 60");
@@ -88,7 +88,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J5_EpisodeOpensItsLevelListWithLaterLevelsLocked()
+	public void EpisodeOpensItsLevelListWithLaterLevelsLocked()
 	{
 		ToMenuPastTutorial();
 		EpisodePanelData[] episodes = GameObject.Find("LevelModes").GetComponentsInChildren<EpisodePanelData>();
@@ -113,7 +113,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J6_LevelPlaySpendsEnergyAndLoadsTheNextLevel()
+	public void LevelPlaySpendsEnergyAndLoadsTheNextLevel()
 	{
 		ToMenuPastTutorial(2);
 		MenuRun.Episode(1);
@@ -168,7 +168,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J7_EnergyRefillCostsTenGold()
+	public void EnergyRefillCostsTenGold()
 	{
 		ToMenuPastTutorial();
 		EnergyManager.SetEnergyValues(40);
@@ -205,7 +205,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J8_HealthRefillIsBoughtFromTheServer()
+	public void HealthRefillIsBoughtFromTheServer()
 	{
 		ToMenuPastTutorial();
 		Assert.Equal(1f, HealthManager.HealthPercentage);
@@ -234,7 +234,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J9_QuittingWithEnergyShortSchedulesTheFullEnergyNotice()
+	public void QuittingWithEnergyShortSchedulesTheFullEnergyNotice()
 	{
 		ToMenuPastTutorial();
 		EnergyManager.SetEnergyValues(50);
@@ -278,7 +278,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J16_SquadMemberIsHiredForItsPriceThenSelected()
+	public void SquadMemberIsHiredForItsPriceThenSelected()
 	{
 		ToMenuPastTutorial();
 		MenuRun.Do("click SquadButton", "frames 60", "click SquadCharacter2", "frames 60");
@@ -326,7 +326,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J28_LevelUpShowsTheRankAndPaysOneCoin()
+	public void LevelUpShowsTheRankAndPaysOneCoin()
 	{
 		ToMenuPastTutorial();
 		Constants.ShouldShowLevelUp = true;
@@ -366,7 +366,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J32_SoundAndMusicTogglesAreSavedAndGateTheSounds()
+	public void SoundAndMusicTogglesAreSavedAndGateTheSounds()
 	{
 		ToMenuPastTutorial();
 		MenuRun.Do("click OptionsButton", "frames 120");
@@ -386,7 +386,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J33_MenuCrossPromotionIsTappedAndStaysClosed()
+	public void MenuCrossPromotionIsTappedAndStaysClosed()
 	{
 		ToMenuPastTutorial();
 		NORRELIATapdaqHandler ads = UnityEngine.Object.FindObjectOfType<NORRELIATapdaqHandler>();
@@ -398,7 +398,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void J41_HireSquadTutorialGuidesClickSelectionAndPlay()
+	public void HireSquadTutorialGuidesClickSelectionAndPlay()
 	{
 		ToMenuPastTutorial();
 		MenuRun.Do("send MainMenu ForceHireSquad", "frames 60");

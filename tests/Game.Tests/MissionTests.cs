@@ -69,7 +69,7 @@ public class MissionTests : IDisposable
 	// ---- one test per job ----
 
 	[Fact]
-	public void J18_the_briefing_shows_the_mission_and_Begin_starts_it()
+	public void the_briefing_shows_the_mission_and_Begin_starts_it()
 	{
 		StartMission();
 		Assert.Contains("MISSION 6", Run("screen"));
@@ -82,7 +82,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_dragging_turns_the_camera_onto_another_enemy()
+	public void dragging_turns_the_camera_onto_another_enemy()
 	{
 		StartMission();
 		Begin();
@@ -105,7 +105,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J20_the_zoom_button_brings_the_scope_in_and_out()
+	public void the_zoom_button_brings_the_scope_in_and_out()
 	{
 		StartMission();
 		Begin();
@@ -126,7 +126,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J21_shots_hit_headshots_count_an_empty_clip_reloads_and_the_last_kill_plays_the_kill_shot()
+	public void shots_hit_headshots_count_an_empty_clip_reloads_and_the_last_kill_plays_the_kill_shot()
 	{
 		StartMission();
 		Begin();
@@ -161,7 +161,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J21_a_sticky_bullet_sticks_a_light_to_the_enemy_that_then_explodes()
+	public void a_sticky_bullet_sticks_a_light_to_the_enemy_that_then_explodes()
 	{
 		StartMission();
 		Begin();
@@ -174,7 +174,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J22_slow_motion_drains_the_breath_bar_then_it_refills()
+	public void slow_motion_drains_the_breath_bar_then_it_refills()
 	{
 		StartMission();
 		Begin();
@@ -188,7 +188,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J23_air_strike_and_mines_kill_the_enemies_coming_through_and_the_shield_stops_their_fire()
+	public void air_strike_and_mines_kill_the_enemies_coming_through_and_the_shield_stops_their_fire()
 	{
 		StartMission(21);
 		Begin();
@@ -208,7 +208,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J24_escape_pauses_and_resumes_the_mission()
+	public void escape_pauses_and_resumes_the_mission()
 	{
 		StartMission();
 		Begin();
@@ -231,7 +231,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J25_the_enemies_fire_wears_the_player_down_to_the_fail_screen()
+	public void the_enemies_fire_wears_the_player_down_to_the_fail_screen()
 	{
 		StartMission();
 		Begin();
@@ -254,7 +254,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J25_shooting_the_civilian_fails_the_mission()
+	public void shooting_the_civilian_fails_the_mission()
 	{
 		StartMission();
 		Begin();
@@ -271,7 +271,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J25_the_boss_running_off_at_the_first_shot_fails_the_mission()
+	public void the_boss_running_off_at_the_first_shot_fails_the_mission()
 	{
 		StartMission(10);
 		Begin();
@@ -283,7 +283,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J26_winning_shows_the_rewards_and_the_server_gang_gains_them()
+	public void winning_shows_the_rewards_and_the_server_gang_gains_them()
 	{
 		StartMission();
 		int cash = GameServer.State.gangs[0].CashInHand;
@@ -300,7 +300,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J33_the_level_end_cross_promotion_shows_on_the_result_and_a_tap_or_its_close_hides_it()
+	public void the_level_end_cross_promotion_shows_on_the_result_and_a_tap_or_its_close_hides_it()
 	{
 		StartMission();
 		Begin();
@@ -321,7 +321,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J27_retry_replays_the_mission_and_menu_goes_back()
+	public void retry_replays_the_mission_and_menu_goes_back()
 	{
 		StartMission();
 		Begin();
@@ -338,7 +338,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J27_retry_without_the_server_or_without_energy_goes_back_to_the_menu()
+	public void retry_without_the_server_or_without_energy_goes_back_to_the_menu()
 	{
 		StartMission();
 		Begin();
@@ -362,7 +362,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J31_back_from_a_mission_past_level_5_rate_us_asks_and_yes_pays_thirty_gold()
+	public void back_from_a_mission_past_level_5_rate_us_asks_and_yes_pays_thirty_gold()
 	{
 		StartMission();
 		WinThenNextToTheMenu();
@@ -374,7 +374,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J41_back_from_mission_3_the_gun_buy_tutorial_guides_the_first_purchase()
+	public void back_from_mission_3_the_gun_buy_tutorial_guides_the_first_purchase()
 	{
 		StartMission(2);
 		WinThenNextToTheMenu();
@@ -397,7 +397,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_a_squad_button_moves_the_sniper_to_that_member()
+	public void a_squad_button_moves_the_sniper_to_that_member()
 	{
 		StartMission();
 		Begin();
@@ -412,7 +412,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J40_the_first_mission_teaches_drag_zoom_and_fire()
+	public void the_first_mission_teaches_drag_zoom_and_fire()
 	{
 		StartMission(1, false);
 		Assert.Equal("Level0", Application.loadedLevelName);
@@ -432,7 +432,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void J40_in_the_fifth_mission_the_raised_shield_asks_for_squad_2_which_turns_to_an_enemy()
+	public void in_the_fifth_mission_the_raised_shield_asks_for_squad_2_which_turns_to_an_enemy()
 	{
 		StartMission(4);
 		Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(false);

@@ -100,7 +100,7 @@ public class ModeTests : IDisposable
 	// ---- one test per job ----
 
 	[Fact]
-	public void J34_stand_and_deliver_the_helicopter_drops_the_player_and_clearing_the_waves_wins()
+	public void stand_and_deliver_the_helicopter_drops_the_player_and_clearing_the_waves_wins()
 	{
 		StartLevel(20);
 		Assert.Equal(LevelData.MissionType.StandAndDeliver, LMC.currentLevelData.missionType);
@@ -132,7 +132,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J34_point_a_to_b_fails_once_enough_enemies_get_through()
+	public void point_a_to_b_fails_once_enough_enemies_get_through()
 	{
 		StartLevel(21);
 		Until(() => LMC.g_enemiesEscaped > 0, 3000);
@@ -164,7 +164,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J35_survival_sends_growing_waves_past_kills_until_they_shoot_the_player_dead()
+	public void survival_sends_growing_waves_past_kills_until_they_shoot_the_player_dead()
 	{
 		StartLevel(19, 4, "SurvivalWindow1", "SurvivalLevel");
 		Assert.Equal("SURVIVAL", Text("MissionTitle"));
@@ -190,7 +190,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J36_the_car_stops_for_the_ambush_then_chases_the_thief_and_killing_all_wins()
+	public void the_car_stops_for_the_ambush_then_chases_the_thief_and_killing_all_wins()
 	{
 		StartLevel(22);
 		CarController car = UnityEngine.Object.FindObjectOfType<CarController>();
@@ -212,7 +212,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J36_the_helicopter_holds_for_the_ambush_then_chases_the_thief_and_the_last_level_stays_the_latest()
+	public void the_helicopter_holds_for_the_ambush_then_chases_the_thief_and_the_last_level_stays_the_latest()
 	{
 		StartLevel(25);
 		Assert.Equal("MISSION 26", Text("MissionTitle"));
@@ -243,7 +243,7 @@ public class ModeTests : IDisposable
 	[Theory]
 	[InlineData(22)]
 	[InlineData(25)]
-	public void J36_gunmen_shot_straight_after_Begin_still_leave_the_chase_to_the_thief_and_a_win(int level)
+	public void gunmen_shot_straight_after_Begin_still_leave_the_chase_to_the_thief_and_a_win(int level)
 	{
 		StartLevel(level);
 		Kill(Obj("Gunman1"));
@@ -254,7 +254,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J36_gunmen_left_alive_shoot_the_stopped_player_dead()
+	public void gunmen_left_alive_shoot_the_stopped_player_dead()
 	{
 		StartLevel(22);
 		Until(() => Shown("LevelWinFail"), 3000);
@@ -263,7 +263,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J37_the_drone_flies_the_hoops_to_the_mode_switch_then_snipes_the_enemies()
+	public void the_drone_flies_the_hoops_to_the_mode_switch_then_snipes_the_enemies()
 	{
 		StartLevel(23);
 		DroneMovementScript drone = UnityEngine.Object.FindObjectOfType<DroneMovementScript>();
@@ -282,7 +282,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J38_the_marked_target_shot_on_its_route_wins()
+	public void the_marked_target_shot_on_its_route_wins()
 	{
 		StartLevel(24);
 		Assert.Equal("MISSION 25", Text("MissionTitle"));
@@ -298,7 +298,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J38_a_target_left_alone_walks_out_of_the_exit_and_fails_the_mission()
+	public void a_target_left_alone_walks_out_of_the_exit_and_fails_the_mission()
 	{
 		StartLevel(24);
 		Until(() => Shown("LevelWinFail"), 3000);
@@ -308,7 +308,7 @@ public class ModeTests : IDisposable
 	}
 
 	[Fact]
-	public void J39_the_firing_range_dummies_fall_to_hits_and_the_last_completes_the_training()
+	public void the_firing_range_dummies_fall_to_hits_and_the_last_completes_the_training()
 	{
 		StartLevel(1, 3, "TrainingLevelWindow1", "TrainingLevel0");
 		Assert.Equal("TRAINING 1", Text("MissionTitle"));

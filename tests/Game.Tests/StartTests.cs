@@ -37,7 +37,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void J1_LaunchReachesTheMenuStraightWhenTheGangIsKnown()
+	public void LaunchReachesTheMenuStraightWhenTheGangIsKnown()
 	{
 		BootToRegistration();
 		Assert.Equal("Menu", Register("Wolves"));
@@ -52,7 +52,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_RegistrationShowsTheCodesMessagesAndGoesOn()
+	public void RegistrationShowsTheCodesMessagesAndGoesOn()
 	{
 		string other = Path.GetTempFileName();
 		Environment.SetEnvironmentVariable("GAME_PLAYER", "other-player");
@@ -77,7 +77,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_AnAccountRegisteredFromAnotherDeviceShowsTheMessageAndSignInAgain()
+	public void AnAccountRegisteredFromAnotherDeviceShowsTheMessageAndSignInAgain()
 	{
 		GameServer.State.gangs.Add(new Gang { GangId = GameServer.State.nextGangId++, name = "Bears", eid = "local", imei = "another-device" });
 		BootToRegistration();
@@ -91,7 +91,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_StoppedServerShowsRetryAndRetryGoesOn()
+	public void StoppedServerShowsRetryAndRetryGoesOn()
 	{
 		GameServer.Stop();
 		HostRunner.Boot(prefs);
@@ -102,7 +102,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_OldBuildShowsForcedUpdateThatOpensTheStore()
+	public void OldBuildShowsForcedUpdateThatOpensTheStore()
 	{
 		GameServer.State.latestBuildNumber = 3;
 		HostRunner.Boot(prefs);

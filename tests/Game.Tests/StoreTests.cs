@@ -70,7 +70,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J10_StoreShowsEachGunsStatsPriceAndCurrency()
+	public void StoreShowsEachGunsStatsPriceAndCurrency()
 	{
 		ToStore(500);
 		Assert.True(MenuRun.Shown("CategoryScreenUpgrdaesection"));
@@ -87,7 +87,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_BuyingAGunSpendsTheCashAndUnlocksIt()
+	public void BuyingAGunSpendsTheCashAndUnlocksIt()
 	{
 		ToStore(4000);
 		MenuRun.Do("click Gun3", "click ButtonBuyGun", "frames 80");
@@ -100,7 +100,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_StorePlayStartsTheLevelPickedBeforeTheStoreWithItsEnergySpent()
+	public void StorePlayStartsTheLevelPickedBeforeTheStoreWithItsEnergySpent()
 	{
 		ToStore(500, "LevelWindow1");
 		MenuRun.Do("click StorePlayButton");
@@ -122,7 +122,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J12_EquipSelectsABoughtGunButNotALockedOne()
+	public void EquipSelectsABoughtGunButNotALockedOne()
 	{
 		ToStore(4000);
 		// a locked gun offers no equip button
@@ -133,7 +133,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_PromoOpensAfterAMissionAndItsBuyButtonPaysTheDiscountOnTheServer()
+	public void PromoOpensAfterAMissionAndItsBuyButtonPaysTheDiscountOnTheServer()
 	{
 		Play.Progress(prefs, 5, true);
 		MenuRun.ToMenu(prefs);
@@ -170,7 +170,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_AMissionLostAfterTheOfferWasClosedOffersItAgainAndCheckoutOpensIt()
+	public void AMissionLostAfterTheOfferWasClosedOffersItAgainAndCheckoutOpensIt()
 	{
 		Play.Progress(prefs, 5, true);
 		MenuRun.ToMenu(prefs, () => PreferenceManager.setIsPromoShown());
@@ -198,7 +198,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J14_GoldPackShowsItsStorePriceAndIsCreditedOnceTheServerVerifiesIt()
+	public void GoldPackShowsItsStorePriceAndIsCreditedOnceTheServerVerifiesIt()
 	{
 		MenuRun.ToMenu(prefs, () => GoogleIAB.Billing = new PaidBilling());
 		MenuRun.Do("click AddCoinsButton", "frames 60", "click CoinsButton", "frames 60");
@@ -222,7 +222,7 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void J15_RemoveAdsAndRestoreTurnAdsOffOnlyWhenPaid()
+	public void RemoveAdsAndRestoreTurnAdsOffOnlyWhenPaid()
 	{
 		MenuRun.ToMenu(prefs);
 		MenuRun.Do("click OptionsButton", "frames 120", "click RemoveAdsButton", "click RestoreButton", "frames 100");
