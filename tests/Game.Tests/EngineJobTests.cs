@@ -5,7 +5,7 @@ using Xunit;
 // The engine stand-in running the game's own code through the host's scenes and frame loop.
 public class EngineJobTests
 {
-	// J8: health refills as game time passes (6000 s from empty to full), scaled by Time.timeScale.
+	// Health refills as game time passes (6000 s from empty to full), scaled by Time.timeScale.
 	[Fact]
 	public void HealthRefillsWithGameTime()
 	{

@@ -6,7 +6,7 @@ using ServerConstants;
 using UnityEngine;
 using Xunit;
 
-// J29 (Google Play leaderboard), J30 (the server's tournament boards and reward news) through the host, and the ranking and reward rules.
+// The Google Play leaderboard and the server's tournament boards and reward news through the host, and the ranking and reward rules.
 public class LeaderboardTests : IDisposable
 {
 	class Caller : MonoBehaviour { }

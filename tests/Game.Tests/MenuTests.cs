@@ -44,7 +44,7 @@ public static class MenuRun
 	}
 }
 
-// J3-J9, J16, J28, J32, J33, J41 (squad) through the host, and the rules they rest on.
+// The menu (top bar, episodes and levels, refills, squad, level-up, settings, cross-promotion) through the host, and the rules they rest on.
 public class MenuTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The in-mission jobs J17-J27 and J40, the level-end ad on the result (J33), and what the return to the menu brings (J31 rate-us, J41 the guided first gun
+// The in-mission jobs, the level-end ad on the result, and what the return to the menu brings (rate-us, the guided first gun
 // purchase), each played from the start through the host's typed commands, then the rules they rest on (damage and
 // headshots, clip and reload, win and fail, rewards).
 public class MissionTests : IDisposable

@@ -6,7 +6,7 @@ using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 using static Play;
 
-// The other mission types (J34-J39), each played from the start through the host's typed commands, then the rules
+// The other mission types, each played from the start through the host's typed commands, then the rules
 // they rest on (spawning, waves, escape, the chase's triggers). Every shot is checked to raise no exception.
 public class ModeTests : IDisposable
 {

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the game's panels move through the working tween stand-in as the host runs them.
+// The game's panels move through the working tween stand-in as the host runs them.
 public class PluginJobTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J1 (launch to the menu) and J2 (sign in, register a gang, errors, retry, forced update) through the host.
+// Launch to the menu, and sign-in (register a gang, errors, retry, forced update) through the host.
 public class StartTests : IDisposable
 {
 	readonly LocalServer server = new LocalServer();

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J10-J15 through the host, and the rules they rest on.
+// The store's guns, promo, gold packs and ad removal through the host, and the rules they rest on.
 public class StoreTests : IDisposable
 {
 	// Billing that takes the money: each purchase comes back paid and awaiting the server's verification; pack n is priced $n.99.
