@@ -167,7 +167,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 spawnEnemy(levelManagerScript.generateEnemySpawnId());
                 // The next gap is random, about 3 to 5.5 seconds. A result of 425 gives 4.25
                 // seconds.
-                spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
             }
             yield return new WaitForSeconds(spawnTimer);
         }
@@ -213,7 +213,7 @@ public class EnemySpawnManager : MonoBehaviour {
         while(true) {
             // At most 12 units are alive at once. The count is raised here, so it must be lowered
             // wherever a unit leaves the scene.
-            if(!Methods.isPaused() && !LMC.gameplayOver && LMC.totalEnemyUnitsInScene < 12) {
+            if(!Methods.isPaused() && !LMC.gameplayOver && LMC.totalEnemyUnitsInScene < LMC.MAX_ENEMY_IN_SCENE) {
                 spawnEnemy(sadLvlManager.generatePABEnemyId());
                 LMC.totalEnemyUnitsInScene++;
             }
@@ -251,31 +251,31 @@ public class EnemySpawnManager : MonoBehaviour {
         // Ids: 0 soldier, 1 commando, 2 HUMV, 3 helicopter, 4 tank. The same id selects the enemy
         // data passed to the unit.
         switch(pEnemyType) {
-            case 0:
+            case LMC.SOLDIER:
                 EnemySoldierScript sEnemy = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
                 sEnemy.transform.parent = transform;
                 sEnemy.playStepSound();
-                sEnemy.onSoldierSpawnSAD(sadLvlManager.getEnemyData(0));
+                sEnemy.onSoldierSpawnSAD(sadLvlManager.getEnemyData(LMC.SOLDIER));
                 break;
-            case 1:
+            case LMC.ROCKET:
                 EnemyCommandoScript comEnemy = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                comEnemy.onRocketSpawnSAD(sadLvlManager.getEnemyData(1));
+                comEnemy.onRocketSpawnSAD(sadLvlManager.getEnemyData(LMC.ROCKET));
                 break;
-            case 2:
+            case LMC.HUMV:
                 EnemyHUMVScript humVEnemy = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                humVEnemy.onHUMVSpawnSAD(sadLvlManager.getEnemyData(2));
+                humVEnemy.onHUMVSpawnSAD(sadLvlManager.getEnemyData(LMC.HUMV));
                 break;
-            case 4:
+            case LMC.TANK:
                 EnemyTankScript tankEnemy = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tankEnemy.onTankSpawnSAD(sadLvlManager.getEnemyData(4));
+                tankEnemy.onTankSpawnSAD(sadLvlManager.getEnemyData(LMC.TANK));
                 break;
-            case 3:
+            case LMC.COPTER:
                 EnemyCopterScript coptEnemy = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                coptEnemy.onCopterSpawnSAD(sadLvlManager.getEnemyData(3));
+                coptEnemy.onCopterSpawnSAD(sadLvlManager.getEnemyData(LMC.COPTER));
                 break;
             // -1 spawns a whole squad by calling spawnEnemy for each member. It returns early once
             // Constants.totalSpawn exceeds the level total.
-            case -1:
+            case LMC.SQUAD:
                 int[] pack = levelManagerScript.getEnemySquad();
                 for(int i = 0; i < pack.Length; i++) {
                     if(Constants.totalSpawn > levelManagerScript.getCurrentLevelTotalEnemies())
@@ -297,30 +297,30 @@ public class EnemySpawnManager : MonoBehaviour {
         }
 
         switch(pEnemyType) {
-            case 0:
+            case LMC.SOLDIER:
                 EnemySoldierScript sEnemy = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
                 sEnemy.transform.parent = transform;
                 sEnemy.playStepSound();
-                sEnemy.onSoldierSpawnPAB(sadLvlManager.getEnemyData(0), getSoldierExitFixedSpawnPoint());
+                sEnemy.onSoldierSpawnPAB(sadLvlManager.getEnemyData(LMC.SOLDIER), getSoldierExitFixedSpawnPoint());
                 break;
-            case 1:
+            case LMC.ROCKET:
                 EnemyCommandoScript comEnemy = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                comEnemy.onRocketSpawnPAB(sadLvlManager.getEnemyData(1), getSoldierExitFixedSpawnPoint());
+                comEnemy.onRocketSpawnPAB(sadLvlManager.getEnemyData(LMC.ROCKET), getSoldierExitFixedSpawnPoint());
                 break;
-            case 2:
+            case LMC.HUMV:
                 EnemyHUMVScript humVEnemy = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                humVEnemy.onHUMVSpawnPAB(sadLvlManager.getEnemyData(2), getTankExitFixedSpawnPoint());
+                humVEnemy.onHUMVSpawnPAB(sadLvlManager.getEnemyData(LMC.HUMV), getTankExitFixedSpawnPoint());
                 break;
-            case 4:
+            case LMC.TANK:
                 EnemyTankScript tankEnemy = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tankEnemy.onTankSpawnPAB(sadLvlManager.getEnemyData(4), getTankExitFixedSpawnPoint());
+                tankEnemy.onTankSpawnPAB(sadLvlManager.getEnemyData(LMC.TANK), getTankExitFixedSpawnPoint());
                 break;
-            case 3:
+            case LMC.COPTER:
                 EnemyCopterScript coptEnemy = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                coptEnemy.onCopterSpawnPAB(sadLvlManager.getEnemyData(3), getCopterExitFixedSpawnPoint());
+                coptEnemy.onCopterSpawnPAB(sadLvlManager.getEnemyData(LMC.COPTER), getCopterExitFixedSpawnPoint());
                 break;
             // A squad id spawns nothing in PointAtoB.
-            case -1:
+            case LMC.SQUAD:
                 break;
             default:
                 break;
