@@ -111,11 +111,10 @@ public class LevelWinFail : MonoBehaviour
         ShowAdd();
 
         Constants.reset();
-        int zero = 0;
-        Constants.Total_Dragons = zero;
-        Constants.KIll_count_dragons = zero;
-        Constants.WingShots = zero;
-        Constants.HeadShots = zero;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 
         if (!PreferenceManager.getGameTutorialShowin()) {
 			Constants.isComingFromTutorial = true;
@@ -134,11 +133,10 @@ public class LevelWinFail : MonoBehaviour
         ShowAdd();
 
         Constants.reset();
-        int zero = 0;
-        Constants.Total_Dragons = zero;
-        Constants.KIll_count_dragons = zero;
-        Constants.WingShots = zero;
-        Constants.HeadShots = zero;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 
 		if(!Constants.EventFlowString.Contains("Retry")){
 			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString, ":Retry", "FreeDialogue");
@@ -188,11 +186,10 @@ public class LevelWinFail : MonoBehaviour
 		ShowAdd();
 
 		Constants.reset();
-		int zero = 0;
-		Constants.Total_Dragons = zero;
-		Constants.KIll_count_dragons = zero;
-		Constants.WingShots = zero;
-		Constants.HeadShots = zero;
+		Constants.Total_Dragons = 0;
+		Constants.KIll_count_dragons = 0;
+		Constants.WingShots = 0;
+		Constants.HeadShots = 0;
 
 		if (!PreferenceManager.getGameTutorialShowin()) {
 			Constants.isComingFromTutorial = true;
