@@ -68,9 +68,9 @@ using System;
 					for(int i =0;i < mTotalBombs; i++ ){
 						// Each bomb tilts up to MAX_THROW_ANGLE on x and on z, with a random sign
 						// on each, e.g. x = -12 and z = 7 degrees.
-						float llSign = UnityEngine.Random.Range(0,100) > 50 ? -1 : 1; //Unpredictable
-						float llSign2 = UnityEngine.Random.Range(0,100) > 50 ? -1 : 1;
-						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position, Quaternion.Euler(llSign2 * UnityEngine.Random.Range(0.0f,MAX_THROW_ANGLE),0,llSign * UnityEngine.Random.Range(0.0f,MAX_THROW_ANGLE)));
+						float zSign = UnityEngine.Random.Range(0,100) > 50 ? -1 : 1; //Unpredictable
+						float xSign = UnityEngine.Random.Range(0,100) > 50 ? -1 : 1;
+						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position, Quaternion.Euler(xSign * UnityEngine.Random.Range(0.0f,MAX_THROW_ANGLE),0,zSign * UnityEngine.Random.Range(0.0f,MAX_THROW_ANGLE)));
 						bomb.dropBomb (player.transform.position.y);
 					}
 					StartCoroutine("recycleSelf");

@@ -20,11 +20,11 @@ public class EnvironmentManager : MonoBehaviour
 	
 	public void OnEnvironmentActivated()
 	{
-		GameObject pPostionLocator = GameObject.FindGameObjectWithTag("EnvironmentPositionLocator");
-		if (pPostionLocator == null)
+		GameObject positionLocator = GameObject.FindGameObjectWithTag("EnvironmentPositionLocator");
+		if (positionLocator == null)
 			return;
 		
-		Sniper3DDayNightCycle DaycycleScript = pPostionLocator.GetComponent<Sniper3DDayNightCycle>();
+		Sniper3DDayNightCycle DaycycleScript = positionLocator.GetComponent<Sniper3DDayNightCycle>();
 		if(DaycycleScript != null)
 		{
 			

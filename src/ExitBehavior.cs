@@ -91,8 +91,8 @@ public class ExitBehavior : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		bool checker = other.GetComponent<EnemyScript>() && other.GetComponent<EnemyScript>().isVehical == true;
-		if (checker && _ExitType == ExitType.Disable)
+		bool isVehicle = other.GetComponent<EnemyScript>() && other.GetComponent<EnemyScript>().isVehical == true;
+		if (isVehicle && _ExitType == ExitType.Disable)
 		{
 			foreach (MoveCar car in carScripts)
 				if (car.gameObject.GetComponent<UnityEngine.NavMeshAgent>())

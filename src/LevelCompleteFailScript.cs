@@ -81,14 +81,14 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
 	private Constants.Medals calculateMedals(float levelTime) {
 		float avg = (float)Constants.totalEnemies * Constants.TIME_PER_KILL;
-		float a = Mathf.Ceil (avg * 0.5f);
-		float b = Mathf.Ceil (avg * 0.8f);
-		if(levelTime <=a)
+		float goldTime = Mathf.Ceil (avg * 0.5f);
+		float silverTime = Mathf.Ceil (avg * 0.8f);
+		if(levelTime <=goldTime)
 		{
 			//Gold:0-50%
 			return Constants.Medals.GOLD;
 		}
-		else if(levelTime<=b)
+		else if(levelTime<=silverTime)
 		{
 			//Silver 50-80%
 			return Constants.Medals.SILVER;
