@@ -52,7 +52,7 @@ public class CarTheftModule : MonoBehaviour
 						// With an owner present, the punch and the reaction each play on their own
 						// timer and the car leaves after 5 seconds. Otherwise the car leaves at
 						// once.
-						if ((bool)CarOwner) {
+						if (CarOwner) {
 								car_theft_drama ();
 								Invoke ("CarMove", 5f);
 						} else
@@ -84,9 +84,9 @@ public class CarTheftModule : MonoBehaviour
 
 				// The helicopter is redirected only when a police car is set. It also needs a
 				// MainMenuAIController on the same object.
-				if ((bool)PoliceCar) {
+				if (PoliceCar) {
 						PoliceCar.isCarOn = true;
-						if ((bool)PoliceHelicopter && (bool)NewHeliWayPoint) {
+						if (PoliceHelicopter && NewHeliWayPoint) {
 								PoliceHelicopter.SetTarget (NewHeliWayPoint);
 								PoliceHelicopter.GetComponent<MainMenuAIController> ().ResetTargets ();
 								PoliceHelicopter.StopHeli = false;

@@ -50,7 +50,7 @@ public class CarTheftModuleForDrone : MonoBehaviour
 
 						// With an owner present, the animations play on their own timers and the
 						// car leaves after 5 seconds. Otherwise the car leaves at once.
-						if ((bool)CarOwner) {
+						if (CarOwner) {
 								car_theft_drama ();
 								Invoke ("CarMove", 5f);
 						} else
@@ -80,9 +80,9 @@ public class CarTheftModuleForDrone : MonoBehaviour
 
 				// The drone is launched only when a police car, a drone and a waypoint are all
 				// set.
-				if ((bool)PoliceCar) {
+				if (PoliceCar) {
 						PoliceCar.isCarOn = true;
-						if ((bool)HoverBoard && (bool)NewDroneWayPoint) {
+						if (HoverBoard && NewDroneWayPoint) {
 
 							  StartCoroutine(Auto_Fly_Drone());
 

@@ -20,9 +20,9 @@ public class GamePlayEnvirontmentLoader : MonoBehaviour
 	{
 		yield return new WaitForFixedUpdate();
 		Transform newEnv = GameObject.Find("Environment").transform;
-		newEnv.transform.position = base.gameObject.transform.position;
-		newEnv.transform.localScale = base.gameObject.transform.localScale;
-		newEnv.transform.rotation = base.gameObject.transform.rotation;
+		newEnv.transform.position = gameObject.transform.position;
+		newEnv.transform.localScale = gameObject.transform.localScale;
+		newEnv.transform.rotation = gameObject.transform.rotation;
 	}
 
 	private void Update()

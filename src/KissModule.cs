@@ -40,7 +40,7 @@ public class KissModule : MonoBehaviour
 	
 	void thiefAction ()
 	{
-		((Killer.GetComponent<ModelAnimatorScript> ())).playAnim (ANIMATIONSTATES.Infantry.KISS);		
+		Killer.GetComponent<ModelAnimatorScript> ().playAnim (ANIMATIONSTATES.Infantry.KISS);		
 	}
 	
 	void civilianAction ()

@@ -36,7 +36,7 @@ public class MineItemScript : MonoBehaviour {
 
 	IEnumerator disableItem(){
 		yield return new WaitForSeconds(recycleWait);
-		if((OnMineRecycled != null))
+		if(OnMineRecycled != null)
 			OnMineRecycled(row,col);
 		particles.emit = false;
 		this.Recycle<MineItemScript> ();
