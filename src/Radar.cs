@@ -93,7 +93,7 @@ public class Radar : MonoBehaviour
 
 	private void Start()
 	{
-		_radarWidth = (int)((float)Screen.width * radarSize);
+		_radarWidth = (int)(Screen.width * radarSize);
 		_radarHeight = _radarWidth;
 		setRadarLocation();
 		_radarCenterTexture = new Texture2D(3, 3, TextureFormat.RGB24, false);
@@ -111,82 +111,80 @@ public class Radar : MonoBehaviour
 			radarTexture = new Texture2D(_radarWidth, _radarHeight, TextureFormat.RGB24, false);
 			CreateRoundTexture(radarTexture, radarBackgroundA, radarBackgroundB);
 		}
-		GameObject[] array = GameObject.FindGameObjectsWithTag(radarCenterTag);
-		_centerObject = array[0];
+		GameObject[] centerObjects = GameObject.FindGameObjectsWithTag(radarCenterTag);
+		_centerObject = centerObjects[0];
 	}
 
 	private void OnGUI()
 	{
 		if (radarType != Radar.RadarTypes.Transparent)
 		{
-			Rect position = new Rect(_radarCenter.x - (float)(_radarWidth / 2), _radarCenter.y - (float)(_radarHeight / 2), (float)_radarWidth, (float)_radarHeight);
-			GUI.DrawTexture(position, radarTexture);
+			Rect radarRect = new Rect(_radarCenter.x - _radarWidth / 2, _radarCenter.y - _radarHeight / 2, _radarWidth, _radarHeight);
+			GUI.DrawTexture(radarRect, radarTexture);
 		}
 		if (radarBlip1Active)
 		{
-			GameObject[] array = GameObject.FindGameObjectsWithTag(radarBlip1Tag);
-			foreach (GameObject go in array)
+			GameObject[] blips = GameObject.FindGameObjectsWithTag(radarBlip1Tag);
+			foreach (GameObject go in blips)
 			{
 				drawBlip(go, _radarBlip1Texture);
 			}
 		}
 		if (radarBlip2Active)
 		{
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag(radarBlip2Tag);
-			GameObject[] array3 = array2;
-			foreach (GameObject gameObject in array3)
+			GameObject[] blips = GameObject.FindGameObjectsWithTag(radarBlip2Tag);
+			foreach (GameObject go in blips)
 			{
-				if (gameObject.name == "Helicopter_01(Clone)")
+				if (go.name == "Helicopter_01(Clone)")
 				{
-					drawBlip(gameObject, _radarBlip2Texture);
+					drawBlip(go, _radarBlip2Texture);
 				}
 			}
 		}
 		if (radarBlip3Active)
 		{
-			GameObject[] array4 = GameObject.FindGameObjectsWithTag(radarBlip3Tag);
-			GameObject[] array5 = array4;
-			foreach (GameObject gameObject2 in array5)
+			GameObject[] blips = GameObject.FindGameObjectsWithTag(radarBlip3Tag);
+			foreach (GameObject go in blips)
 			{
-				if (gameObject2.name == "Helicopter_01(Clone)")
+				if (go.name == "Helicopter_01(Clone)")
 				{
-					drawBlip(gameObject2, _radarBlip3Texture);
+					drawBlip(go, _radarBlip3Texture);
 				}
 			}
 		}
 		if (radarBlip4Active)
 		{
-			GameObject[] array6 = GameObject.FindGameObjectsWithTag(radarBlip4Tag);
-			foreach (GameObject go2 in array6)
+			GameObject[] blips = GameObject.FindGameObjectsWithTag(radarBlip4Tag);
+			foreach (GameObject go in blips)
 			{
-				drawBlip(go2, _radarBlip4Texture);
+				drawBlip(go, _radarBlip4Texture);
 			}
 		}
 		if (radarCenterActive)
 		{
-			Rect position2 = new Rect(_radarCenter.x - 1.5f, _radarCenter.y - 1.5f, 3f, 3f);
-			Rect position3 = new Rect(_radarCenter.x - 25f, _radarCenter.y - 65f, 50f, 70f);
-			GUI.DrawTexture(position2, _radarCenterTexture);
+			Rect centerBlipRect = new Rect(_radarCenter.x - 1.5f, _radarCenter.y - 1.5f, 3f, 3f);
+			Rect centerIconRect = new Rect(_radarCenter.x - 25f, _radarCenter.y - 65f, 50f, 70f);
+			GUI.DrawTexture(centerBlipRect, _radarCenterTexture);
 			GUIUtility.RotateAroundPivot(PlayerCamera.transform.eulerAngles.y, new Vector2(_radarCenter.x, _radarCenter.y));
-			GUI.DrawTexture(position3, radarCentreTexture);
+			GUI.DrawTexture(centerIconRect, radarCentreTexture);
 		}
 	}
 
 	private void drawBlip(GameObject go, Texture2D blipTexture)
 	{
-		if ((bool)_centerObject)
+		if (_centerObject)
 		{
-			Vector3 position = _centerObject.transform.position;
-			Vector3 position2 = go.transform.position;
-			float num = Vector3.Distance(position, position2);
-			float num2 = position.x - position2.x;
-			float num3 = position.z - position2.z;
-			num2 *= radarZoom;
-			num3 *= radarZoom;
-			if ((double)num <= (double)(_radarWidth - 2) * 0.5 / (double)radarZoom)
+			Vector3 centerPos = _centerObject.transform.position;
+			Vector3 blipPos = go.transform.position;
+			float distance = Vector3.Distance(centerPos, blipPos);
+			float dx = centerPos.x - blipPos.x;
+			float dz = centerPos.z - blipPos.z;
+			dx *= radarZoom;
+			dz *= radarZoom;
+			if (distance <= (_radarWidth - 2) * 0.5 / radarZoom)
 			{
-				Rect position3 = new Rect(_radarCenter.x - num2 - 1.5f, _radarCenter.y + num3 - 1.5f, 5f, 5f);
-				GUI.DrawTexture(position3, blipTexture);
+				Rect blipRect = new Rect(_radarCenter.x - dx - 1.5f, _radarCenter.y + dz - 1.5f, 5f, 5f);
+				GUI.DrawTexture(blipRect, blipTexture);
 			}
 		}
 	}
@@ -212,7 +210,7 @@ public class Radar : MonoBehaviour
 	private void CreateRoundTexture(Texture2D tex, Color a, Color b)
 	{
 		Color c = new Color(0f, 0f, 0f);
-		int num = _radarWidth / 2 / 4;
+		int ringWidth = _radarWidth / 2 / 4;
 		for (int i = 0; i < _radarWidth; i++)
 		{
 			for (int j = 0; j < _radarWidth; j++)
@@ -220,10 +218,10 @@ public class Radar : MonoBehaviour
 				tex.SetPixel(i, j, c);
 			}
 		}
-		for (int num2 = 4; num2 > 0; num2--)
+		for (int ring = 4; ring > 0; ring--)
 		{
-			c = ((num2 % 2 != 0) ? b : a);
-			DrawFilledCircle(tex, _radarWidth / 2, _radarHeight / 2, num2 * num, c);
+			c = ((ring % 2 != 0) ? b : a);
+			DrawFilledCircle(tex, _radarWidth / 2, _radarHeight / 2, ring * ringWidth, c);
 		}
 		tex.Apply();
 	}
@@ -232,8 +230,8 @@ public class Radar : MonoBehaviour
 	{
 		for (int i = -r; i < r; i++)
 		{
-			int num = (int)Mathf.Sqrt(r * r - i * i);
-			for (int j = -num; j < num; j++)
+			int halfHeight = (int)Mathf.Sqrt(r * r - i * i);
+			for (int j = -halfHeight; j < halfHeight; j++)
 			{
 				tex.SetPixel(i + cx, j + cy, c);
 			}
