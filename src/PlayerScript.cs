@@ -71,7 +71,7 @@ public class PlayerScript : MonoBehaviour
 
 	public Radar radar;
 
-	public float MaxHealth = 100f;
+	public float MaxHealth = MAX_HEALTH;
 
 	public float playerCurrentHealth;
 
@@ -131,13 +131,13 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	private float AngleDir(Vector3 fwd, Vector3 targetDir, Vector3 up)
 	{
-		Vector3 lhs = Vector3.Cross(fwd, targetDir);
-		float num = Vector3.Dot(lhs, up);
-		if (num > 0f)
+		Vector3 perp = Vector3.Cross(fwd, targetDir);
+		float dir = Vector3.Dot(perp, up);
+		if (dir > 0f)
 		{
 			return 1f;
 		}
-		if (num < 0f)
+		if (dir < 0f)
 		{
 			return -1f;
 		}
@@ -181,11 +181,11 @@ public class PlayerScript : MonoBehaviour
 			ObjectPoolExtensions.Recycle(hitBullet);
 			return;
 		}
-		ShipRocketScript component = collider.GetComponent<ShipRocketScript>();
-		if (component != null)
+		ShipRocketScript shipRocket = collider.GetComponent<ShipRocketScript>();
+		if (shipRocket != null)
 		{
-			setDamage(component.getDamage());
-			ObjectPoolExtensions.Recycle(component);
+			setDamage(shipRocket.getDamage());
+			ObjectPoolExtensions.Recycle(shipRocket);
 		}
 	}
 
@@ -302,7 +302,7 @@ public class PlayerScript : MonoBehaviour
 		HUDItems.SetActive(false);
 		Invoke("dFire", 1f);
 		guns.SetActive(false);
-		if ((bool)_anim)
+		if (_anim)
 		{
 			_anim.gameObject.SetActive(false);
 		}
@@ -337,7 +337,7 @@ public class PlayerScript : MonoBehaviour
 		if (!isShieldEnabled)
 		{
 			isShieldEnabled = true;
-			LeanTween.scale(shield, Vector3.one, 2f);
+			LeanTween.scale(shield, Vector3.one, SHIELD_TWEEN_TIME);
 			StartCoroutine("disableShield");
 			StartCoroutine("spinShield");
 		}
@@ -359,9 +359,9 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator disableShield()
 	{
-		yield return new WaitForSeconds(PreferenceManager.getInvisiabilityLevel() + 5f);
+		yield return new WaitForSeconds(PreferenceManager.getInvisiabilityLevel() + SHIELD_OFFSET_TIME);
 		isShieldEnabled = false;
-		LeanTween.scale(shield, Vector3.zero, 2f);
+		LeanTween.scale(shield, Vector3.zero, SHIELD_TWEEN_TIME);
 		StopCoroutine("spinShield");
 		if (PlayerScript.OnShieldDisaled != null)
 		{
@@ -447,14 +447,12 @@ public class PlayerScript : MonoBehaviour
 	private IEnumerator DisableMesh(bool isZoomIn)
 	{
 		yield return new WaitForSeconds((!isZoomIn) ? 0f : 0.3f);
-		MeshRenderer[] componentsInChildren = gunWithHands.GetComponentsInChildren<MeshRenderer>();
-		MeshRenderer[] _rendererArray = componentsInChildren;
+		MeshRenderer[] _rendererArray = gunWithHands.GetComponentsInChildren<MeshRenderer>();
 		foreach (MeshRenderer _renderer in _rendererArray)
 		{
 			_renderer.enabled = !isZoomIn;
 		}
-		SkinnedMeshRenderer[] componentsInChildren2 = gunWithHands.GetComponentsInChildren<SkinnedMeshRenderer>();
-		SkinnedMeshRenderer[] _rendererArraySec = componentsInChildren2;
+		SkinnedMeshRenderer[] _rendererArraySec = gunWithHands.GetComponentsInChildren<SkinnedMeshRenderer>();
 		foreach (SkinnedMeshRenderer _renderer2 in _rendererArraySec)
 		{
 			_renderer2.enabled = !isZoomIn;
