@@ -23,7 +23,7 @@ public class ScopeZoomScript : MonoBehaviour
 	public void ButtonUp()
 	{
 		look.isZoomSlider = false;
-		if ((bool)SoundManager.GetInstance())
+		if (SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopSound(SoundManager.Sound.ZOOMIN);
 		}
@@ -39,11 +39,11 @@ public class ScopeZoomScript : MonoBehaviour
 	{
 		prevZoomLevel = look.zoomLevel;
 		look.zoomLevel = 1f - base.transform.localPosition.y / topZRot;
-		if ((bool)SoundManager.GetInstance() && Mathf.Abs(prevZoomLevel - look.zoomLevel) > 0.0005f)
+		if (SoundManager.GetInstance() && Mathf.Abs(prevZoomLevel - look.zoomLevel) > 0.0005f)
 		{
 			SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMIN);
 		}
-		else if (Mathf.Abs(prevZoomLevel - look.zoomLevel) == 0f && (bool)SoundManager.GetInstance())
+		else if (Mathf.Abs(prevZoomLevel - look.zoomLevel) == 0f && SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().ZoomIn.Pause();
 		}
@@ -77,11 +77,11 @@ public class ScopeZoomScript : MonoBehaviour
 	{
 		prevZoomLevel = look.zoomLevel;
 		look.zoomLevel = base.transform.localPosition.y / topZRot;
-		if ((bool)SoundManager.GetInstance() && prevZoomLevel - look.zoomLevel > 0.0005f)
+		if (SoundManager.GetInstance() && prevZoomLevel - look.zoomLevel > 0.0005f)
 		{
 			SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMIN);
 		}
-		else if (prevZoomLevel - look.zoomLevel == 0f && (bool)SoundManager.GetInstance())
+		else if (prevZoomLevel - look.zoomLevel == 0f && SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().ZoomIn.Pause();
 		}
