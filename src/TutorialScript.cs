@@ -331,7 +331,7 @@ public class TutorialScript : MonoBehaviour {
 		enableCollider(btnPowerUp,true);
 	}
 	
-	void enableCollider (GameObject btn,bool flag) {
-		btn.GetComponent<Collider>().enabled = flag;
+	void enableCollider (GameObject btn,bool enable) {
+		btn.GetComponent<Collider>().enabled = enable;
 	}
 }
