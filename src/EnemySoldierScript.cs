@@ -80,7 +80,7 @@ public class EnemySoldierScript : EnemyScript
 	{
 		// Uses the position stored by setColoredExplosionPosition, or the zero vector if it was
 		// never set.
-		if ((bool)coloredExplosion)
+		if (coloredExplosion)
 		{
 			Object.Instantiate(coloredExplosion, ColoredExplosionHitPos, base.transform.rotation);
 		}
@@ -102,7 +102,7 @@ public class EnemySoldierScript : EnemyScript
 		Constants.killBonus += Methods.getRandomNumber(5, 7);
 		// Counting and the analytics event apply only to non-civilians that have a
 		// PrisonerBehaviour or are vehicles.
-		if (!isCivilian && ((bool)GetComponent<PrisonerBehaviour>() || isVehical))
+		if (!isCivilian && (GetComponent<PrisonerBehaviour>() || isVehical))
 		{
 			Constants.kill_count_soldier++;
 			if (Constants.LevelType != null)
@@ -146,36 +146,34 @@ public class EnemySoldierScript : EnemyScript
 	/// </summary>
 	public void AnimateRagdoll()
 	{
-		Transform[] componentsInChildren = OriginalModel.GetComponentsInChildren<Transform>();
-		GameObject gameObject = Object.Instantiate(RagdollModel, OriginalModel.transform.position, Quaternion.identity) as GameObject;
-		gameObject.transform.parent = OriginalModel.transform.parent;
-		Transform[] componentsInChildren2 = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] originalBones = OriginalModel.GetComponentsInChildren<Transform>();
+		GameObject ragdoll = Object.Instantiate(RagdollModel, OriginalModel.transform.position, Quaternion.identity) as GameObject;
+		ragdoll.transform.parent = OriginalModel.transform.parent;
+		Transform[] ragdollBones = ragdoll.GetComponentsInChildren<Transform>();
 		// Where Selected_Level - 1 is 1, 3 or 9, the gun stays attached; elsewhere it moves to the
 		// grandparent and, if it has a Rigidbody, falls under gravity.
-		if (Constants.Selected_Level - 1 != 1 && Constants.Selected_Level - 1 != 3 && Constants.Selected_Level - 1 != 9 && (bool)gunObject)
+		if (Constants.Selected_Level - 1 != 1 && Constants.Selected_Level - 1 != 3 && Constants.Selected_Level - 1 != 9 && gunObject)
 		{
 			gunObject.transform.parent = base.transform.parent.parent;
-			Rigidbody component = gunObject.GetComponent<Rigidbody>();
-			if ((bool)component)
+			Rigidbody gunBody = gunObject.GetComponent<Rigidbody>();
+			if (gunBody)
 			{
 				gunObject.GetComponent<Rigidbody>().isKinematic = false;
 				gunObject.GetComponent<Rigidbody>().useGravity = true;
 			}
 		}
-		gameObject.transform.position = OriginalModel.transform.position;
-		gameObject.transform.rotation = OriginalModel.transform.rotation;
-		Transform[] array = componentsInChildren;
-		foreach (Transform transform in array)
+		ragdoll.transform.position = OriginalModel.transform.position;
+		ragdoll.transform.rotation = OriginalModel.transform.rotation;
+		foreach (Transform bone in originalBones)
 		{
-			Transform[] array2 = componentsInChildren2;
-			foreach (Transform transform2 in array2)
+			foreach (Transform ragdollBone in ragdollBones)
 			{
 				// Matching is by name only; if two source bones share a name, the later one sets
 				// the pose.
-				if (transform.name.Equals(transform2.name))
+				if (bone.name.Equals(ragdollBone.name))
 				{
-					transform2.position = transform.position;
-					transform2.rotation = transform.rotation;
+					ragdollBone.position = bone.position;
+					ragdollBone.rotation = bone.rotation;
 				}
 			}
 		}
@@ -183,7 +181,7 @@ public class EnemySoldierScript : EnemyScript
 		Methods.playSound(deathSound);
 		spillScript = GetComponent<bloodSpillScript>();
 		Invoke("bloodSpill", 0.1f);
-		Object.FindObjectOfType<MouseLook>().PerformRaycast(gameObject);
+		Object.FindObjectOfType<MouseLook>().PerformRaycast(ragdoll);
 		// This object is destroyed 100 s after death.
 		Invoke("TimedDestroy", 100f);
 	}
@@ -194,43 +192,39 @@ public class EnemySoldierScript : EnemyScript
 	/// </summary>
 	private void bloodSpill()
 	{
-		float num = 1000f;
+		float nearestDistance = 1000f;
 		// Keeps the old field value as the fallback target, because the field is overwritten on
 		// the next line.
-		Transform transForBlood = TransForBlood;
+		Transform spillPoint = TransForBlood;
 		spillScript = GetComponent<bloodSpillScript>();
 		TransForBlood = Object.FindObjectOfType<MouseLook>().TransForBlood;
-		if ((bool)RagdollModel)
+		if (RagdollModel)
 		{
-			Rigidbody[] componentsInChildren = GetComponentsInChildren<Rigidbody>();
-			Rigidbody[] array = componentsInChildren;
-			foreach (Rigidbody rigidbody in array)
+			foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>())
 			{
 				// Skips this object's own Rigidbody; each closer child lowers the distance bound.
-				if (!(rigidbody == GetComponent<Rigidbody>()) && (bool)TransForBlood && Vector3.Distance(rigidbody.transform.position, TransForBlood.position) < num)
+				if (body != GetComponent<Rigidbody>() && TransForBlood && Vector3.Distance(body.transform.position, TransForBlood.position) < nearestDistance)
 				{
-					transForBlood = rigidbody.transform;
-					num = Vector3.Distance(rigidbody.transform.position, TransForBlood.position);
+					spillPoint = body.transform;
+					nearestDistance = Vector3.Distance(body.transform.position, TransForBlood.position);
 				}
 			}
 			if (spillScript != null)
 			{
-				spillScript.spillBlood(transForBlood, 2f);
+				spillScript.spillBlood(spillPoint, 2f);
 			}
 		}
 		else if (spillScript != null)
 		{
-			Transform[] componentsInChildren2 = OriginalModel.GetComponentsInChildren<Transform>();
-			Transform[] array2 = componentsInChildren2;
-			foreach (Transform transform in array2)
+			foreach (Transform child in OriginalModel.GetComponentsInChildren<Transform>())
 			{
-				if (!(transform == base.transform) && (bool)TransForBlood && Vector3.Distance(transform.transform.position, TransForBlood.position) < num)
+				if (child != base.transform && TransForBlood && Vector3.Distance(child.position, TransForBlood.position) < nearestDistance)
 				{
-					transForBlood = transform.transform;
-					num = Vector3.Distance(transform.transform.position, TransForBlood.position);
+					spillPoint = child;
+					nearestDistance = Vector3.Distance(child.position, TransForBlood.position);
 				}
 			}
-			spillScript.spillBlood(transForBlood, 2f);
+			spillScript.spillBlood(spillPoint, 2f);
 		}
 	}
 
