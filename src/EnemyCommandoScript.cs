@@ -63,7 +63,7 @@ public class EnemyCommandoScript : EnemyScript
 		{
 			yield return new WaitForEndOfFrame();
 			Quaternion q = Quaternion.LookRotation(getTarget().transform.position - base.transform.position);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, q, 200f * Time.deltaTime);
+			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, q, speed * Time.deltaTime);
 			yield return Methods._sync(this);
 		}
 	}

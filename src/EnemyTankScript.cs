@@ -43,7 +43,7 @@ public class EnemyTankScript : EnemyScript
 		// recovered pose as its new rest.
 		barrelBaseScale = tankBarrel.transform.localScale;
 		basePosition = base.transform.position;
-		tankBarrel.transform.localScale = new Vector3(barrelBaseScale.x * 2f, barrelBaseScale.y / 2f, 1f);
+		tankBarrel.transform.localScale = new Vector3(barrelBaseScale.x * 2f, barrelBaseScale.y / 2f, animZ);
 		base.transform.position = basePosition - base.transform.forward * 0.5f;
 		LeanTween.scale(tankBarrel, barrelBaseScale, 0.3f);
 		LeanTween.move(base.transform.gameObject, basePosition, 1f);
@@ -63,7 +63,7 @@ public class EnemyTankScript : EnemyScript
 		{
 			yield return new WaitForEndOfFrame();
 			Quaternion q = Quaternion.LookRotation(getTarget().transform.position - tankTop.transform.position);
-			tankTop.transform.rotation = Quaternion.RotateTowards(tankTop.transform.rotation, q, 200f * Time.deltaTime);
+			tankTop.transform.rotation = Quaternion.RotateTowards(tankTop.transform.rotation, q, speed * Time.deltaTime);
 			yield return Methods._sync(this);
 		}
 	}
