@@ -65,11 +65,11 @@ public class RandomMovement : MonoBehaviour
 			{
 				currentPathPercentage += 1f / time * Time.deltaTime;
 				iTween.PutOnPath(base.gameObject, path, currentPathPercentage);
-				if ((double)currentPathPercentage <= 0.5)
+				if (currentPathPercentage <= 0.5)
 				{
 					base.gameObject.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
-				else if (currentPathPercentage <= 1f && (double)currentPathPercentage >= 0.5)
+				else if (currentPathPercentage <= 1f && currentPathPercentage >= 0.5)
 				{
 					base.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 				}
@@ -132,13 +132,13 @@ public class RandomMovement : MonoBehaviour
 			{
 				yield return new WaitForFixedUpdate();
 			}
-			Hashtable hashtable = new Hashtable();
-			hashtable.Add("position", source.transform.GetChild(this.i).position);
-			hashtable.Add("time", time);
-			hashtable.Add("easetype", EaseType);
-			hashtable.Add("oncomplete", "Move");
-			hashtable.Add("islocal", false);
-			iTween.MoveTo(base.gameObject, hashtable);
+			Hashtable args = new Hashtable();
+			args.Add("position", source.transform.GetChild(this.i).position);
+			args.Add("time", time);
+			args.Add("easetype", EaseType);
+			args.Add("oncomplete", "Move");
+			args.Add("islocal", false);
+			iTween.MoveTo(base.gameObject, args);
 			this.i++;
 		}
 		else if (loop)
