@@ -47,13 +47,13 @@ public class HeliFlyModule : MonoBehaviour
 	
 	void CarMove ()
 	{
-		foreach (GameObject obj in EnemiesToDeactivate) {
-			obj.SetActive (false);
+		foreach (GameObject enemy in EnemiesToDeactivate) {
+			enemy.SetActive (false);
 		}
 		Thief.SetActive (false);
 		
-		foreach (GameObject obj in EnemiesToActivate) {
-			obj.SetActive (true);
+		foreach (GameObject enemy in EnemiesToActivate) {
+			enemy.SetActive (true);
 		}
 		
 		// TheifCar must be assigned. Only PoliceCar is checked for null.
