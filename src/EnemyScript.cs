@@ -709,7 +709,7 @@ public class EnemyScript : MonoBehaviour
 		var deathBody = GetComponent<PrisonerBehaviour> ().deadBody;
 		deathBody.transform.parent = null;
 		var animator = deathBody.GetComponentInChildren<Animator> ();
-		animator.SetInteger ("State", 60);
+		animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEADBODYLYINGDOWN);
 	}
 
 	void stopMovement()
@@ -756,7 +756,7 @@ public class EnemyScript : MonoBehaviour
 	{
 		Animator anim = GetComponentInChildren<Animator> ();
 		_stateBeforeHit = anim.GetInteger ("State");
-		anim.SetInteger ("State", 62);
+		anim.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.BULLETHITEFFECT);
 		Invoke("restoreNormalStateAfterHit",1f);
 	}
 
@@ -777,16 +777,16 @@ public class EnemyScript : MonoBehaviour
 		var animator = GetComponentInChildren<Animator> ();
 		switch (state) {
 		case 4:
-			animator.SetInteger ("State", 38);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 3:
-			animator.SetInteger ("State", 37);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFLYBACK);
 			break;
 		case 2:
-			animator.SetInteger ("State", 39);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			animator.SetInteger ("State", 40);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		case 0:
 			break;
@@ -801,16 +801,16 @@ public class EnemyScript : MonoBehaviour
 		var animator = GetComponentInChildren<Animator> ();
 		switch (state) {
 		case 4:
-			animator.SetInteger ("State", 41);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATH);
 			break;
 		case 3:
-			animator.SetInteger ("State", 38);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 2:
-			animator.SetInteger ("State", 39);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			animator.SetInteger ("State", 40);
+			animator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		case 0:
 			break;
@@ -852,7 +852,7 @@ public class EnemyScript : MonoBehaviour
             }
 
             if (!isBikerHasRagDoll && anim)
-            { anim.SetInteger("State", 59); }            
+            { anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BIKEDEATH); }            
         }
 		else if (makeParentNull) {
 			gameObject.transform.parent = null;
