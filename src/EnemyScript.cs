@@ -819,9 +819,9 @@ public class EnemyScript : MonoBehaviour
 		}
 	}
 
-	public void SetIsHeadShot(bool flag)
+	public void SetIsHeadShot(bool headShot)
 	{
-		isHeadShot = flag;
+		isHeadShot = headShot;
 	}
 
 	public virtual void playDeathAnimation()
