@@ -72,11 +72,11 @@ public class HeliFlyModule : MonoBehaviour
 	
 	void thiefAction ()
 	{
-		((Thief.GetComponent<ModelAnimatorScript> ())).playAnim (ANIMATIONSTATES.Infantry.HITPUNCHKICK);		
+		Thief.GetComponent<ModelAnimatorScript> ().playAnim (ANIMATIONSTATES.Infantry.HITPUNCHKICK);		
 	}
 	
 	void carOwnerAction ()
 	{
-		((HeliOwner.GetComponent<ModelAnimatorScript> ())).playAnim (ANIMATIONSTATES.Infantry.HITREACTION);		
+		HeliOwner.GetComponent<ModelAnimatorScript> ().playAnim (ANIMATIONSTATES.Infantry.HITREACTION);		
 	}
 }
