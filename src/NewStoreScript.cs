@@ -143,13 +143,13 @@ public class NewStoreScript : MonoBehaviour
 	{
 		_LatestLevel = PreferenceManager.getLatestLevel ();
 		{
-			Sniper3DLevelManager[] aLMS= GameObject.FindObjectsOfType<Sniper3DLevelManager>();
+			Sniper3DLevelManager[] levelManagers= GameObject.FindObjectsOfType<Sniper3DLevelManager>();
 			
-			Sniper3DLevelManager spawn = null;
+			Sniper3DLevelManager levelManager = null;
 			
-			foreach(Sniper3DLevelManager mark in aLMS)
+			foreach(Sniper3DLevelManager manager in levelManagers)
 			{
-				spawn = mark;
+				levelManager = manager;
 				break;
 			}
 		}
@@ -165,14 +165,14 @@ public class NewStoreScript : MonoBehaviour
 			ClipSize.text = (SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize).ToString();
 
 			StabilityBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability);
-			ZoomBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom);
+			ZoomBar.fillAmount = (SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom/SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom);
 			DamageBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunDamage);
 			ClipSizeBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunClipSize);
 		}
 		else
 		{
 			StabilityBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability);
-			ZoomBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom);
+			ZoomBar.fillAmount = (SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom/SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom);
 			DamageBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunDamage);
 			ClipSizeBar.fillAmount = ((float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize/(float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunClipSize);
 		}
@@ -260,7 +260,7 @@ public class NewStoreScript : MonoBehaviour
 	{
 		int index = PreferenceManager.getSelectedGun() - 1;
 		Debug.Log("ZoomCalculated=" + (STATCONSTANTS.GunMaxZoom[index] - STATCONSTANTS.GunMinZoom[index]) / 10.0f);
-		return (float)(STATCONSTANTS.GunMaxZoom[index] - STATCONSTANTS.GunMinZoom[index]) / 10.0f;
+		return (STATCONSTANTS.GunMaxZoom[index] - STATCONSTANTS.GunMinZoom[index]) / 10.0f;
 	}
 
 	private int StepCountClipSize()
@@ -361,11 +361,11 @@ public class NewStoreScript : MonoBehaviour
 				ButtonBuyGun.gameObject.SetActive(false);
 				LevelNeededGO.SetActive (true);
 				TextMesh[] levelText = LevelNeededGO.GetComponentsInChildren<TextMesh> ();
-				foreach (var tmi in levelText)
+				foreach (var textMesh in levelText)
 				{
-				        if (tmi.gameObject.name.Equals("LvlNumber"))
+				        if (textMesh.gameObject.name.Equals("LvlNumber"))
 				        {
-				                tmi.text = levelNeeded.ToString();
+				                textMesh.text = levelNeeded.ToString();
 				        }
 				}
 			}
