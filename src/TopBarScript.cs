@@ -73,16 +73,16 @@ public class TopBarScript : MonoBehaviour
 
 	public void UpdateLevelUpInTopBar()
 	{
-				int xpToNext,currentLevel;
-				currentLevel = 1; xpToNext = 1;
+				int xpToNext,currentXp;
+				currentXp = 1; xpToNext = 1;
 				// The ref values start at 1, so if they are left unchanged the bar reads full
 				// (1/1).
-				_LevelupValue.text = "" + PreferenceManager.getXP_LEVEL (ref currentLevel, ref xpToNext);
-				float cFl, xFl;
+				_LevelupValue.text = "" + PreferenceManager.getXP_LEVEL (ref currentXp, ref xpToNext);
+				float xpDone, xpNeeded;
 				// Converted to float before dividing. Integer 30/120 would give 0, while floats
 				// give 0.25.
-				cFl = currentLevel; xFl = xpToNext;
-				_LevelupBar.fillAmount = cFl / xFl;
+				xpDone = currentXp; xpNeeded = xpToNext;
+				_LevelupBar.fillAmount = xpDone / xpNeeded;
 	}
 	public void ReduceEnergyInTopBar()
 	{
