@@ -20,7 +20,7 @@ public class HealthController : MonoBehaviour {
         // is turned off.
         if (Health <= 0)
         {
-            anim.SetInteger("State", 41);
+            anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATH);
             this.GetComponent<SphereCollider>().enabled = false;
         }
     }
