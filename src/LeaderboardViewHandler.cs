@@ -21,7 +21,6 @@ public class LeaderboardViewHandler : MonoBehaviour
 	private long[] killValues = new long[] { 4000, 3000, 2000, 1000, 0 };
 	private long userPoints = 9999;
 	private double remaningSecs = 9999;
-	private static Action ahu;
 	private Action timerEnded = new System.Action(() => { });
 	private bool waitingForTimerEnd = true;
 
