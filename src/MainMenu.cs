@@ -146,8 +146,8 @@ public class MainMenu : MonoBehaviour
     {
         if (_menuActStack.Count != 0)
         {
-            MenuAct temp = _menuActStack.Pop();
-            temp.PopMenu();
+            MenuAct menuAct = _menuActStack.Pop();
+            menuAct.PopMenu();
         }
     }
     //Public functions
@@ -237,12 +237,12 @@ public class MainMenu : MonoBehaviour
 
         TopBar.InAnimation();
         MainMenuBottomBar.InAnimation();
-        MenuAct dr = new MenuAct();
-        dr.MenuPop += () =>
+        MenuAct menuAct = new MenuAct();
+        menuAct.MenuPop += () =>
         {
             MainMenuBottomBar.OutAnimation();
         };
-        PushMenuAct(dr);
+        PushMenuAct(menuAct);
         Instance = this;
     }
 
@@ -260,11 +260,11 @@ public class MainMenu : MonoBehaviour
         SquadCharactersScreen.MoveToPostion(0, false, 0.1f);
     }
     public void ForceHireSquad(){
-		HireSquadTutorial h =	FindObjectOfType<HireSquadTutorial>();
-				h.DisableAll();
+		HireSquadTutorial tutorial =	FindObjectOfType<HireSquadTutorial>();
+				tutorial.DisableAll();
 			SquadScreen.MoveToPostion(0, false, 0.1f);
 		if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialHireSquad())
-				h.enforceSquadClick();
+				tutorial.enforceSquadClick();
 	}
     public void onBuyButton()
     {
