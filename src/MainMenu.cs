@@ -133,7 +133,6 @@ public class MainMenu : MonoBehaviour
     private int SelectedEpisode;
     IEnumerator CheckAdLoad()
     {
-        int i = 0;
         yield return null;
     }
 
@@ -896,7 +895,6 @@ public class MainMenu : MonoBehaviour
             LeanTween.scaleY(EnergyBar.gameObject, 1f, 0.25f);
 
         });
-        int earlierEnergy = 0;
         EnergyBar.transform.GetChild(0).GetComponent<Animation>().Play();
 
     }

@@ -55,7 +55,6 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
     IEnumerator CheckAdLoad()
     {
-        int i = 0;
         yield return new WaitForSeconds(1f);
 
         if (waitingBG == null && FindObjectOfType<TapdaqBGEnablingScript>())
