@@ -22,7 +22,7 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 
 	UserData player;
 
-	string[] U_names;
+	string[] userIds;
 
 	bool isPlayerLoaded;
 
@@ -78,14 +78,14 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 	void getUserNames ()
 	{
 		Debug.Log("LB getuserNamesFuntion");
-		U_names= new string[users.Count + 1];
-		for (int i =0; i < U_names.Length-1; i++) {
-			U_names[i] = users [i].id;
+		userIds= new string[users.Count + 1];
+		for (int i =0; i < userIds.Length-1; i++) {
+			userIds[i] = users [i].id;
 		}
-		U_names [U_names.Length - 1] = player.id;
+		userIds [userIds.Length - 1] = player.id;
 
 
-		PlayGamesPlatform.Instance.LoadUsers (U_names,(IUserProfile[] uProfiles) =>{
+		PlayGamesPlatform.Instance.LoadUsers (userIds,(IUserProfile[] uProfiles) =>{
 			if (uProfiles.Length > 0 ) {
 				Debug.Log ("LB user profiles found");
 				for (int i = 0; i < uProfiles.Length; i++) {
@@ -135,7 +135,6 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 	{
 		yield return new WaitForSeconds(1);
 		users.Clear ();
-		List<string> temp = new List<string> ();
 		if (Social.localUser.authenticated) {
 			PlayGamesPlatform.Instance.LoadScores (leaderboard,
 			                                      LeaderboardStart.TopScores,
@@ -152,13 +151,13 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 						int score = (int)data.Scores[i].value;
 						int rank = data.Scores[i].rank;
 						string id = data.Scores[i].userID;
-						UserData user_temp = new UserData();
-						user_temp.name = string.Empty;
-						user_temp.rank = rank;
-						user_temp.score = score;
-						user_temp.id = id;
+						UserData user = new UserData();
+						user.name = string.Empty;
+						user.rank = rank;
+						user.score = score;
+						user.id = id;
 
-						users.Add(user_temp);
+						users.Add(user);
 					}
 					player.score = (int)data.PlayerScore.value;
 					player.rank = data.PlayerScore.rank;
@@ -199,9 +198,9 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 
 		player.id = "1245585";
 		Debug.Log ("LB GetPlayerScore");
-		LeaderBoardData lb_ref = FindObjectOfType<LeaderBoardData>();
+		LeaderBoardData leaderBoardData = FindObjectOfType<LeaderBoardData>();
 		
-		lb_ref.WaitForLeaderBoardLoad();
+		leaderBoardData.WaitForLeaderBoardLoad();
 		//Wait until all data is fetched
 		
 		Debug.Log("LB Calling Top Score");
