@@ -42,9 +42,9 @@ public class LevelButtonController : MonoBehaviour {
 
 			int targetXp=unlockXP+(xp*3);
 			if(currentXP<targetXp){
-				float f = (currentXP - unlockXP) / (float)(targetXp-unlockXP);
-				currentState.transform.FindChild("MasteryPercecntage").GetComponent<TextMesh>().text=(int)(f*100)+"% Mastered" ;
-				bar.localScale = new Vector3(f,1,1);
+				float mastery = (currentXP - unlockXP) / (float)(targetXp-unlockXP);
+				currentState.transform.FindChild("MasteryPercecntage").GetComponent<TextMesh>().text=(int)(mastery*100)+"% Mastered" ;
+				bar.localScale = new Vector3(mastery,1,1);
 			}
 		}else{
 			currentState.SetActive(false);
