@@ -42,13 +42,13 @@ public class LevelButtonsInitializer : MonoBehaviour
 		menu.SendMessage ("OnPlayButtonPressed");
 	}
 	public void setScrollPos(LevelButtonController info){
-		Vector3 s1 = content.position;
-		Vector3 s2 = info.transform.position;
-		s1.y = 0;
-		s1.z = 0;
-		s2.y = 0;
-		s2.z = 0;
-		float dist = Vector3.Distance(s1,s2);
+		Vector3 contentPos = content.position;
+		Vector3 buttonPos = info.transform.position;
+		contentPos.y = 0;
+		contentPos.z = 0;
+		buttonPos.y = 0;
+		buttonPos.z = 0;
+		float dist = Vector3.Distance(contentPos,buttonPos);
 		scroll.Value = dist/scroll.ContentLength;
 	
 
