@@ -24,14 +24,14 @@ public class EpisodePanelData : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// i is 1-based, so episode 1 uses _EpisodeImages[0]. The array needs at least i sprites.
+	/// episode is 1-based, so episode 1 uses _EpisodeImages[0]. The array needs at least episode sprites.
 	/// </summary>
-	public void initialize(int i)
+	public void initialize(int episode)
 	{
-		EpiNum=i;
-		Title.text="EPISODE "+i;
-		ActiveImage.sprite=_EpisodeImages[i-1];
-		InactiveImage.sprite=_EpisodeImages[i-1];
+		EpiNum=episode;
+		Title.text="EPISODE "+episode;
+		ActiveImage.sprite=_EpisodeImages[episode-1];
+		InactiveImage.sprite=_EpisodeImages[episode-1];
 	}
 	public void UnlockEpisode()
 	{
