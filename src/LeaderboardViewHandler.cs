@@ -84,12 +84,12 @@ public class LeaderboardViewHandler : MonoBehaviour
 	{
 		float dis = positionBars[0].localPosition.y - positionBars[positionBars.Length - 1].localPosition.y;
 
-		float single = dis / 4;
-		single *= 0.7f;
+		float spacing = dis / 4;
+		spacing *= 0.7f;
 
 		float self = dis * 0.3f;
 
-		float currentMove = single;
+		float currentMove = spacing;
 
 		int index = 1;
 		for (index = 1; index < positionBars.Length - 1; index++)
@@ -105,7 +105,7 @@ public class LeaderboardViewHandler : MonoBehaviour
 		{
 			if (index == pos)
 			{
-				currentMove = currentMove + self - single;
+				currentMove = currentMove + self - spacing;
 
 				Transform t = positionBars[index].FindChild("Self");
 				t.gameObject.SetActive(true);
@@ -120,7 +120,7 @@ public class LeaderboardViewHandler : MonoBehaviour
 
 
 			positionBars[index].Translate(0, -currentMove, 0);
-			currentMove += single;
+			currentMove += spacing;
 		}
 
 		if (index == pos)
@@ -183,10 +183,10 @@ public class LeaderboardViewHandler : MonoBehaviour
 	{
 		if (news.Count > 0)
 		{
-			LeaderBoardNewsBo news1 = news[0];
+			LeaderBoardNewsBo first = news[0];
 			news.RemoveAt(0);
 
-			rewardPopUp.SetUp(news1, () => { ShowRewardNews(news); });
+			rewardPopUp.SetUp(first, () => { ShowRewardNews(news); });
 		}
 	}
 
